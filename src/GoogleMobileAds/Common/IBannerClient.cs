@@ -1,0 +1,23 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// OnAdFailedToLoad has its own event args type; every other event passes plain EventArgs.
+    /// </summary>
+    internal interface IBannerClient
+    {
+        event EventHandler<EventArgs> OnAdLoaded;
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        event EventHandler<EventArgs> OnAdOpening;
+        event EventHandler<EventArgs> OnAdClosed;
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position);
+        void LoadAd(AdRequest request);
+        void ShowBannerView();
+        void HideBannerView();
+        void DestroyBannerView();
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single callback for a back press, with no arguments.
+/// </summary>
+public interface IBackButtonSubscriber
+{
+    void BackPressed();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Single callback with no arguments.
+/// </summary>
+public interface IVideoUser
+{
+    void VideoCompleted();
+}

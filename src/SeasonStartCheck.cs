@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Persists whether the season-start screens still need to be shown. A missing key counts as a new
+/// season.
+/// </summary>
+public class SeasonStartCheck
+{
+	public bool seasonStart;
+
+	private const string SS = "ss";
+
+	public SeasonStartCheck ()
+	{
+		int i = PlayerPrefs.GetInt (SS, 1);
+		seasonStart = (i == 1) ? true : false;
+	}
+
+	public void SeasonStartCheckDone ()
+	{
+		seasonStart = false;
+		PlayerPrefs.SetInt (SS,0);
+	}
+
+	/// <summary>
+	/// DeleteAll wipes every saved PlayerPrefs key, sound, music and graphics included, before the
+	/// season-start flag is set again.
+	/// </summary>
+	public void SeasonStartReset ()
+	{
+		PlayerPrefs.DeleteAll ();
+		seasonStart = true;
+		PlayerPrefs.SetInt (SS, 1);
+	}
+}
