@@ -1,6 +1,4 @@
 using CoreData;
-using CoreGlobal;
-using CoreUtility;
 using System;
 using System.Collections;
 using System.Collections.Generic;

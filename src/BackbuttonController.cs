@@ -1,5 +1,4 @@
 using CoreData;
-using CoreGlobal;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

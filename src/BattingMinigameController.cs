@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MinigameStats;
 
 /// <summary>
 /// Drives one delivery at a time through bowling choice, shot choice, ball flight, appeal and

@@ -1,5 +1,4 @@
 using Minigame;
-using Minigame.system;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.AI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MinigameStats;
 
 /// <summary>
 /// Two-step bowling: tap or drag to place the landing spot, then tap to lock the swing while the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MinigameStats;
 
 /// <summary>
 /// One-gesture bowling: tap sets the landing spot, horizontal drag sets swing, and release starts

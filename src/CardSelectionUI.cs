@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
-using Tournament;
-using Types;
 
 public class CardSelectionUI : MonoBehaviour
 {

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using CoreData;
-using CoreCounty;
-using PopLib;
 using System.Linq;
-using CoreView;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using CoreController;
-using Boomlagoon.JSON;
 
 public class DataManager : MonoBehaviour
 {
@@ -218,7 +213,7 @@ public class DataManager : MonoBehaviour
             teamIdList.Add(teamManager.TeamList[i].TeamId);
         }
         // The team count and id list come from the same list, so they always agree.
-        YearFixture fixture = fGenerator.GenerateRoundRobinFixtures(teamManager.TeamList.Count, MatchType.T20, teamIdList);
+        YearFixture fixture = fGenerator.GenerateRoundRobinFixtures(teamManager.TeamList.Count, CoreData.MatchType.T20, teamIdList);
         UpdateFixtureForPlayerMatch(fixture.leagueFixture);
         fixtureManager.SetYearFixture(fixture);
     }

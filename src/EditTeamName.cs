@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 
 /// <summary>
 /// Rename dialog for the player's team; confirm, close and back only hide this object, so it can be

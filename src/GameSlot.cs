@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Types;
 
 /// <summary>
 /// Each slot owns at most one equipped card; slotCard is null while the slot is empty, and the tier

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using CoreData;
 using Simulation;
-using UnityEngine.Purchasing;
-using Domain.Integration.CricketGame;
 using UnityEngine.UI;
 using Facebook.Unity;
 using Event = CoreData.Event;

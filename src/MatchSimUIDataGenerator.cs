@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Stores;
 /// <summary>
 /// Builds the plain data the match view shows: innings start banner, per-ball score box, full
 /// scorecard and innings break summary.

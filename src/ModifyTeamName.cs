@@ -1,4 +1,3 @@
-using CareerMoneyClassic;
 
 public class ModifyTeamName {
 	private CoreData.ITeamManager teamManager;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Gameplay;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Settings;
-using Types;
 
 public class SellPlayerInfo : MonoBehaviour
 {

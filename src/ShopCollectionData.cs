@@ -41,8 +41,3 @@
 			}
 		}
 	}
-	public enum ShopState
-	{ 
-		DEFAULT,
-		COMPLETED
-	}

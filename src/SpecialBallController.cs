@@ -1,5 +1,4 @@
 using CoreData;
-using GameData;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -246,14 +246,6 @@ public struct NextPlayerResult
     public bool isAutoSim;
 }
 
-public struct PresentationPhaseInput
-{
-    public int runsForBall;
-    public int wicketsForBall;
-    public bool isOut;
-    public bool isPlayerBatting;
-}
-
 /// <summary>
 /// Each flag is a separate field and none is derived from another, so whoever builds a result must
 /// set every one.
@@ -312,15 +304,6 @@ public struct BallEndData
 /// Implicit values LEGAL = 0, WIDE = 1, NO = 2; inserting a member shifts every value after it.
 /// </summary>
 public enum DeliveryType { LEGAL, WIDE, NO }
-
-public struct ScoreCardInfo
-{
-    public string battingTeamShorthand;
-    public string bowlingTeamShorthand;
-    public int currentTeamId;
-    public int totalBallsPlayed; // round ball with 0.5
-    public int totalWicketGone;
-}
 
 /// <summary>
 /// Holds ScoreCardInfo by value, so it is a snapshot that later score changes do not update.
@@ -518,15 +501,6 @@ public struct FieldSetupOutput
     public Vector2[] gapRegions;
 }
 
-/// <summary>
-/// Like FielderLocation, internal keeps it visible only inside this assembly.
-/// </summary>
-internal struct InningsSegment
-{
-    public int runs;
-    public int balls;
-    public int wickets;
-}
 // common stuffs
 public struct MinigameInput
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using CoreData;
 using UnityEngine.UI;
-using GameSerialization;
 
 /// <summary>
 /// Knockout screen for four fixtures: qualifier 1, qualifier 2, the play-off (shown in

@@ -1,0 +1,82 @@
+// Stand-in for Unity (UnityEngine.SceneManagement): scenes are built from the scene table that
+// host/ registers (scene name -> the scripts it holds), since Unity's scene files are not here.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>One scene of the table: its scripts, each on its own GameObject, and the list lengths the code's data fixes.</summary>
+    public sealed class SceneDefinition
+    {
+        public readonly Type[] Scripts;
+        public readonly Dictionary<string, int> Lengths = new Dictionary<string, int>();
+        public SceneDefinition(params Type[] scripts) { Scripts = scripts; }
+        /// <summary>"Type.field" starts with that many blank entries instead of none.</summary>
+        public SceneDefinition With(string field, int length) { Lengths[field] = length; return this; }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public bool IsValid() => name != null;
+    }
+
+    public static class SceneManager
+    {
+        static readonly Dictionary<string, SceneDefinition> table = new Dictionary<string, SceneDefinition>();
+        static string active = "";
+        static string pending;
+        static AsyncOperation pendingOperation;
+
+        internal static SceneDefinition CurrentDefinition => table.TryGetValue(active, out var d) ? d : null;
+
+        /// <summary>Called by host/ to make its scene table known.</summary>
+        public static void Register(string name, SceneDefinition definition) => table[name] = definition;
+        public static bool Has(string name) => table.ContainsKey(name);
+        public static IEnumerable<string> Names => table.Keys;
+
+        /// <summary>Printed, or otherwise noticed, as each scene loads.</summary>
+        public static event Action<string> Loaded;
+
+        public static Scene GetActiveScene() => new Scene { name = active };
+
+        /// <summary>As in Unity, the load happens at the start of the next frame.</summary>
+        public static void LoadScene(string sceneName) { pending = sceneName; pendingOperation = null; }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadScene(sceneName);
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            pending = sceneName;
+            return pendingOperation = new AsyncOperation();
+        }
+
+        internal static void ProcessPending()
+        {
+            if (pending == null || pendingOperation != null && !pendingOperation.allowSceneActivation) return;
+            string name = pending;
+            AsyncOperation op = pendingOperation;
+            pending = null; pendingOperation = null;
+            LoadNow(name);
+            if (op != null) op.isDone = true;
+        }
+
+        /// <summary>Loads a scene at once: the objects not kept with DontDestroyOnLoad end, the scene's scripts start.</summary>
+        public static void LoadNow(string name)
+        {
+            if (!table.TryGetValue(name, out var def))
+            {
+                Debug.LogError("Scene '" + name + "' is not in the scene table");
+                return;
+            }
+            active = name;
+            Loaded?.Invoke(name);
+            Engine.BuildScene(def);
+        }
+
+        internal static void ResetState() { active = ""; pending = null; pendingOperation = null; }
+    }
+}
