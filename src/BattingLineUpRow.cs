@@ -62,7 +62,7 @@ public class BattingLineUpRow : MonoBehaviour {
 
 	string GetAvvr(PlayerType playerType) 
 	{
-		if(PlayerType.AGGR == playerType)
+		if(PlayerType.AGGRESSIVE == playerType)
 		{
 			return "AGGR";
 		}

@@ -197,7 +197,7 @@ public class BattingMinigameController : MonoBehaviour, BattingMinigame
         appealController.gameObject.SetActive(false);
         phase4Controller.SetActive(true);
 
-        if(output.wicketType != WicketType.NOT_OUT)
+        if(output.wicketType != WicketType.NONE)
             {
                 // On a wicket no runs are added, even if output.runTaken is nonzero.
                 inningsInfo.wicketGone++;
@@ -280,7 +280,7 @@ public class BattingMinigameController : MonoBehaviour, BattingMinigame
 
         PresentationPhaseInput input = new PresentationPhaseInput();
         
-        if(output.wicketType != WicketType.NOT_OUT)
+        if(output.wicketType != WicketType.NONE)
             {
                 inningsInfo.wicketGone++;
 

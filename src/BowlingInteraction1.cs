@@ -143,7 +143,7 @@ public class BowlingInteraction1 : MonoBehaviour, IBowlingInteraction
                     dropZoneAnim.SetTrigger("interactionDone");
 
                     bowlingQualityMeter.gameObject.SetActive(true);
-                    bowlingQualityMeter.Initialize();
+                    bowlingQualityMeter.Initialize(controller.GetBowlingQualityMeterConfig());
                     bowlingQualityMeter.StartMeter();
                     NotifyInvokerToStartBowling();
                 }

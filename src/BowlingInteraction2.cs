@@ -97,7 +97,7 @@ public class BowlingInteraction2 : MonoBehaviour , IBowlingInteraction
                     dropZoneAnim.SetTrigger("interactionDone");
                     bowlingQualityMeter.gameObject.SetActive(true);
                     pitchAngleArrow.gameObject.SetActive(false);
-                    bowlingQualityMeter.Initialize();
+                    bowlingQualityMeter.Initialize(controller.GetBowlingQualityMeterConfig());
                     bowlingQualityMeter.StartMeter();
                     NotifyInvokerToStartBowling();
                 }

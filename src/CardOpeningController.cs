@@ -233,7 +233,7 @@ public class CardOpeningController : MonoBehaviour {
             Card card;
             bool isSilver = false;
             bool isGold = false;
-            if(bonusCardTemp.bonusCardInfo.bonusCard == BonusCard.Silver)
+            if(bonusCardTemp.bonusCardInfo.bonusCard == BonusCard.SILVER)
             {
                 card = silverCards[UnityEngine.Random.Range(0, silverCards.Count)];
                 isSilver = true;

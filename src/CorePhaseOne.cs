@@ -298,7 +298,7 @@ public class CorePhaseOne : MonoBehaviour, BowlingInteractionListener, PhaseOne
 		{
 			// The left-handed setup is used only when left-hand mode is on and the striker is
 			// left-handed. Otherwise the batsman is set to right-handed.
-			flag = GameController.Controller().isLeftHandModeEnabled && jataInput.strikerBatsman.batsmanType == Minigame.PlayingHand.LEFTHANDED;
+			flag = GameController.Controller().isLeftHandModeEnabled && jataInput.strikerBatsman.batsmanType == Minigame.PlayingHand.LEFT;
 		}
 		Application.targetFrameRate = phaseConfig.startFrameRate;
 		Time.timeScale = 1f;

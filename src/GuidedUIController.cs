@@ -110,12 +110,12 @@ public class GuidedUIController : MonoBehaviour , IBackButtonSubscriber
 		});
 		infoBtnAuto.onClick.AddListener(delegate
 		{
-			matchSimUi.SetLineupMode(isauto: true);
+			matchSimUi.SetLineupMode(isAuto: true);
 			CloseAllInfoPanels();
 		});
 		infoBtnManual.onClick.AddListener(delegate
 		{
-			matchSimUi.SetLineupMode(isauto: false);
+			matchSimUi.SetLineupMode(isAuto: false);
 			CloseAllInfoPanels();
 		});
 		// These lookups depend on the child order in the hierarchy. Child 0 of the info panel is

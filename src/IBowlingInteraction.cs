@@ -17,4 +17,5 @@ public interface BowlingInteractionListener
 {
     void NotifiedToStartBowling();
     Vector3 GetGultiPos();
+    MeterConfig GetBowlingQualityMeterConfig();
 }

@@ -60,7 +60,7 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
         instance = this;
         controller = GameController.Controller();
         centralTimer = CentralTimer.GetCentralTimer();
-        audioController = CoreData.AudioController.GetAudioController();
+        audioController = AudioController.GetAudioController();
         uiController = GetComponent<MerchUI>();
         merchandise = controller.DataManager.Merchandise;
         merchandiseFacilityInfo = merchandise.GetCurrentMerchandiseLvlInfo();
@@ -213,7 +213,7 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
         NewHud.GetHud().BackButton.onClick.AddListener(() =>
         {
             controller.DataManager.TutorialController.MerchandiseTutorialDone();
-            audioController.PlayCommonSound(CoreData.CommonSounds.BackButton);
+            audioController.PlayCommonSound(CommonSounds.BackButton);
             controller.GoToHomeScene();
 
         });
@@ -222,7 +222,7 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
     private void MoveToMainPanel()
     {
 
-        audioController.PlayCommonSound(CoreData.CommonSounds.BackButton);
+        audioController.PlayCommonSound(CommonSounds.BackButton);
         uiController.failurePanel.SetActive(false);
         uiController.collectingPanel.SetActive(true);
 
@@ -650,7 +650,7 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
         }
         else
         {
-            audioController.PlayCommonSound(CoreData.CommonSounds.BackButton);
+            audioController.PlayCommonSound(CommonSounds.BackButton);
             controller.GoToHomeScene();
         }
     }

@@ -9,7 +9,7 @@ public class MinigameUiInput
 	public InningsInfo inningsInfo;
 	public Batsman striker;
 	public Batsman nonStriker;
-	public Bowler bowler;
+	public Minigame.Bowler bowler;
 	/// <summary>
 	/// Carried with the snapshot but not read by the UI controller.
 	/// </summary>

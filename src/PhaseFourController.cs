@@ -541,8 +541,8 @@ public class PhaseFourController : MonoBehaviour, PhaseFour, IBackButtonSubscrib
 	
 	IEnumerator NoBallRoutine() {
 		if (input.ballScore > 0) {
-			// The run count is cast to BallOutCome, so the label shows that enum member's name.
-			outcomeText.text = "No Ball + " + (BallOutCome)input.ballScore;
+			// The run count goes through BallOutCome, so the label shows its word, such as TWO.
+			outcomeText.text = "No Ball + " + new BallOutCome(input.ballScore);
 		} else {
 			outcomeText.text = "No Ball";
 		}

@@ -394,7 +394,7 @@ public class PhaseThreeController : MonoBehaviour, PhaseThree
 		// A critical ball degrades a real hit. A roll below 0.1 becomes MISS, one below 0.5
 		// becomes TOO_EARLY and the rest become EARLY, so the split is 10%, 40% and 50%. The roll
 		// comes after the IsTooBadTiming check, so the ball is still struck on the regular path.
-		if (shotData.timingState != BallTimingState.NONE && shotData.timingState != BallTimingState.MISS)
+		if (shotData.timingState != BallTimingState.EARLY_MISS && shotData.timingState != BallTimingState.MISS)
 		{
 			float pollToMiss = UnityEngine.Random.Range (0f, 1f);
 			if (pollToMiss < 0.1f) 
@@ -488,7 +488,7 @@ public class PhaseThreeController : MonoBehaviour, PhaseThree
 	{
 		return invoker.IsBattingMinigame () && 
 			MinigameUIController.uiController.isSureSixMeterActivated() &&
-			timingAtShot != BallTimingState.NONE && timingAtShot != BallTimingState.MISS;
+			timingAtShot != BallTimingState.EARLY_MISS && timingAtShot != BallTimingState.MISS;
 	}
 
 	IEnumerator PlaySuperSix()
@@ -628,7 +628,7 @@ public class PhaseThreeController : MonoBehaviour, PhaseThree
 
 	private bool IsTooBadTiming (BallTimingState timingState)
 	{
-		return timingState == BallTimingState.NONE || timingState == BallTimingState.MISS;
+		return timingState == BallTimingState.EARLY_MISS || timingState == BallTimingState.MISS;
 	}
 
 	private void PlayRegularShotSoundEffects(BallTimingState timing)

@@ -69,6 +69,7 @@ public class SplashScreen : MonoBehaviour,IBackButtonSubscriber {
         isShowAggrement = PlayerPrefs.GetInt(SHOW_AGGREMENT);
         isShowAppSettings = PlayerPrefs.GetInt(SHOW_APP_SETTINGS);
         isShowLocation = PlayerPrefs.GetInt(SHOW_LOCATION);
+        StartPermission();
     }
 
     /// <summary>

@@ -186,9 +186,9 @@ public class StandaloneTutorial : MonoBehaviour, MatchSim {
         minigame.StartMinigame(this, GenerateBowlingMinigameInput());
     }
 
-    Minigame.MinigameInput GenerateBattingMinigameInput()
+    MinigameInput GenerateBattingMinigameInput()
     {
-        return new Minigame.MinigameInput()
+        return new MinigameInput()
         {
             isBattingMinigame = true,
             bowler = GetBowler(),
@@ -197,9 +197,9 @@ public class StandaloneTutorial : MonoBehaviour, MatchSim {
         };
     }
 
-    Minigame.MinigameInput GenerateBowlingMinigameInput()
+    MinigameInput GenerateBowlingMinigameInput()
     {
-        return new Minigame.MinigameInput()
+        return new MinigameInput()
         {
             isBattingMinigame = false,
             bowler = GetBowler(),
@@ -227,11 +227,11 @@ public class StandaloneTutorial : MonoBehaviour, MatchSim {
             name = "Tamim",
             contact = 80,
             power = 80,
-            batsmanType = Minigame.PlayingHand.RIGHTHANDED
+            batsmanType = Minigame.PlayingHand.RIGHT
         };
     }
 
-    public void BattingMinigameCompleted(Minigame.BallResult ballResult)
+    public void BattingMinigameCompleted(BallResult ballResult)
     {
         // Phase state machine keyed on ballFaced, which is incremented before branching. While
         // batting, balls 1 to 3 lead to the swipe, sure-six and free-play lessons, and after that

@@ -331,7 +331,7 @@ public class TuorialPhaseThree : MonoBehaviour, PhaseThree {
     /// </summary>
     private void UpdateShotDataForCriticalBall () {
 
-        if ( shotData.timingState != BallTimingState.NONE && shotData.timingState != BallTimingState.MISS ) {
+        if ( shotData.timingState != BallTimingState.EARLY_MISS && shotData.timingState != BallTimingState.MISS ) {
 
             float rand = Random.Range(0.0f, 1.0f);
 
@@ -405,7 +405,7 @@ public class TuorialPhaseThree : MonoBehaviour, PhaseThree {
     private bool IsSuperSixShot (BallTimingState timingAtShot) {
         return invoker.IsBattingMinigame () &&
                 MinigameUIController.uiController.isSureSixMeterActivated () &&
-                timingAtShot != BallTimingState.NONE && timingAtShot != BallTimingState.MISS;
+                timingAtShot != BallTimingState.EARLY_MISS && timingAtShot != BallTimingState.MISS;
     }
 
     private IEnumerator PlaySuperSix () {
@@ -520,7 +520,7 @@ public class TuorialPhaseThree : MonoBehaviour, PhaseThree {
     }
 
     private bool IsTooBadTiming (BallTimingState timingState) {
-        return timingState == BallTimingState.NONE || timingState == BallTimingState.MISS;
+        return timingState == BallTimingState.EARLY_MISS || timingState == BallTimingState.MISS;
     }
 
     private void PlayRegularShotSoundEffects (BallTimingState timing) {

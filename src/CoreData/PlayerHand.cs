@@ -12,7 +12,9 @@ namespace CoreData
     public enum CoreBatsmanType
     {
         AGGRESSIVE,
-        TECHNICAL
+        TECHNICAL,
+        SPECIALIST_BATSMAN,
+        ALL_ROUNDER
     }
 
 
@@ -32,6 +34,7 @@ namespace CoreData
         AGGRESSIVE,
         TECHNICAL,
         SPINNER,
-        PACER
+        PACER,
+        ALL_ROUNDER_BATSMAN
     }
 }

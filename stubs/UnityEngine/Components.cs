@@ -115,16 +115,16 @@ namespace UnityEngine
         public void ResetTrigger(int id) => triggers.Remove(id);
         /// <summary>Whether a trigger was set and not reset: what a state machine would react to.</summary>
         public bool IsTriggerSet(int id) => triggers.Contains(id);
-        public void SetFloat(string name, float v) => floats[StringToHash(name)] = v;
-        public void SetFloat(int id, float v) => floats[id] = v;
+        public void SetFloat(string name, float value) => floats[StringToHash(name)] = value;
+        public void SetFloat(int id, float value) => floats[id] = value;
         public float GetFloat(string name) => GetFloat(StringToHash(name));
         public float GetFloat(int id) => floats.TryGetValue(id, out float v) ? v : 0f;
-        public void SetBool(string name, bool v) => bools[StringToHash(name)] = v;
-        public void SetBool(int id, bool v) => bools[id] = v;
+        public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
+        public void SetBool(int id, bool value) => bools[id] = value;
         public bool GetBool(string name) => GetBool(StringToHash(name));
         public bool GetBool(int id) => bools.TryGetValue(id, out bool v) && v;
-        public void SetInteger(string name, int v) => ints[StringToHash(name)] = v;
-        public void SetInteger(int id, int v) => ints[id] = v;
+        public void SetInteger(string name, int value) => ints[StringToHash(name)] = value;
+        public void SetInteger(int id, int value) => ints[id] = value;
         public int GetInteger(string name) => ints.TryGetValue(StringToHash(name), out int v) ? v : 0;
         public void Play(string stateName) => state = StringToHash(stateName);
         public void Play(string stateName, int layer, float normalizedTime) => Play(stateName);
@@ -345,5 +345,16 @@ namespace UnityEngine.AI
         public bool SetDestination(Vector3 target) { this.target = target; return true; }
         public void ResetPath() { target = transform.position; }
         public bool Warp(Vector3 p) { transform.position = p; return true; }
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>Form data for a web request; it holds its fields (nothing is sent from here).</summary>
+    public class WWWForm
+    {
+        public readonly Dictionary<string, object> Fields = new Dictionary<string, object>();
+        public void AddField(string name, string value) => Fields[name] = value;
+        public void AddBinaryData(string name, byte[] contents, string fileName) => Fields[name] = contents;
     }
 }

@@ -149,8 +149,20 @@ namespace UnityEngine
         /// <summary>GetComponent of a type the object lacks: the scene would have it, so a blank one is added.</summary>
         internal static Component AddBlank(GameObject g, Type type)
         {
-            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface || g.isAsset) return null;
+            if (g.isAsset) return null;
+            if (type.IsAbstract || type.IsInterface) type = Implementer(type);
+            if (type == null || !typeof(Component).IsAssignableFrom(type)) return null;
             return AddComponent(g, type, true);
+        }
+
+        /// <summary>The script a scene would hold for an interface or base class: the scene table's choice, else the only one.</summary>
+        static Type Implementer(Type contract)
+        {
+            var def = SceneManager.CurrentDefinition;
+            if (def != null && def.Implementers.TryGetValue(contract, out var chosen)) return chosen;
+            var all = contract.Assembly.GetTypes().Concat(typeof(Engine).Assembly.GetTypes()).Distinct()
+                .Where(t => contract.IsAssignableFrom(t) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface).ToList();
+            return all.Count == 1 ? all[0] : null;
         }
 
         static void Activate(MonoBehaviour b)
@@ -324,7 +336,11 @@ namespace UnityEngine
             loading = true;
             try
             {
-                foreach (var type in def.Scripts) AddComponent(new GameObject(type.Name), type, false);
+                foreach (var types in def.Objects)
+                {
+                    var g = new GameObject(types[0].Name);
+                    foreach (var type in types) AddComponent(g, type, false);
+                }
                 var made = sceneScripts.ToList();
                 foreach (var b in made) Wire(b, def);
             }
@@ -348,7 +364,7 @@ namespace UnityEngine
         }
 
         static bool Serialized(FieldInfo f) =>
-            !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
+            !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
 
         /// <summary>What a scene file would hold in a serialized field of that type.</summary>
         static object Make(Type type, string name, Transform parent, SceneDefinition def, string key, int depth, bool shared)

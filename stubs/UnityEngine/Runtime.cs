@@ -188,7 +188,7 @@ namespace UnityEngine
                 var members = new List<MemberInfo>();
                 for (Type t = objectType; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
                     members.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !IsObjectType(f.FieldType)));
+                        .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !IsObjectType(f.FieldType)));
                 return members;
             }
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization ms)

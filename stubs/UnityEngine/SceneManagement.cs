@@ -5,14 +5,24 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>One scene of the table: its scripts, each on its own GameObject, and the list lengths the code's data fixes.</summary>
+    /// <summary>
+    /// One scene of the table: its objects, each holding one script (a Type) or several scripts that
+    /// find each other with GetComponent (a Type[]), named after the first; and the list lengths
+    /// the code's data fixes.
+    /// </summary>
     public sealed class SceneDefinition
     {
-        public readonly Type[] Scripts;
+        public readonly Type[][] Objects;
         public readonly Dictionary<string, int> Lengths = new Dictionary<string, int>();
-        public SceneDefinition(params Type[] scripts) { Scripts = scripts; }
+        public SceneDefinition(params object[] objects)
+        {
+            Objects = Array.ConvertAll(objects, o => o as Type[] ?? new[] { (Type)o });
+        }
+        public readonly Dictionary<Type, Type> Implementers = new Dictionary<Type, Type>();
         /// <summary>"Type.field" starts with that many blank entries instead of none.</summary>
         public SceneDefinition With(string field, int length) { Lengths[field] = length; return this; }
+        /// <summary>GetComponent of an interface or base class that several scripts implement finds this one.</summary>
+        public SceneDefinition Use(Type contract, Type implementer) { Implementers[contract] = implementer; return this; }
     }
 }
 

@@ -1,0 +1,92 @@
+// The start of the game: it plays Unity's part. It loads scene "Splash", runs frames, and reads
+// the player's taps and keys as typed commands, one a line, from standard input.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    const int FramesAfterCommand = 5;
+
+    public static void Main()
+    {
+        SceneTable.Register();
+        SceneManager.Loaded += name => Console.WriteLine("[scene] " + name);
+        SceneManager.LoadScene("Splash");
+        Engine.Step(FramesAfterCommand);
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            if (line == "quit") break;
+            Console.WriteLine(Run(line));
+        }
+    }
+
+    /// <summary>Carries out one command, then lets a few frames pass; answers what happened.</summary>
+    public static string Run(string line)
+    {
+        string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        string answer = "";
+        switch (words[0])
+        {
+            case "tap":
+                Button button = Active<Button>(words.ElementAtOrDefault(1)).FirstOrDefault(b => b.interactable);
+                if (button == null) return "no active button " + words.ElementAtOrDefault(1);
+                button.onClick.Invoke();
+                break;
+            case "type":
+                InputField field = Active<InputField>(words.ElementAtOrDefault(1)).FirstOrDefault();
+                if (field == null) return "no active input field " + words.ElementAtOrDefault(1);
+                field.text = words.ElementAtOrDefault(2) ?? "";
+                field.onEndEdit.Invoke(field.text);
+                break;
+            case "back":
+                Input.Press(KeyCode.Escape);
+                break;
+            case "step":
+                Engine.Step(words.Length > 1 && int.TryParse(words[1], out int n) ? n : 60);
+                return "time " + Time.time.ToString("F1") + " s";
+            case "show":
+                return Show();
+            case "event":
+                answer = RaiseEvent(words.ElementAtOrDefault(1), words.ElementAtOrDefault(2));
+                if (answer != "") return answer;
+                break;
+            case "scene":
+                if (!SceneManager.Has(words.ElementAtOrDefault(1))) return "no scene " + words.ElementAtOrDefault(1);
+                SceneManager.LoadScene(words[1]);
+                break;
+            default:
+                return "commands: tap NAME, type NAME TEXT, back, step [N], show, event SCRIPT METHOD, scene NAME, quit";
+        }
+        Engine.Step(FramesAfterCommand);
+        return answer;
+    }
+
+    static System.Collections.Generic.IEnumerable<T> Active<T>(string name) where T : Behaviour =>
+        UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.enabled && c.gameObject.name == name);
+
+    /// <summary>The active scene, then each active text that is not empty.</summary>
+    public static string Show()
+    {
+        var texts = UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0)
+            .Select(t => t.gameObject.name + ": " + t.text.Replace("\n", " / "));
+        return string.Join(Environment.NewLine, new[] { "scene: " + SceneManager.GetActiveScene().name }.Concat(texts));
+    }
+
+    /// <summary>An animation event: the public method of the active script of that name, as a clip would call it.</summary>
+    static string RaiseEvent(string script, string method)
+    {
+        var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == script && b.isActiveAndEnabled);
+        if (target == null) return "no active script " + script;
+        MethodInfo m = target.GetType().GetMethod(method ?? "", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+        if (m == null) return "no public method " + script + "." + method;
+        m.Invoke(target, null);
+        return "";
+    }
+}

@@ -1,0 +1,86 @@
+// Stand-in for the IronSource ad SDK: ads are always available and finish at once. A rewarded
+// video raises opened, started, ended, rewarded and closed, in that order, as a watched ad does,
+// so the game's reward path runs; an interstitial opens, shows and closes.
+using System;
+
+public class IronSourceError
+{
+    readonly int code;
+    readonly string description;
+    public IronSourceError(int code, string description) { this.code = code; this.description = description; }
+    public int getCode() => code;
+    public string getDescription() => description;
+}
+
+public class IronSourcePlacement
+{
+    readonly string placementName, rewardName;
+    readonly int rewardAmount;
+    public IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
+    {
+        this.placementName = placementName; this.rewardName = rewardName; this.rewardAmount = rewardAmount;
+    }
+    public string getPlacementName() => placementName;
+    public string getRewardName() => rewardName;
+    public int getRewardAmount() => rewardAmount;
+}
+
+public static class IronSourceEvents
+{
+    public static event Action onRewardedVideoAdOpenedEvent, onRewardedVideoAdClosedEvent, onRewardedVideoAdStartedEvent, onRewardedVideoAdEndedEvent;
+    public static event Action<bool> onRewardedVideoAvailabilityChangedEvent;
+    public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
+    public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent, onInterstitialAdLoadFailedEvent, onInterstitialAdShowFailedEvent;
+    public static event Action onInterstitialAdReadyEvent, onInterstitialAdShowSucceededEvent, onInterstitialAdClickedEvent,
+        onInterstitialAdOpenedEvent, onInterstitialAdClosedEvent;
+
+    internal static void RewardedVideoWatched(string placement)
+    {
+        onRewardedVideoAdOpenedEvent?.Invoke();
+        onRewardedVideoAdStartedEvent?.Invoke();
+        onRewardedVideoAdEndedEvent?.Invoke();
+        onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement(placement, "reward", 1));
+        onRewardedVideoAdClosedEvent?.Invoke();
+    }
+
+    internal static void InterstitialLoaded() => onInterstitialAdReadyEvent?.Invoke();
+
+    internal static void InterstitialShown()
+    {
+        onInterstitialAdOpenedEvent?.Invoke();
+        onInterstitialAdShowSucceededEvent?.Invoke();
+        onInterstitialAdClosedEvent?.Invoke();
+    }
+
+    internal static void AvailabilityChanged(bool available) => onRewardedVideoAvailabilityChangedEvent?.Invoke(available);
+}
+
+public class IronSource
+{
+    public static IronSource Agent { get; } = new IronSource();
+    bool interstitialReady;
+
+    public string AppKey { get; private set; }
+    public string UserId { get; private set; }
+
+    public void init(string appKey)
+    {
+        AppKey = appKey;
+        IronSourceEvents.AvailabilityChanged(true);
+    }
+    public void setUserId(string userId) => UserId = userId;
+    public void onApplicationPause(bool isPaused) { }
+    public void loadInterstitial()
+    {
+        interstitialReady = true;
+        IronSourceEvents.InterstitialLoaded();
+    }
+    public bool isInterstitialReady() => interstitialReady;
+    public void showInterstitial(string placement)
+    {
+        interstitialReady = false;
+        IronSourceEvents.InterstitialShown();
+    }
+    public bool isRewardedVideoAvailable() => true;
+    public void showRewardedVideo(string placement) => IronSourceEvents.RewardedVideoWatched(placement);
+}

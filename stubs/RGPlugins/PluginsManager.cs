@@ -1,0 +1,25 @@
+// Stand-in for the publisher's analytics and push plugin (RGPlugins): it records what it is sent
+// (initialisations and analytics events) instead of sending it.
+using System.Collections.Generic;
+
+namespace RGPlugins
+{
+    public static class RGPluginsManager
+    {
+        public static bool Initialized { get; private set; }
+        public static void Initialize() => Initialized = true;
+    }
+
+    public static class PluginsManager
+    {
+        /// <summary>Everything the game sent, in order: "init:..." entries, then each event's strings.</summary>
+        public static readonly List<string[]> Sent = new List<string[]>();
+
+        public static void InitializeRGAnalytics() => Sent.Add(new[] { "init:analytics" });
+        public static void InitializeRGPricingTool() => Sent.Add(new[] { "init:pricing" });
+        public static void RegisterRGPushNotification() => Sent.Add(new[] { "init:push" });
+        public static void SendAnalyticsEvent(string category, string action) => Sent.Add(new[] { category, action });
+        public static void SendAnalyticsEvent(string category, string action, string label, string value, string extra) =>
+            Sent.Add(new[] { category, action, label, value, extra });
+    }
+}
