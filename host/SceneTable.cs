@@ -22,36 +22,109 @@ public static class SceneTable
     public static void Register()
     {
         SceneManager.Register("Splash", Scene(typeof(SplashScreen), typeof(BackButtonController), typeof(ToastMessageScript)));
-        SceneManager.Register("GameFirstScene", Scene(new[] { typeof(GameController), typeof(DataManager) }, typeof(Loader), typeof(AudioController), typeof(ShowDateChecker)));
+        SceneManager.Register("GameFirstScene", Scene(new[] { typeof(GameController), typeof(DataManager) }, typeof(Loader), typeof(AudioController), typeof(ShowDateChecker), typeof(ToastMessageScript), typeof(SpriteManager), typeof(NoResourceNotifier), typeof(CurrencyEffect))
+            .With("AudioController.menuBGM", 1).With("AudioController.miniGameBGM", 1));
         SceneManager.Register(Scenes.MAIN_MENU, Screen(typeof(MainMenuController)));
-        SceneManager.Register(Scenes.STANDALONE_TUTORIAL, Scene(typeof(StandaloneTutorial), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.PLAYER_CREATION, Scene(typeof(PlayerCreationNew), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.STANDALONE_TUTORIAL, Scene(typeof(StandaloneTutorial), typeof(BackButtonController),
+                typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager), typeof(StandaloneTutorialUI), typeof(TutObjectives),
+                new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
+            .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
+            .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1).With("MinigameStaticSoundManager.twoCommentary", 1)
+            .With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1).With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1)
+            .With("MinigameStaticSoundManager.hattrickCommentary", 1).With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
+            .With("MinigameStaticSoundManager.runOutCommentary", 1).With("MinigameStaticSoundManager.catchOutCommentary", 1).With("MinigameStaticSoundManager.runOutThirdCommentary", 1).With("MinigameStaticSoundManager.dotBallCommentary", 1)
+            .With("MinigameStaticSoundManager.noBallCommentary", 1).With("MinigameStaticSoundManager.wideBallCommentary", 1).With("MinigameStaticSoundManager.firstBallCommentary", 1).With("MinigameStaticSoundManager.dropCatchCommentary", 1).With("TutObjectives.ticks", 7)
+            .Use(typeof(PhaseThree), typeof(TuorialPhaseThree)).Use(typeof(PhaseFour), typeof(CorePhaseFour)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
+        SceneManager.Register(Scenes.PLAYER_CREATION, Scene(typeof(FlagPanel), typeof(TeamPanel), typeof(JerseyColorSelection), typeof(PlayerCreationNew), typeof(BackButtonController)));
         SceneManager.Register(Scenes.DATA_LOAD_SCENE, Scene(typeof(DataLoadingController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.HOME_SCENE, Screen(typeof(HomeSceneController)));
+        SceneManager.Register(Scenes.HOME_SCENE, Scene(new[] { typeof(HomeSceneController), typeof(ButtonStateManager), typeof(RunTimeBackButton) },
+                typeof(BackButtonController), typeof(HomeHud), typeof(HourlyBonusController), typeof(BoardObjectiveHS), typeof(DailyLoginController),
+                typeof(FacilitySpriteReference), typeof(ConfirmPanel), typeof(HomeScreenStaticSoundManager), typeof(GreedyGameFetchController))
+            .Children("ButtonStateManager.homeScenePanel/0/1", "StadiumFacilityUI", "ClubHouseFacilityUI", "TrainingFacilityUI",
+                "MerchandiseFacilityUI", "PRFacilityUI", "Child5", "TrainingFacilityUI")
+            .Children("HomeSceneController.homeScenePanel/0/1", "Child0", "Child1", "Child2", "Child3", "Child4", "shop")
+            .Children("UpgradeUI.commonUpgradePanel", "closeUpgradePanel", "descriptionPanel", "facilityImage", "upgradedLevel", "currentLevel",
+                "upgradeCost", "Child6", "timeRemaining", "upgradeButton", "Child9", "costType", "Child11", "instantButton", "watchButton",
+                "staticText", "readyTimer")
+            .With("BoardObjectiveHS.objectiveList", 3).With("DailyLoginController.itemList", 7)
+            .With("QuestController.descriptions", 3).With("QuestController.progress", 3).With("QuestController.rewards", 3)
+            .With("QuestController.collectButtons", 3).With("QuestController.collectedMarks", 3));
         SceneManager.Register(Scenes.SEASON_START, Scene(typeof(SeasonStartController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.BOARD_OBJECTIVE_SS, Scene(typeof(BackButtonController)));
-        SceneManager.Register(Scenes.LEAGUE_HOME, Screen(typeof(LeagueHome)));
-        SceneManager.Register(Scenes.SQUAD_SELECTION, Screen(typeof(SquadSceneController)));
+        SceneManager.Register(Scenes.BOARD_OBJECTIVE_SS, Scene(typeof(ObjectiveControllerSS), typeof(BoardObjectiveHS), typeof(BackButtonController)).With("BoardObjectiveHS.objectiveList", 3));
+        SceneManager.Register(Scenes.LEAGUE_HOME, Screen(typeof(LeagueHome), typeof(NewHud)).Children("LeagueHome.actionPanel", "playButton").With("ScrollMenu.panel", 5));
+        SceneManager.Register(Scenes.SQUAD_SELECTION, Screen(typeof(SquadSceneController), typeof(NewHud))
+            .Children("SquadControllerNew.swapPanel", "playerBox1", "swapButton", "playerBox2"));
         SceneManager.Register(Scenes.CARD_SELECTION, Screen(typeof(GameCardSelectionController)));
         SceneManager.Register(Scenes.VS_SCREEN, Scene(typeof(VersusController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.TOSS_SELECTION, Screen(typeof(TossControllerNew)));
-        SceneManager.Register(Scenes.LOADING, Scene(typeof(BackButtonController)));
-        SceneManager.Register(Scenes.MATCH_SIM, Screen(typeof(MatchSimTemp)));
+        SceneManager.Register(Scenes.LOADING, Scene(typeof(LoadingController), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.MATCH_SIM, Screen(typeof(MatchSimTemp), typeof(NewHud), typeof(IronSourceAdsController),
+                typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager),
+                new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
+            .Link("MatchSimTemp.minigameObejct", typeof(BattingMinigameController))
+            .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
+            .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
+            .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1).With("MinigameStaticSoundManager.twoCommentary", 1)
+            .With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1).With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1)
+            .With("MinigameStaticSoundManager.hattrickCommentary", 1).With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
+            .With("MinigameStaticSoundManager.runOutCommentary", 1).With("MinigameStaticSoundManager.catchOutCommentary", 1).With("MinigameStaticSoundManager.runOutThirdCommentary", 1).With("MinigameStaticSoundManager.dotBallCommentary", 1)
+            .With("MinigameStaticSoundManager.noBallCommentary", 1).With("MinigameStaticSoundManager.wideBallCommentary", 1).With("MinigameStaticSoundManager.firstBallCommentary", 1).With("MinigameStaticSoundManager.dropCatchCommentary", 1)
+            .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
         SceneManager.Register(Scenes.MATCH_SIM_GUIDED, Scene(typeof(GuidedController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController)));
-        SceneManager.Register(Scenes.PUBLIC_RELATION, Screen(typeof(PublicRelation)));
-        SceneManager.Register(Scenes.TRAINING, Screen(typeof(TrainingControllers)));
-        SceneManager.Register(Scenes.MERCHANDISE, Screen(typeof(MerchandiseControllerNew)));
-        SceneManager.Register(Scenes.FACEBOOK, Scene(typeof(FacebookController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.CLUB_HOUSE, Screen(typeof(ClubHouseMainController)));
-        SceneManager.Register(Scenes.TEAM_MANAGEMENT, Screen(typeof(TeamManagementController)));
-        SceneManager.Register(Scenes.BUY_PLAYER, Screen(typeof(BuyPlayerController)));
-        SceneManager.Register(Scenes.SELL_PLAYER, Screen(typeof(SellSegmentController)));
+        SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController), typeof(IronSourceAdsController)));
+        SceneManager.Register(Scenes.PUBLIC_RELATION, Screen(typeof(PublicRelation), typeof(NewHud), typeof(PRstaticSoundManager))
+            .Children("PublicRelation.confirmationPopUp", "Child0", "LeaveButton", "StayButton")
+            .With("VaultController.textAnim", 10).With("VaultController.currencySprites", 3));
+        SceneManager.Register(Scenes.TRAINING, Screen(typeof(TrainingControllers), typeof(NewHud), typeof(TrainingEntryController), typeof(TrainingSquad),
+                typeof(TrainingState), typeof(BattingTrainingDetails), typeof(BowlingTrainingDetails), typeof(TrainingCompleted), typeof(PlayerCardInfo), typeof(IronSourceAdsController))
+            .Link("TrainingControllers.squadPanel", typeof(TrainingSquad)).Link("TrainingEntryController.squadPanel", typeof(TrainingSquad))
+            .Link("TrainingEntryController.playerCard", typeof(PlayerCardInfo)).Link("TrainingSquad.playerCard", typeof(PlayerCardInfo))
+            .Link("TrainingEntryController.trainingStateGO", typeof(TrainingState)).Link("BattingTrainingDetails.trainingEntryPanel", typeof(TrainingEntryController))
+            .Children("TrainingEntryController", "SlotPanel").Children("TrainingEntryController/0", "Header", "Slots")
+            .Children("TrainingEntryController/0/1/0", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
+            .Children("TrainingEntryController/0/1/1", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
+            .Children("TrainingEntryController/0/1/2", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
+            .Children("TrainingEntryController/0/1/3", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
+            .Children("TrainingEntryController/0/1/4", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
+            .Children("TrainingSquad", "MainTeamPanel", "SubstitutePanel", "MainTabButton", "SubstituteTabButton")
+            .With("TrainingSquad/0", 11).With("TrainingSquad/1", 7)
+            .Children("TrainingState", "TrainBattingButton", "TrainBowlingButton", "FullyTrained")
+            .Children("BattingTrainingDetails", "Background", "Panel")
+            .Children("BattingTrainingDetails/1", "BattingCloseButton", "Child1", "BattingTrainButton", "BattingInstantButton")
+            .Children("BowlingTrainingDetails", "Background", "Panel")
+            .Children("BowlingTrainingDetails/1", "BowlingCloseButton", "Child1", "BowlingTrainButton", "BowlingInstantButton")
+            .Children("TrainingCompleted", "Background", "Panel").Children("TrainingCompleted/1", "CompletedCloseButton"));
+        SceneManager.Register(Scenes.MERCHANDISE, Screen(typeof(MerchandiseControllerNew), typeof(NewHud), typeof(RoulleteManager), typeof(MerchandiseStaticSoundmanager))
+            .With("MerchandiseControllerNew.itemSprites", 10).With("RoulleteManager", 9));
+        SceneManager.Register(Scenes.FACEBOOK, Scene(typeof(FacebookController), typeof(NewHud), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.CLUB_HOUSE, Screen(typeof(ClubHouseMainController), typeof(NewHud))
+            .Children("ClubHouseMainUI.mainPanel/0", "TeamManagementButton", "BuyButton", "SellButton", "OfferButton")
+            .Children("ClubHouseMainUI.mainPanel/3", "NotifyText", "NotifySellButton", "CancelButton"));
+        SceneManager.Register(Scenes.TEAM_MANAGEMENT, Screen(typeof(TeamManagementController), typeof(NewHud))
+            .With("TeamManagementController.squadBatsman", 12).With("TeamManagementController.subBatsman", 8)
+            .With("TeamManagementController.squadBowler", 12).With("TeamManagementController.subBowler", 8));
+        SceneManager.Register(Scenes.BUY_PLAYER, Screen(typeof(BuyPlayerController), typeof(NewHud), typeof(ClubHouseStaticSoundManager))
+            .Children("BuyPlayerController.buySegmentUI", "BuyPanel", "CardPanel", "SuccessPanel", "SquadAddedPanel")
+            .Children("BuyPlayerController.buySegmentUI/0", "ClassC", "ClassB", "ClassA", "ClassS", "BuyButton")
+            .Children("BuyPlayerController.buySegmentUI/1", "Child0", "Child1", "Child2", "OpenButton")
+            .Children("BuyPlayerController.buySegmentUI/2/0", "Child0", "CardHolder", "AddSquadButton", "BuyAgainButton", "HomeButton"));
+        SceneManager.Register(Scenes.SELL_PLAYER, Screen(typeof(SellSegmentController), typeof(NewHud), typeof(ClubHouseStaticSoundManager))
+            .Children("SellSegmentController.sellTeamController", "MainTeamPanel", "SubstitutePanel", "MainTabButton", "SubstituteTabButton")
+            .With("SellSegmentController.sellTeamController/0", 11).With("SellSegmentController.sellTeamController/1", 7));
         SceneManager.Register(Scenes.LEADERBOARD, Screen(typeof(LeaderBoardController)));
-        SceneManager.Register(Scenes.SHOP_SCENE, Screen(typeof(ShopManager)));
+        SceneManager.Register(Scenes.SHOP_SCENE, Screen(typeof(ShopManager), typeof(NewHud), typeof(ConfirmPanel), typeof(CoinTabController),
+                typeof(EnergyPanelController), typeof(CardPanelController), typeof(CardOpeningController), typeof(CardSpriteRef), typeof(IronSourceAdsController))
+            .With("CardSpriteRef.cardSprite", 28)
+            .With("CoinTabController.rowItems", 4).Children("CoinTabController.rowItems[]", "Item", "Description", "BuyCoinButton")
+            .With("EnergyPanelController.rowItems", 4).Children("EnergyPanelController.rowItems[]", "Item", "Description", "BuyEnergyButton")
+            .Children("CardPanelController", "Page0", "Page1", "Page2", "RightButton", "LeftButton")
+            .With("CardPanelController.cardItems", 9).Children("CardPanelController.cardItems[]", "Pack", "Description", "BuyPackButton")
+            .Children("CardOpeningController", "PackImage", "Child1", "Card0", "Card1", "Card2", "CollectButton", "CoinReward", "EnergyReward", "BonusCard")
+            .With("CardOpeningController.resourceCardInfo", 2)
+            .Children("ShopManager.inventoryPanel/0", "Cards", "RightArrow", "LeftArrow").With("ShopManager.inventoryPanel/0/0", 4));
         SceneManager.Register(Scenes.ACHIEVEMENTS, Screen(typeof(AchievementSceneController)));
         SceneManager.Register(Scenes.CREDIT_SCENE, Scene(typeof(DragHandler), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.WORLD_RANK, Screen(typeof(WorldRanking)));
+        SceneManager.Register(Scenes.WORLD_RANK, Screen(typeof(WorldRanking), typeof(NewHud)));
         SceneManager.Register(Scenes.TOURNAMENT_HOME, Scene(typeof(TournamentHome), typeof(BackButtonController)));
         SceneManager.Register(Scenes.LEAGUE_END, Scene(typeof(LeagueEndController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.LEAGUE_END_RANK, Scene(typeof(RankPointController), typeof(BackButtonController)));
@@ -60,7 +133,7 @@ public static class SceneTable
         SceneManager.Register(Scenes.LEAGUE_REWARDS, Scene(typeof(LeagueRewardsController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.AFTER_SEASON_CELEBRATION, Scene(typeof(AfterSeasonsCelebrationController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.SEASON_END_CONGRATS, Scene(typeof(SeasonEndCongratesController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.SEASON_END_WORLD_RANKING, Scene(typeof(SeasonEndWorldRankingController), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.SEASON_END_WORLD_RANKING, Scene(typeof(SeasonEndWorldRankingController), typeof(NewHud), typeof(BackButtonController)));
         SceneManager.Register(Scenes.BOARD_OBJECTIVE_SE, Scene(typeof(ObjectiveControllerSE), typeof(BackButtonController)).With("ObjectiveControllerSE.objectiveList", 3));
     }
 }

@@ -3,17 +3,21 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Saved progress of every achievement: one AchievementInfo for each definition, in the same order.
+/// Saved progress of the achievements: one AchievementInfo for each definition, in the same order,
+/// and the count of each event they ask for.
 /// </summary>
 [Serializable]
 public class AchievementCollection
 {
     [SerializeField]
     private List<AchievementInfo> achievementInfos;
+    [SerializeField]
+    private List<AchEventStatus> achEventStatuses;
 
     public AchievementCollection()
     {
         achievementInfos = new List<AchievementInfo>();
+        achEventStatuses = new List<AchEventStatus>();
     }
 
     public AchievementCollection(List<Achievement> achievementsDef) : this()
@@ -27,5 +31,19 @@ public class AchievementCollection
     public List<AchievementInfo> AchievementInfos
     {
         get { return achievementInfos; }
+    }
+
+    /// <summary>
+    /// The count of an event, started at zero the first time it is asked for.
+    /// </summary>
+    public AchEventStatus GetEventStatus(AchEvent achEvent)
+    {
+        AchEventStatus status = achEventStatuses.Find(s => s.achEvent == achEvent);
+        if (status == null)
+        {
+            status = new AchEventStatus { achEvent = achEvent, eventCount = 0 };
+            achEventStatuses.Add(status);
+        }
+        return status;
     }
 }

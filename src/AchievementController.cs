@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// Counts the events the achievements ask for and marks each achievement complete when its event
-/// reaches the achievement's value.
+/// Counts the events the achievements ask for. CheckAchievementCompletion, called when a match
+/// ends, marks each achievement complete whose event has reached the achievement's value and
+/// unlocks it on the games service.
 /// </summary>
 public class AchievementController : IAchievementController
 {
@@ -15,25 +17,67 @@ public class AchievementController : IAchievementController
         this.achievementCollection = achievementCollection;
     }
 
-    public void SixHitted() { throw new System.NotImplementedException(); }
-    public void FourHitted() { throw new System.NotImplementedException(); }
-    public void RunDone(int amount) { throw new System.NotImplementedException(); }
-    public void RunFromNotBoundary(int runTaken) { throw new System.NotImplementedException(); }
-    public void SubsequentSix(int sixInARow) { throw new System.NotImplementedException(); }
-    public void SingleInningsRun(int runInInnings) { throw new System.NotImplementedException(); }
-    public void WicketTaken() { throw new System.NotImplementedException(); }
-    public void Hattrick() { throw new System.NotImplementedException(); }
-    public void WinningByRunDifference(int runDifference) { throw new System.NotImplementedException(); }
-    public void WinningByWicketInHand(int wicketInHand) { throw new System.NotImplementedException(); }
-    public void OpenningPartnerShipDuration(int durationInBall) { throw new System.NotImplementedException(); }
-    public void UnbeatedInSeason() { throw new System.NotImplementedException(); }
-    public void BoughtSClassPlayer() { throw new System.NotImplementedException(); }
-    public void BoughtPlayer() { throw new System.NotImplementedException(); }
-    public void PlayerSold() { throw new System.NotImplementedException(); }
-    public void FacilityUpgraded() { throw new System.NotImplementedException(); }
-    public void TotalCoinAtInventory(int totalCoin) { throw new System.NotImplementedException(); }
+    public void SixHitted() { Count(AchEvent.SIX, 1); }
+    public void FourHitted() { Count(AchEvent.FOUR, 1); }
+    public void RunDone(int amount) { Count(AchEvent.RUN, amount); }
+    public void RunFromNotBoundary(int runTaken) { Count(AchEvent.NON_BOUNDARY_RUN, runTaken); }
+    public void SubsequentSix(int sixInARow) { Best(AchEvent.SIX_IN_A_ROW, sixInARow); }
+    public void SingleInningsRun(int runInInnings) { Best(AchEvent.RUN_IN_SINGLE_INNINGS, runInInnings); }
+    public void WicketTaken() { Count(AchEvent.WICKET, 1); }
+    public void Hattrick() { Count(AchEvent.HATTRICK, 1); }
+    public void WinningByRunDifference(int runDifference) { Best(AchEvent.WINNING_RUN_DIFFERENCE, runDifference); }
+    public void WinningByWicketInHand(int wicketInHand) { Best(AchEvent.WIN_BY_WICKET, wicketInHand); }
+    public void OpenningPartnerShipDuration(int durationInBall) { Best(AchEvent.FIRST_PARTNERSHIP_DURATION, durationInBall); }
+    public void UnbeatedInSeason() { Count(AchEvent.UNBEATEN_IN_SEASON, 1); }
+    public void BoughtSClassPlayer() { Count(AchEvent.S_CLASS, 1); }
+    public void BoughtPlayer() { Count(AchEvent.BOUGHT_PLAYER, 1); }
+    public void PlayerSold() { Count(AchEvent.SOLD_PLAYER, 1); }
+    public void FacilityUpgraded() { Count(AchEvent.FACILITY_UPGRADE, 1); }
+    public void TotalCoinAtInventory(int totalCoin) { Best(AchEvent.TOTAL_COIN, totalCoin); }
+
     public List<Achievement> AllAchievments { get { return achievementsDef; } }
     public AchievementCollection AchievmentCollection { get { return achievementCollection; } }
-    public void CheckAchievementCompletion() { throw new System.NotImplementedException(); }
-    public AchEventStatus GetAchEventStatus(AchEvent achEvent) { throw new System.NotImplementedException(); }
+
+    /// <summary>
+    /// Definitions and saved infos pair up by index, as the achievements screen reads them.
+    /// </summary>
+    public void CheckAchievementCompletion()
+    {
+        List<AchievementInfo> infos = achievementCollection.AchievementInfos;
+        for (int i = 0; i < achievementsDef.Count && i < infos.Count; i++)
+        {
+            Achievement achievement = achievementsDef[i];
+            if (!infos[i].isCompleted && GetAchEventStatus(achievement.achEvent).eventCount >= achievement.eventValue)
+            {
+                infos[i].isCompleted = true;
+                Debug.Log("Achievement completed: " + achievement.name);
+                GPGSProvider.GetPlayServices().UnlockAchievement(achievement.gpgsId);
+            }
+        }
+    }
+
+    public AchEventStatus GetAchEventStatus(AchEvent achEvent)
+    {
+        return achievementCollection.GetEventStatus(achEvent);
+    }
+
+    /// <summary>
+    /// Events that add up over the career: sixes, runs, wickets, players bought.
+    /// </summary>
+    private void Count(AchEvent achEvent, int amount)
+    {
+        GetAchEventStatus(achEvent).eventCount += amount;
+    }
+
+    /// <summary>
+    /// Events that keep the best single value: the longest run of sixes, the biggest win.
+    /// </summary>
+    private void Best(AchEvent achEvent, int value)
+    {
+        AchEventStatus status = GetAchEventStatus(achEvent);
+        if (value > status.eventCount)
+        {
+            status.eventCount = value;
+        }
+    }
 }

@@ -62,6 +62,7 @@ public class BattingMinigameController : MonoBehaviour, BattingMinigame
         phase4Controller = transform.GetChild(3).gameObject.GetComponent<PhaseFour>();
         appealController = transform.GetChild(4).gameObject.GetComponent<AppealController>();
         superBallController = transform.GetChild(5).gameObject.GetComponent<SuperBallPhase>();
+        ((CorePhaseOne)phase1Controller).SetMinigameUI(minigameUIController);
         
         numOfDots = 0;
         numOfWicketTaken = 0;

@@ -192,6 +192,9 @@ public class DataManager : MonoBehaviour
         SaveData();
     }
     void InitManagers(){
+        // A new career starts from empty managers, not from those of a career made earlier in the
+        // same run.
+        Factory.ClearManagers();
         this.teamManager = Factory.getTeamManager();
         this.playerManager = Factory.getPlayerManager();
         this.countryManager = Factory.GetCountryManager(countryData);

@@ -18,7 +18,6 @@ public class DragAbleFielder : MonoBehaviour
 
     void Start()
     {
-        // These entries are built but never added to eventTrigger.triggers.
         EventTrigger.Entry downEvent = new EventTrigger.Entry();
         downEvent.eventID = EventTriggerType.PointerDown;
         downEvent.callback.AddListener((data) => { PointerDown(); });
@@ -26,6 +25,8 @@ public class DragAbleFielder : MonoBehaviour
         EventTrigger.Entry upEvent = new EventTrigger.Entry();
         upEvent.eventID = EventTriggerType.PointerUp;
         upEvent.callback.AddListener((data) => { PointerUp(); });
+        eventTrigger.triggers.Add(downEvent);
+        eventTrigger.triggers.Add(upEvent);
     }
     void SetRandomPosition(){
     	// Picks a point inside the controller's bounds, so the controller's Start must already

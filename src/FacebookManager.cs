@@ -36,12 +36,12 @@ public class FacebookManager : MonoBehaviour, IPGSFacebook
 
     void InitializeFacebook()
     {
-        // When the SDK is already initialized, this only activates the app and does not log in
-        // again.
+        // When the SDK is already initialized, the app is activated and the login asked again.
         if (FB.IsInitialized)
         {
             Debug.Log("Facebook Initialized");
             FB.ActivateApp();
+            Login();
         }
         else
         {

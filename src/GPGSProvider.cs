@@ -3,5 +3,14 @@
 /// </summary>
 public static class GPGSProvider
 {
-    public static IPlayServices GetPlayServices() { throw new System.NotImplementedException(); }
+    static IPlayServices playServices;
+
+    public static IPlayServices GetPlayServices()
+    {
+        if (playServices == null)
+        {
+            playServices = new GPGSPlayServices();
+        }
+        return playServices;
+    }
 }

@@ -1,9 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// A help panel; back closes it.
+/// A help panel; back closes it and hands the back button back to the screen.
 /// </summary>
 public class HelpSection : MonoBehaviour, IBackButtonSubscriber
 {
-    public void BackPressed() { throw new System.NotImplementedException(); }
+    public void BackPressed()
+    {
+        BackButtonController.backController.AddBackSceneSuscriber();
+        gameObject.SetActive(false);
+    }
 }

@@ -115,6 +115,16 @@ public class MatchSimulation : IAiMatchSimulator
 		while ( battingScoreCard.TotalBall < 120 && battingScoreCard.WicketGone < 10 ) {
 			// get score
 			int runOutCome = SimulateBall ( strikingBatsman, bowler );
+			// -2 is a wide and -3 a no-ball: one extra run, and the ball is bowled again.
+			if ( runOutCome < -1 ) {
+				BallResult extra = runOutCome == -2 ? new BallResultGenerator().GenerateWideBall() : new BallResultGenerator().GenerateNoBall();
+				battingScoreCard.UpdateIllegalDeliver ( strikingBatsman.PlayerId, extra );
+				bowlingScoreCard.UpdateIllegalDelivery ( bowler.PlayerId, extra );
+				if ( isFirstInningsDone && battingScoreCard.TotalRun > firstInningsRun ) {
+					break;
+				}
+				continue;
+			}
 			// apply to scorecard
 			battingScoreCard.UpdateRegularDelivery ( strikingBatsman.PlayerId, runOutCome );
 			bowlingScoreCard.UpdateRegularDelivery ( bowler.PlayerId, runOutCome );

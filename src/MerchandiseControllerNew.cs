@@ -76,10 +76,15 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
     void Start()
     {
         // Reuses the timer already registered under the shop's collection key, which lets a
-        // running cycle carry on across scene loads.
+        // running cycle carry on across scene loads; the first visit starts the first cycle.
         if (centralTimer.HasExistingSubscriber(merchandise.CollectionKey))
         {
             timerSubscriber = centralTimer.GetSubscriber(merchandise.CollectionKey);
+        }
+        else
+        {
+            timerSubscriber = new TimerSubscriber(merchandise.CollectionKey, COLLECTION_TIME);
+            centralTimer.AddSubscriber(timerSubscriber);
         }
 
         isTimerRunning = true;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// Single scene instance exposed through the static uiController; the back-button contract is
 /// served by BackPressed.
 /// </summary>
-public class MinigameUIController : MonoBehaviour, IBackButtonSubscriber
+public class MinigameUIController : MonoBehaviour, IBackButtonSubscriber, IMinigameUI
 {
 	public GameObject targetPanel;
 	public Text barStrikerName;
@@ -299,6 +299,14 @@ public class MinigameUIController : MonoBehaviour, IBackButtonSubscriber
 	}
 
 	public bool isSureSixMeterActivated()
+	{
+		return sureSixMeter.IsActivated;
+	}
+
+	/// <summary>
+	/// When bowling, a sure-six meter the gamer activated gives a super ball.
+	/// </summary>
+	public bool IsSuperActivated()
 	{
 		return sureSixMeter.IsActivated;
 	}

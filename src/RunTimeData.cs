@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -20,8 +21,33 @@ public class RunTimeData : MonoBehaviour
     public Animator Umpire;
     public ZoneController ZoneController;
     public CameraAnimationManager cameraAnimManager;
+    /// <summary>
+    /// Name of the bowler of the current ball; a field plan is kept per bowler.
+    /// </summary>
     public string currentBowler;
 
-    public BowlerFielding GetBowlerFielding() { throw new System.NotImplementedException(); }
-    public void AddBowlerFielding(BowlerFielding fielding) { throw new System.NotImplementedException(); }
+    private Dictionary<string, BowlerFielding> bowlerFieldings = new Dictionary<string, BowlerFielding>();
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>
+    /// The field the current bowler set, or null when he set none.
+    /// </summary>
+    public BowlerFielding GetBowlerFielding()
+    {
+        BowlerFielding fielding;
+        if (currentBowler != null && bowlerFieldings.TryGetValue(currentBowler, out fielding))
+        {
+            return fielding;
+        }
+        return null;
+    }
+
+    public void AddBowlerFielding(BowlerFielding fielding)
+    {
+        bowlerFieldings[currentBowler ?? string.Empty] = fielding;
+    }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The sprites many screens share: currency and role icons and the country flags.
+/// The sprites many screens share: currency and role icons and the country flags. It is made once
+/// with the game's first scene and kept across scenes.
 /// </summary>
 public class SpriteManager : MonoBehaviour
 {
@@ -14,5 +15,22 @@ public class SpriteManager : MonoBehaviour
     public Sprite AllRounderIcon;
     public Sprite keeperIcon;
 
-    public Sprite GetCountryFlag(string country) { throw new System.NotImplementedException(); }
+    public CountryData countryData;
+
+    void Awake()
+    {
+        if (spriteManager == null)
+        {
+            spriteManager = this;
+            DontDestroyOnLoad(gameObject);
+        }
+    }
+
+    /// <summary>
+    /// The flag of the country of that name, or null for a country the data does not hold.
+    /// </summary>
+    public Sprite GetCountryFlag(string country)
+    {
+        return countryData.GetCountryFlag(country);
+    }
 }

@@ -71,9 +71,8 @@ public class SquadControllerNew : MonoBehaviour, ISquadUser, IBackButtonSubscrib
 			BackButtonController.backController.AddSubscriber (this);
 		});
 
-		// The opponent is always taken as the away team of the next fixture, unlike
-		// SquadSceneController, which picks whichever side is not the player's.
-		aiTeam = controller.DataManager.TeamManager.getTeam (nextPlayerFixture.Match.AwayTeamId);
+		// The opponent is whichever side of the next fixture is not the player's team.
+		aiTeam = controller.DataManager.TeamManager.getTeam (nextPlayerFixture.Match.HomeTeamId == gamePlayerTeam.TeamId ? nextPlayerFixture.Match.AwayTeamId : nextPlayerFixture.Match.HomeTeamId);
 
 		teamInfoPanel.SetTeamInfo (AiTeamBattingRating (), AiTeamBowlingRating ());
 		teamInfoPanel.setPlayerTeamInfo (PlayerTeamBattingRating (gamePlayerTeam.BestEleven), PlayerTeamBowlingRating (gamePlayerTeam.BestEleven));

@@ -1,10 +1,25 @@
 using CoreData;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// The stadium's upgrade panel: what the next level brings.
+/// Compares the stadium's current and next-upgrade energy capacity and energy refill time.
 /// </summary>
 public class StadiumUpgradeNew : MonoBehaviour
 {
-    public void ShowInfo(Stadium stadium) { throw new System.NotImplementedException(); }
+    public Text currentCapacity;
+    public Text nextCapacity;
+    public Text currentRefillTime;
+    public Text nextRefillTime;
+
+    public void ShowInfo(Stadium stadium)
+    {
+        StadiumLvlInfo current = stadium.GetCurrentStadiumLvlInfo();
+        StadiumLvlInfo next = stadium.GetNextStadiumLvlInfo();
+        currentCapacity.text = current.energyCapacity.ToString();
+        nextCapacity.text = next.energyCapacity.ToString();
+        // The refill time is in minutes.
+        currentRefillTime.text = current.refillTime + " min";
+        nextRefillTime.text = next.refillTime + " min";
+    }
 }

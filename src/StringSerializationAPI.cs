@@ -1,10 +1,82 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Serialization;
 
 /// <summary>
 /// Saves the game's objects as text and reads them back.
 /// </summary>
 public static class StringSerializationAPI
 {
-    public static string Serialize(Type type, object value) { throw new NotImplementedException(); }
-    public static object Deserialize(Type type, string serializedState) { throw new NotImplementedException(); }
+    /// <summary>
+    /// The members a save holds: public fields and [SerializeField] private ones, and public
+    /// auto-properties that can be written; the others only read or write those fields.
+    /// </summary>
+    class SavedMembers : DefaultContractResolver
+    {
+        protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+        {
+            var members = new List<MemberInfo>();
+            const BindingFlags declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = objectType; t != null && t != typeof(object); t = t.BaseType)
+            {
+                members.InsertRange(0, t.GetFields(declared).Where(f =>
+                    (f.IsPublic || f.IsDefined(typeof(UnityEngine.SerializeField), false))
+                    && !f.IsDefined(typeof(NonSerializedAttribute), false) && !IsDelegate(f.FieldType)));
+                members.AddRange(t.GetProperties(declared).Where(p =>
+                    p.GetMethod != null && p.GetMethod.IsPublic && p.SetMethod != null
+                    && p.GetIndexParameters().Length == 0 && !IsDelegate(p.PropertyType)
+                    && p.GetMethod.IsDefined(typeof(CompilerGeneratedAttribute), false)));
+            }
+            return members;
+        }
+
+        protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+        {
+            var property = base.CreateProperty(member, memberSerialization);
+            property.Readable = property.Writable = true;
+            return property;
+        }
+
+        /// <summary>An object with no parameterless constructor is made blank, then filled.</summary>
+        protected override JsonObjectContract CreateObjectContract(Type objectType)
+        {
+            var contract = base.CreateObjectContract(objectType);
+            if (!objectType.IsValueType && !objectType.IsAbstract
+                && objectType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+            {
+                contract.DefaultCreator = () => RuntimeHelpers.GetUninitializedObject(objectType);
+                contract.DefaultCreatorNonPublic = false;
+            }
+            return contract;
+        }
+
+        static bool IsDelegate(Type t) => typeof(Delegate).IsAssignableFrom(t);
+    }
+
+    static readonly JsonSerializerSettings settings = new JsonSerializerSettings
+    {
+        ContractResolver = new SavedMembers(),
+        // An object held under an interface or base class keeps its own type.
+        TypeNameHandling = TypeNameHandling.Auto,
+        // An object held twice in one save is read back as one object.
+        PreserveReferencesHandling = PreserveReferencesHandling.Objects,
+        ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+        ObjectCreationHandling = ObjectCreationHandling.Replace,
+        Converters = { new StringEnumConverter() },
+    };
+
+    public static string Serialize(Type type, object value)
+    {
+        return JsonConvert.SerializeObject(value, type, settings);
+    }
+
+    public static object Deserialize(Type type, string serializedState)
+    {
+        return JsonConvert.DeserializeObject(serializedState, type, settings);
+    }
 }

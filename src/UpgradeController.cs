@@ -161,6 +161,11 @@ public class UpgradeController : MonoBehaviour
         if(facility.Name == FacilityName.CLUB_HOUSE) {
             StartCoroutine(completePanel.showClubHouse(facility,this));
         }
+
+        // The panel has read the old level; the upgrade now takes effect and its finished timer
+        // goes, so the facility can be upgraded again.
+        CentralTimer.GetCentralTimer().RemoveSubscriber(facility.TimerSubscriberKey);
+        facility.UpgradeFacility();
     }
 
     /// <summary>

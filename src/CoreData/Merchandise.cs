@@ -36,14 +36,32 @@ namespace CoreData
         }
 
         /// <summary>
-        /// Level 1 reads index 0, as in ClubHouse.
+        /// Level 1 reads index 0, as in ClubHouse. The balance data has no boost costs, so a boost
+        /// costs a tenth of the level's earning.
         /// </summary>
         public MerchandiseLvlInfo GetCurrentMerchandiseLvlInfo()
         {
             return new MerchandiseLvlInfo
             {
                 earning = earningPerLevel[facilityLevel - 1],
+                boostCost = earningPerLevel[facilityLevel - 1] / 10,
                 boostSuccessChance = boostSuccessChance[facilityLevel - 1]
+            };
+        }
+
+        /// <summary>
+        /// What the next upgrade brings, or an empty info at the highest level, as in ClubHouse.
+        /// </summary>
+        public MerchandiseLvlInfo GetNextMerchandiseLvlInfo()
+        {
+            if (!IsUpgradeAble())
+            {
+                return new MerchandiseLvlInfo();
+            }
+            return new MerchandiseLvlInfo
+            {
+                earning = earningPerLevel[facilityLevel],
+                boostSuccessChance = boostSuccessChance[facilityLevel]
             };
         }
     }

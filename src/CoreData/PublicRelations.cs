@@ -77,5 +77,23 @@ namespace CoreData
                 agentFee = agentFee[facilityLevel - 1]
             };
         }
+
+        /// <summary>
+        /// What the next upgrade brings, or an empty info at the highest level, as in ClubHouse.
+        /// </summary>
+        public PRLvlInfo GetNextPRLvlInfo()
+        {
+            if (!IsUpgradeAble())
+            {
+                return new PRLvlInfo();
+            }
+            return new PRLvlInfo
+            {
+                earningPerTap = earningPerTap[facilityLevel],
+                tappingDuration = tapDuration[facilityLevel],
+                agentChance = agentChance[facilityLevel],
+                agentFee = agentFee[facilityLevel]
+            };
+        }
     }
 }

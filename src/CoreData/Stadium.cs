@@ -23,5 +23,33 @@ namespace CoreData
             description = "upgrading the stadium raises the energy capacity and refills energy sooner";
         }
 
+        /// <summary>
+        /// Level 1 reads index 0, as in ClubHouse.
+        /// </summary>
+        public StadiumLvlInfo GetCurrentStadiumLvlInfo()
+        {
+            return GetStadiumLvlInfo(facilityLevel - 1);
+        }
+
+        /// <summary>
+        /// What the next upgrade brings, or an empty info at the highest level, as in ClubHouse.
+        /// </summary>
+        public StadiumLvlInfo GetNextStadiumLvlInfo()
+        {
+            if (IsUpgradeAble())
+            {
+                return GetStadiumLvlInfo(facilityLevel);
+            }
+            return new StadiumLvlInfo();
+        }
+
+        private StadiumLvlInfo GetStadiumLvlInfo(int index)
+        {
+            return new StadiumLvlInfo
+            {
+                energyCapacity = energyCapacity[index],
+                refillTime = minutesToRefilEnergy[index]
+            };
+        }
     }
 }

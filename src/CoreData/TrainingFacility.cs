@@ -35,5 +35,21 @@ namespace CoreData
                 maxTrainablePlayer = maxTrainablePlayer[facilityLevel - 1]
             };
         }
+
+        /// <summary>
+        /// What the next upgrade brings, or an empty info at the highest level, as in ClubHouse.
+        /// </summary>
+        public TrainingInfo GetNextTrainingInfo()
+        {
+            if (!IsUpgradeAble())
+            {
+                return new TrainingInfo();
+            }
+            return new TrainingInfo
+            {
+                trainingLimit = trainingLimit[facilityLevel],
+                maxTrainablePlayer = maxTrainablePlayer[facilityLevel]
+            };
+        }
     }
 }

@@ -1,12 +1,6 @@
 using System;
-using GooglePlayGames.OurUtils;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.Events;
 using GooglePlayGames.Native.PInvoke;
-using GooglePlayGames.BasicApi.Multiplayer;
-
-using GooglePlayGames.Native.Cwrapper;
-using GooglePlayGames.BasicApi.SavedGame;
 namespace GooglePlayGames
 {
     internal interface IClientImpl

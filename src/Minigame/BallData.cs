@@ -5,7 +5,7 @@ namespace Minigame
 	/// <summary>
 	/// A delivery as the bowling interaction decides it: its speed, its swing and where it pitches.
 	/// </summary>
-	public class BallData
+	public struct BallData
 	{
 		public float ballSpeed;
 		public float ballSwing;

@@ -3,7 +3,7 @@ namespace Minigame
 	/// <summary>
 	/// ballDone counts legal balls and is shown as overs.
 	/// </summary>
-	public class Bowler
+	public struct Bowler
 	{
 		public string name;
 		public BowlerType bowlerType;

@@ -3,7 +3,7 @@ namespace Minigame
 	/// <summary>
 	/// The state of the innings a minigame ball belongs to; target is 0 in the first innings.
 	/// </summary>
-	public class InningsInfo
+	public struct InningsInfo
 	{
 		public int ballPlayed;
 		public int runCompleted;

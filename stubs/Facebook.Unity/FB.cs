@@ -20,7 +20,11 @@ namespace Facebook.Unity
         IDictionary<string, object> ResultDictionary { get; }
     }
     public interface ILoginResult : IResult { }
-    public interface IGraphResult : IResult { }
+    public interface IGraphResult : IResult
+    {
+        /// <summary>The picture a picture query answers with.</summary>
+        Texture2D Texture { get; }
+    }
     public interface IAppRequestResult : IResult { }
 
     class Result : ILoginResult, IGraphResult, IAppRequestResult
@@ -29,6 +33,7 @@ namespace Facebook.Unity
         public string RawResult { get; set; }
         public bool Cancelled { get; set; }
         public IDictionary<string, object> ResultDictionary { get; } = new Dictionary<string, object>();
+        public Texture2D Texture => null;
     }
 
     public static class FB

@@ -2,6 +2,8 @@
 // video raises opened, started, ended, rewarded and closed, in that order, as a watched ad does,
 // so the game's reward path runs; an interstitial opens, shows and closes.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 public class IronSourceError
 {
@@ -36,23 +38,39 @@ public static class IronSourceEvents
 
     internal static void RewardedVideoWatched(string placement)
     {
-        onRewardedVideoAdOpenedEvent?.Invoke();
-        onRewardedVideoAdStartedEvent?.Invoke();
-        onRewardedVideoAdEndedEvent?.Invoke();
-        onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement(placement, "reward", 1));
-        onRewardedVideoAdClosedEvent?.Invoke();
+        Raise(onRewardedVideoAdOpenedEvent);
+        Raise(onRewardedVideoAdStartedEvent);
+        Raise(onRewardedVideoAdEndedEvent);
+        Raise(onRewardedVideoAdRewardedEvent, new IronSourcePlacement(placement, "reward", 1));
+        Raise(onRewardedVideoAdClosedEvent);
     }
 
-    internal static void InterstitialLoaded() => onInterstitialAdReadyEvent?.Invoke();
+    internal static void InterstitialLoaded() => Raise(onInterstitialAdReadyEvent);
 
     internal static void InterstitialShown()
     {
-        onInterstitialAdOpenedEvent?.Invoke();
-        onInterstitialAdShowSucceededEvent?.Invoke();
-        onInterstitialAdClosedEvent?.Invoke();
+        Raise(onInterstitialAdOpenedEvent);
+        Raise(onInterstitialAdShowSucceededEvent);
+        Raise(onInterstitialAdClosedEvent);
     }
 
-    internal static void AvailabilityChanged(bool available) => onRewardedVideoAvailabilityChangedEvent?.Invoke(available);
+    internal static void AvailabilityChanged(bool available) => Raise(onRewardedVideoAvailabilityChangedEvent, available);
+
+    // As Unity does for its own events, a listener whose object has been destroyed is not called:
+    // an ad controller of an earlier start of the game does not hear this one's ads.
+    static void Raise(Action handlers)
+    {
+        foreach (Action handler in Listening(handlers)) handler();
+    }
+
+    static void Raise<T>(Action<T> handlers, T argument)
+    {
+        foreach (Action<T> handler in Listening(handlers)) handler(argument);
+    }
+
+    static IEnumerable<Delegate> Listening(Delegate handlers) =>
+        handlers == null ? Enumerable.Empty<Delegate>()
+            : handlers.GetInvocationList().Where(h => !(h.Target is UnityEngine.Object o) || o != null);
 }
 
 public class IronSource

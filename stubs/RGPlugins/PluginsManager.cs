@@ -1,5 +1,6 @@
 // Stand-in for the publisher's analytics and push plugin (RGPlugins): it records what it is sent
-// (initialisations and analytics events) instead of sending it.
+// (initialisations, analytics events and scheduled local pushes) instead of sending it; a phone's
+// notification service is not here, so a scheduled push is only kept.
 using System.Collections.Generic;
 
 namespace RGPlugins
@@ -21,5 +22,21 @@ namespace RGPlugins
         public static void SendAnalyticsEvent(string category, string action) => Sent.Add(new[] { category, action });
         public static void SendAnalyticsEvent(string category, string action, string label, string value, string extra) =>
             Sent.Add(new[] { category, action, label, value, extra });
+
+        /// <summary>The local pushes waiting to be shown, by id; a push scheduled again under its id replaces it.</summary>
+        public static readonly Dictionary<int, LocalPush> ScheduledPushes = new Dictionary<int, LocalPush>();
+
+        public static void ScheduleLocalPush(int id, string title, string message, long delayMilliseconds) =>
+            ScheduledPushes[id] = new LocalPush(title, message, delayMilliseconds);
+    }
+
+    public class LocalPush
+    {
+        public readonly string Title, Message;
+        public readonly long DelayMilliseconds;
+        public LocalPush(string title, string message, long delayMilliseconds)
+        {
+            Title = title; Message = message; DelayMilliseconds = delayMilliseconds;
+        }
     }
 }

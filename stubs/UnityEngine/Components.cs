@@ -18,6 +18,8 @@ namespace UnityEngine
     public enum TextureFormat { RGB24, RGBA32, ARGB32 }
     public class Texture2D : Texture
     {
+        /// <summary>A blank texture, as a scene's serialized field holds one.</summary>
+        Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public void ReadPixels(Rect source, int destX, int destY) { }

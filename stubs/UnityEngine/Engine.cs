@@ -44,7 +44,11 @@ namespace UnityEngine
         /// <summary>Clears every object, timer, asset and PlayerPrefs cache: a fresh start of the player.</summary>
         public static void Reset()
         {
-            foreach (var g in objects.ToList()) g.destroyed = true;
+            foreach (var g in objects.ToList())
+            {
+                g.destroyed = true;
+                foreach (var c in g.components) c.destroyed = true;
+            }
             objects.Clear(); coroutines.Clear(); timers.Clear(); assets.Clear(); Errors.Clear();
             QuitRequested = false;
             Time.Reset();
@@ -150,18 +154,23 @@ namespace UnityEngine
         internal static Component AddBlank(GameObject g, Type type)
         {
             if (g.isAsset) return null;
-            if (type.IsAbstract || type.IsInterface) type = Implementer(type);
+            if (type.IsAbstract || type.IsInterface) type = Implementer(type, g.name);
             if (type == null || !typeof(Component).IsAssignableFrom(type)) return null;
             return AddComponent(g, type, true);
         }
 
-        /// <summary>The script a scene would hold for an interface or base class: the scene table's choice, else the only one.</summary>
-        static Type Implementer(Type contract)
+        /// <summary>
+        /// The script a scene would hold for an interface or base class: the one the object is named after
+        /// (a scene table's child name), else the scene table's choice, else the only one.
+        /// </summary>
+        static Type Implementer(Type contract, string objectName)
         {
-            var def = SceneManager.CurrentDefinition;
-            if (def != null && def.Implementers.TryGetValue(contract, out var chosen)) return chosen;
             var all = contract.Assembly.GetTypes().Concat(typeof(Engine).Assembly.GetTypes()).Distinct()
                 .Where(t => contract.IsAssignableFrom(t) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface).ToList();
+            Type named = all.FirstOrDefault(t => t.Name == objectName);
+            if (named != null) return named;
+            var def = SceneManager.CurrentDefinition;
+            if (def != null && def.Implementers.TryGetValue(contract, out var chosen)) return chosen;
             return all.Count == 1 ? all[0] : null;
         }
 
@@ -339,6 +348,7 @@ namespace UnityEngine
                 foreach (var types in def.Objects)
                 {
                     var g = new GameObject(types[0].Name);
+                    foreach (var type in types) AddChildren(g, def, type.Name);
                     foreach (var type in types) AddComponent(g, type, false);
                 }
                 var made = sceneScripts.ToList();
@@ -374,7 +384,7 @@ namespace UnityEngine
             {
                 Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
                 int n = def != null && def.Lengths.TryGetValue(key, out int len) ? len : 0;
-                var items = Enumerable.Range(0, n).Select(i => Make(element, name + i, parent, def, key, depth + 1, false)).ToList();
+                var items = Enumerable.Range(0, n).Select(i => Make(element, name + i, parent, def, key + "[]", depth + 1, false)).ToList();
                 if (type.IsArray)
                 {
                     Array a = Array.CreateInstance(element, n);
@@ -385,8 +395,14 @@ namespace UnityEngine
                 foreach (var i in items) list.Add(i);
                 return list;
             }
-            if (type == typeof(GameObject)) { var g = new GameObject(name); g.transform.SetParent(parent, false); return g; }
-            if (type == typeof(Transform) || type == typeof(RectTransform)) { var g = new GameObject(name); g.transform.SetParent(parent, false); return g.transform; }
+            if (shared && def != null && def.Links.TryGetValue(key, out Type script) && typeof(Object).IsAssignableFrom(type))
+            {
+                var holder = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => script.IsInstanceOfType(x) && !x.destroyed);
+                if (holder != null)
+                    return type == typeof(GameObject) ? holder.gameObject : typeof(Transform).IsAssignableFrom(type) ? holder.transform : (object)holder.GetComponent(type);
+            }
+            if (type == typeof(GameObject)) { var g = new GameObject(name); g.transform.SetParent(parent, false); AddChildren(g, def, key); return g; }
+            if (type == typeof(Transform) || type == typeof(RectTransform)) { var g = new GameObject(name); g.transform.SetParent(parent, false); AddChildren(g, def, key); return g.transform; }
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : Asset(type, name);
             if (typeof(Component).IsAssignableFrom(type))
             {
@@ -398,6 +414,7 @@ namespace UnityEngine
                 }
                 var g = new GameObject(name);
                 g.transform.SetParent(parent, false);
+                AddChildren(g, def, key);
                 return AddComponent(g, type, typeof(MonoBehaviour).IsAssignableFrom(type));
             }
             if (typeof(Object).IsAssignableFrom(type))
@@ -420,6 +437,23 @@ namespace UnityEngine
                 return o;
             }
             return null;
+        }
+
+        /// <summary>
+        /// The children a scene file gives the object made for KEY ("Type.field", or "Type" for a scene
+        /// object) or for one of its children ("KEY/i/j"): blank rows from With, named ones from Children.
+        /// </summary>
+        static void AddChildren(GameObject g, SceneDefinition def, string key)
+        {
+            if (def == null) return;
+            foreach (string path in def.Lengths.Keys.Concat(def.ChildNames.Keys).Where(p => p == key || p.StartsWith(key + "/")).ToList())
+            {
+                Transform t = g.transform;
+                foreach (string i in path.Substring(key.Length).Split('/', StringSplitOptions.RemoveEmptyEntries)) t = t.GetChild(int.Parse(i));
+                if (def.ChildNames.TryGetValue(path, out var names))
+                    for (int i = 0; i < names.Length; i++) t.GetChild(i).gameObject.name = names[i];
+                else if (def.Lengths[path] > 0) t.GetChild(def.Lengths[path] - 1);
+            }
         }
 
         /// <summary>A data asset: Resources/Assets/NAME.json, else TYPE.json; one instance per name.</summary>

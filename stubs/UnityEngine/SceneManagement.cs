@@ -19,8 +19,16 @@ namespace UnityEngine
             Objects = Array.ConvertAll(objects, o => o as Type[] ?? new[] { (Type)o });
         }
         public readonly Dictionary<Type, Type> Implementers = new Dictionary<Type, Type>();
-        /// <summary>"Type.field" starts with that many blank entries instead of none.</summary>
+        /// <summary>"Type.field" starts with that many blank entries instead of none; for an object field, or a
+        /// path below one ("Type.field/i", "Type/i"), that many blank children (a scene's rows).</summary>
         public SceneDefinition With(string field, int length) { Lengths[field] = length; return this; }
+        /// <summary>"Type.field/i/j" (or "Type/i" for a scene object's own children, "Type.list[]" for each entry of a
+        /// list field) holds children of these names, in order.</summary>
+        public readonly Dictionary<string, string[]> ChildNames = new Dictionary<string, string[]>();
+        public SceneDefinition Children(string path, params string[] names) { ChildNames[path] = names; return this; }
+        /// <summary>"Type.field" is the object of the scene's script of that type (a panel another script shows), not a blank one.</summary>
+        public readonly Dictionary<string, Type> Links = new Dictionary<string, Type>();
+        public SceneDefinition Link(string field, Type script) { Links[field] = script; return this; }
         /// <summary>GetComponent of an interface or base class that several scripts implement finds this one.</summary>
         public SceneDefinition Use(Type contract, Type implementer) { Implementers[contract] = implementer; return this; }
     }

@@ -1,0 +1,238 @@
+using System;
+using CoreData;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The main menu, the career's creation and the home screen with its panels: facility upgrades,
+/// the daily login reward, the hourly bonus, daily quests, settings, achievements, leaderboards and
+/// the season start with the board's objectives.
+/// </summary>
+public class HomeTests : GameTest
+{
+    GameController Controller => GameController.Controller();
+    Inventory Wallet => Controller.GetPlayerInventory();
+
+    /// <summary>A new career, as the player makes one, ending on the home screen.</summary>
+    void NewCareer()
+    {
+        Open("GameFirstScene");
+        Open(Scenes.PLAYER_CREATION);
+        Do("type enterNameField Alice");
+        Do("tap confirmButton");
+        Engine.Step(10);
+    }
+
+    [Fact]
+    public void TheExpiredBuildShowsItsPanelInsteadOfTheMenu()
+    {
+        Open("GameFirstScene");
+        Engine.Step(5);
+        Assert.Equal("GameFirstScene", ActiveScene);
+        Assert.True(ShowDateChecker.instance.expiredPanel.activeSelf);
+    }
+
+    [Fact]
+    public void ACareerIsCreatedFromANameAndOpensOnTheHomeScreen()
+    {
+        Open("GameFirstScene");
+        Open(Scenes.PLAYER_CREATION);
+        Assert.StartsWith("no active button", Do("tap confirmButton"));
+        Do("type enterNameField Alice");
+        Do("tap confirmButton");
+        Engine.Step(10);
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+        Assert.Equal("Alice", HomeSceneController.instance.playerName.text);
+        Assert.True(Controller.DataManager.dataSaved);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheMenuContinuesASavedCareerStartsANewGameAndAsksBeforeQuitting()
+    {
+        Open("GameFirstScene");
+        Open(Scenes.MAIN_MENU);
+        Assert.StartsWith("no active button", Do("tap continueButton"));
+        Do("tap newGameButton");
+        Assert.Equal(Scenes.STANDALONE_TUTORIAL, ActiveScene);
+
+        NewCareer();
+        Open(Scenes.MAIN_MENU);
+        Do("back");
+        Assert.False(Engine.QuitRequested);
+        Do("tap noButton");
+        Engine.Step(40);
+        Do("back");
+        Do("tap yesButton");
+        Assert.True(Engine.QuitRequested);
+        Engine.QuitRequested = false;
+        Do("tap continueButton");
+        Engine.Step(10);
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+    }
+
+    [Fact]
+    public void AFacilityIsUpgradedForCoinsAndFinishedWithPechanium()
+    {
+        NewCareer();
+        Stadium stadium = Controller.DataManager.Stadium;
+        int coins = Wallet.TotalCoin;
+        int cost = stadium.GetUpgradeCost();
+        Do("tap StadiumFacilityUI");
+        Do("tap upgrade");
+        Engine.Step(10);
+        Do("tap upgradeButton");
+        Assert.Equal(coins - cost, Wallet.TotalCoin);
+        Assert.True(stadium.IsUpgrading(CentralTimer.GetCentralTimer()));
+
+        int pechanium = Wallet.TotalPechanium;
+        Do("tap instantButton");
+        Do("tap confirmButton");
+        Assert.True(Wallet.TotalPechanium < pechanium);
+        Assert.Equal(2, stadium.GetLevel());
+        Assert.False(CentralTimer.GetCentralTimer().HasExistingSubscriber(stadium.TimerSubscriberKey));
+        Engine.Step(200);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AnUpgradeThatRanOutOfTimeTakesEffectOnceAndTooFewCoinsStartNone()
+    {
+        NewCareer();
+        Stadium stadium = Controller.DataManager.Stadium;
+        Do("tap StadiumFacilityUI");
+        Do("tap upgrade");
+        Engine.Step(10);
+        Do("tap upgradeButton");
+        int pechanium = Wallet.TotalPechanium;
+        Engine.Step(30 * (stadium.GetUpgradeTimeInSeconds() + 2));
+        Do("tap closeUpgradePanel");
+        Do("tap upgrade");
+        Engine.Step(10);
+        Assert.Equal(2, stadium.GetLevel());
+        Assert.Equal(pechanium, Wallet.TotalPechanium);
+        Engine.Step(200);
+        Do("tap upgrade");
+        Engine.Step(10);
+        Assert.Equal(2, stadium.GetLevel());
+
+        Wallet.TotalCoin = 10;
+        Do("tap upgradeButton");
+        Assert.Equal(10, Wallet.TotalCoin);
+        Assert.False(stadium.IsUpgrading(CentralTimer.GetCentralTimer()));
+        Assert.True(NoResourceNotifier.instance.gameObject.activeSelf);
+        Do("tap okButton");
+        Assert.False(NoResourceNotifier.instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheDailyLoginRewardIsCollectedOncePerDay()
+    {
+        NewCareer();
+        DailyRewardTemp reward = Controller.DataManager.DailyReward;
+        int coins = Wallet.TotalCoin;
+        Assert.StartsWith("no active button", Do("tap itemList1"));
+        Do("tap itemList0");
+        Assert.Equal(coins + reward.RewardsOfSevenDays[0].Value, Wallet.TotalCoin);
+        Assert.Equal(DateTime.Today, reward.LastCollectionDate);
+        Open(Scenes.HOME_SCENE);
+        Assert.False(UnityEngine.Object.FindObjectOfType<DailyLoginController>() != null);
+    }
+
+    [Fact]
+    public void TheHourlyBonusPaysTheCoinsEarnedSoFar()
+    {
+        NewCareer();
+        Assert.StartsWith("no active button", Do("tap collectButton"));
+        CentralTimer.GetCentralTimer().GetSubscriber("HourlyBonus").ReduceTime(180);
+        Engine.Step(2);
+        int coins = Wallet.TotalCoin;
+        Do("tap collectButton");
+        Assert.Equal(coins + 10, Wallet.TotalCoin);
+        Assert.StartsWith("no active button", Do("tap collectButton"));
+    }
+
+    [Fact]
+    public void ADoneDailyQuestPaysItsRewardOnce()
+    {
+        NewCareer();
+        Do("tap dailyQuest");
+        Assert.StartsWith("no active button", Do("tap collectButtons0"));
+        foreach (CoreData.Event e in Enum.GetValues(typeof(CoreData.Event)))
+            Controller.DataManager.EventManager.EventCompleted(e, 1000);
+        Do("tap dailyQuest");
+        Quest quest = Controller.DataManager.QuestCollection.DailyQuests[0];
+        int coins = Wallet.TotalCoin;
+        Do("tap collectButtons0");
+        Assert.Equal(coins + quest.Reward, Wallet.TotalCoin);
+        Assert.True(quest.IsCollected);
+        Assert.StartsWith("no active button", Do("tap collectButtons0"));
+    }
+
+    [Fact]
+    public void SettingsKeepMusicAndGraphicsAndLeadToTheCredits()
+    {
+        NewCareer();
+        Do("tap settings");
+        Do("tap music");
+        Assert.Equal(0, PlayerPrefs.GetInt("music", 1));
+        Assert.StartsWith("no active button", Do("tap graphicsToggleAuto"));
+        Do("tap graphicsToggleLow");
+        Assert.Equal(0, PlayerPrefs.GetInt("graphics", 3));
+        Do("tap credits");
+        Assert.Equal(Scenes.CREDIT_SCENE, ActiveScene);
+        Do("back");
+        Engine.Step(40);
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+        Assert.True(HomeSceneController.instance.settingsPanel.activeSelf);
+    }
+
+    [Fact]
+    public void ACompletedAchievementPaysItsCoinsOnce()
+    {
+        NewCareer();
+        AchievementInfo info = Controller.DataManager.AchievementController.AchievmentCollection.AchievementInfos[0];
+        int coins = Wallet.TotalCoin;
+        Open(Scenes.ACHIEVEMENTS);
+        Do("tap completionButton");
+        Assert.Equal(coins, Wallet.TotalCoin);
+
+        info.isCompleted = true;
+        Open(Scenes.ACHIEVEMENTS);
+        Do("tap completionButton");
+        Assert.Equal(coins + Controller.DataManager.AchievementController.AllAchievments[0].reward, Wallet.TotalCoin);
+        Assert.True(info.isRewardTaken);
+        Open(Scenes.ACHIEVEMENTS);
+        Do("tap completionButton");
+        Assert.Equal(coins + Controller.DataManager.AchievementController.AllAchievments[0].reward, Wallet.TotalCoin);
+    }
+
+    [Fact]
+    public void TheLeaderboardsShowTheCareersFiguresAndBackGoesHome()
+    {
+        NewCareer();
+        Open(Scenes.LEADERBOARD);
+        Assert.Equal(Wallet.TotalCoin.ToString(), UnityEngine.Object.FindObjectOfType<LeaderBoardController>().coinsEarned.text);
+        Do("back");
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+    }
+
+    [Fact]
+    public void TheSeasonStartsWithTheBoardsObjectivesOnlyOnce()
+    {
+        NewCareer();
+        Do("tap StadiumFacilityUI");
+        Do("tap enter");
+        Engine.Step(10);
+        Assert.Equal(Scenes.SEASON_START, ActiveScene);
+        Do("back");
+        Assert.Equal(Scenes.SEASON_START, ActiveScene);
+        Do("tap continueButton");
+        Assert.Equal(Scenes.BOARD_OBJECTIVE_SS, ActiveScene);
+        Assert.Equal(3, Controller.DataManager.BoardOfDirectors.GetCurrentObjectives().Count);
+        Do("tap continueButton");
+        Assert.False(Controller.DataManager.SeasonStart.seasonStart);
+        Assert.Equal(0, PlayerPrefs.GetInt("ss", 1));
+        Assert.Equal(Scenes.LEAGUE_HOME, ActiveScene);
+    }
+}
