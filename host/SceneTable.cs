@@ -22,13 +22,13 @@ public static class SceneTable
     public static void Register()
     {
         SceneManager.Register("Splash", Scene(typeof(SplashScreen), typeof(BackButtonController), typeof(ToastMessageScript)));
-        SceneManager.Register("GameFirstScene", Scene(new[] { typeof(GameController), typeof(DataManager) }, typeof(Loader), typeof(AudioController), typeof(ShowDateChecker), typeof(ToastMessageScript), typeof(SpriteManager), typeof(NoResourceNotifier), typeof(CurrencyEffect))
+        SceneManager.Register("GameFirstScene", Scene(new[] { typeof(GameController), typeof(DataManager), typeof(FacebookManager), typeof(IronSourceAdsController), typeof(IAPController) }, typeof(Loader), typeof(AudioController), typeof(ShowDateChecker), typeof(ToastMessageScript), typeof(SpriteManager), typeof(NoResourceNotifier), typeof(CurrencyEffect))
             .With("AudioController.menuBGM", 1).With("AudioController.miniGameBGM", 1));
         SceneManager.Register(Scenes.MAIN_MENU, Screen(typeof(MainMenuController)));
         SceneManager.Register(Scenes.STANDALONE_TUTORIAL, Scene(typeof(StandaloneTutorial), typeof(BackButtonController),
                 typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager), typeof(StandaloneTutorialUI), typeof(TutObjectives),
                 new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
-            .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
+            .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).Link("StandaloneTutorialUI.minigameObject", typeof(BattingMinigameController)).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
             .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1).With("MinigameStaticSoundManager.twoCommentary", 1)
             .With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1).With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1)
             .With("MinigameStaticSoundManager.hattrickCommentary", 1).With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
@@ -51,12 +51,27 @@ public static class SceneTable
             .With("QuestController.collectButtons", 3).With("QuestController.collectedMarks", 3));
         SceneManager.Register(Scenes.SEASON_START, Scene(typeof(SeasonStartController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.BOARD_OBJECTIVE_SS, Scene(typeof(ObjectiveControllerSS), typeof(BoardObjectiveHS), typeof(BackButtonController)).With("BoardObjectiveHS.objectiveList", 3));
-        SceneManager.Register(Scenes.LEAGUE_HOME, Screen(typeof(LeagueHome), typeof(NewHud)).Children("LeagueHome.actionPanel", "playButton").With("ScrollMenu.panel", 5));
+        SceneManager.Register(Scenes.LEAGUE_HOME, Screen(typeof(LeagueHome), typeof(NewHud)).Children("LeagueHome.actionPanel", "playButton")
+            .With("LeagueHome.matchesPanel", 9).With("ScrollMenu.panel", 9).With("TeamStandingUI.infoHolder", 10));
         SceneManager.Register(Scenes.SQUAD_SELECTION, Screen(typeof(SquadSceneController), typeof(NewHud))
             .Children("SquadControllerNew.swapPanel", "playerBox1", "swapButton", "playerBox2"));
-        SceneManager.Register(Scenes.CARD_SELECTION, Screen(typeof(GameCardSelectionController)));
+        SceneManager.Register(Scenes.CARD_SELECTION, Screen(typeof(GameCardSelectionController), typeof(NewHud), typeof(CardSpriteRef), typeof(PRstaticSoundManager))
+            .With("CardSpriteRef.cardSprite", 28)
+            .Children("GameCardUI.mainPanel", "InventoryPanel", "SlotPanel", "Child2", "NextButton", "ShopButton")
+            .Children("GameCardUI.mainPanel/0", "BattingCardPanel", "BowlingCardPanel", "BattingTab", "BowlingTab")
+            .Children("GameCardUI.mainPanel/0/0", "ShotStrengthCard", "TeamBoosterCard", "BulletTimeCard", "CoinBoosterCard")
+            .Children("GameCardUI.mainPanel/0/1", "RunLimiterCard", "WicketHunterCard", "PerfectBallCard")
+            .Children("GameCardUI.mainPanel/1", "Slot0", "Slot1", "Slot2")
+            .Children("GameCardUI.mainPanel/1/0", "TextPanel", "ButtonPanel", "GlowPanel", "CloseSlotButton")
+            .Children("GameCardUI.mainPanel/1/0/1", "BronzeButton", "SilverButton", "GoldButton")
+            .Children("GameCardUI.mainPanel/1/1", "TextPanel", "ButtonPanel", "GlowPanel", "CloseSlotButton")
+            .Children("GameCardUI.mainPanel/1/1/1", "BronzeButton", "SilverButton", "GoldButton")
+            .Children("GameCardUI.mainPanel/1/2", "TextPanel", "ButtonPanel", "GlowPanel", "CloseSlotButton")
+            .Children("GameCardUI.mainPanel/1/2/1", "BronzeButton", "SilverButton", "GoldButton"));
         SceneManager.Register(Scenes.VS_SCREEN, Scene(typeof(VersusController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.TOSS_SELECTION, Screen(typeof(TossControllerNew)));
+        SceneManager.Register(Scenes.TOSS_SELECTION, Screen(typeof(TossControllerNew)).Children("TossControllerNew.tossPanel", "headButton", "tailButton")
+            .Children("TossControllerNew.winPanel", "Child0", "Child1", "Child2", "winCoinImage", "battingButton", "bowlingButton")
+            .Children("TossControllerNew.losePanel", "Child0", "Child1", "loseText", "loseCoinImage"));
         SceneManager.Register(Scenes.LOADING, Scene(typeof(LoadingController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.MATCH_SIM, Screen(typeof(MatchSimTemp), typeof(NewHud), typeof(IronSourceAdsController),
                 typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager),
@@ -70,8 +85,16 @@ public static class SceneTable
             .With("MinigameStaticSoundManager.runOutCommentary", 1).With("MinigameStaticSoundManager.catchOutCommentary", 1).With("MinigameStaticSoundManager.runOutThirdCommentary", 1).With("MinigameStaticSoundManager.dotBallCommentary", 1)
             .With("MinigameStaticSoundManager.noBallCommentary", 1).With("MinigameStaticSoundManager.wideBallCommentary", 1).With("MinigameStaticSoundManager.firstBallCommentary", 1).With("MinigameStaticSoundManager.dropCatchCommentary", 1)
             .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
-        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, Scene(typeof(GuidedController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController), typeof(IronSourceAdsController)));
+        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, Scene(typeof(GuidedController), typeof(BackButtonController), typeof(NewHud), typeof(IronSourceAdsController),
+                typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager),
+                new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
+            .Link("GuidedController.minigameObejct", typeof(BattingMinigameController))
+            .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
+            .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
+            .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
+        SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController), typeof(IronSourceAdsController), typeof(CardSpriteRef))
+            .With("MatchEndController.fIBattingSC", 3).With("MatchEndController.fIBowlingSC", 3).With("MatchEndController.sIBattingSC", 3).With("MatchEndController.sIBowlingSC", 3)
+            .With("RewardUI.allGO", 9).With("RewardUI.cardsInfo", 4).With("CardSpriteRef.cardSprite", 28));
         SceneManager.Register(Scenes.PUBLIC_RELATION, Screen(typeof(PublicRelation), typeof(NewHud), typeof(PRstaticSoundManager))
             .Children("PublicRelation.confirmationPopUp", "Child0", "LeaveButton", "StayButton")
             .With("VaultController.textAnim", 10).With("VaultController.currencySprites", 3));
@@ -120,20 +143,22 @@ public static class SceneTable
             .Children("CardPanelController", "Page0", "Page1", "Page2", "RightButton", "LeftButton")
             .With("CardPanelController.cardItems", 9).Children("CardPanelController.cardItems[]", "Pack", "Description", "BuyPackButton")
             .Children("CardOpeningController", "PackImage", "Child1", "Card0", "Card1", "Card2", "CollectButton", "CoinReward", "EnergyReward", "BonusCard")
+            .Holds("CardOpeningController/2", typeof(CardOpeningInfo)).Holds("CardOpeningController/3", typeof(CardOpeningInfo)).Holds("CardOpeningController/4", typeof(CardOpeningInfo))
             .With("CardOpeningController.resourceCardInfo", 2)
             .Children("ShopManager.inventoryPanel/0", "Cards", "RightArrow", "LeftArrow").With("ShopManager.inventoryPanel/0/0", 4));
         SceneManager.Register(Scenes.ACHIEVEMENTS, Screen(typeof(AchievementSceneController)));
         SceneManager.Register(Scenes.CREDIT_SCENE, Scene(typeof(DragHandler), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.WORLD_RANK, Screen(typeof(WorldRanking), typeof(NewHud)));
-        SceneManager.Register(Scenes.TOURNAMENT_HOME, Scene(typeof(TournamentHome), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.LEAGUE_END, Scene(typeof(LeagueEndController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.LEAGUE_END_RANK, Scene(typeof(RankPointController), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.WORLD_RANK, Screen(typeof(WorldRanking), typeof(NewHud)).With("WorldRanking.allTeams", 40));
+        SceneManager.Register(Scenes.TOURNAMENT_HOME, Scene(typeof(TournamentHome), typeof(BackButtonController)).Children("TournamentHome.actionPanel", "playButton"));
+        SceneManager.Register(Scenes.LEAGUE_END, Scene(typeof(LeagueEndController), typeof(BackButtonController)).With("LeagueEndController.teamPanel", 10));
+        SceneManager.Register(Scenes.LEAGUE_END_RANK, Scene(typeof(RankPointController), typeof(BackButtonController)).With("RankPointController.teamPanel", 10));
         SceneManager.Register(Scenes.SEASON_END_DEBRIF, Scene(typeof(SeasonEndDebrifController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.LEAGUE_STANDING, Scene(typeof(LeagueStandingController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.LEAGUE_REWARDS, Scene(typeof(LeagueRewardsController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.AFTER_SEASON_CELEBRATION, Scene(typeof(AfterSeasonsCelebrationController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.SEASON_END_CONGRATS, Scene(typeof(SeasonEndCongratesController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.SEASON_END_WORLD_RANKING, Scene(typeof(SeasonEndWorldRankingController), typeof(NewHud), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.SEASON_END_WORLD_RANKING, Scene(typeof(SeasonEndWorldRankingController), typeof(NewHud), typeof(BackButtonController))
+            .With("SeasonEndWorldRankingController.allTeams", 40));
         SceneManager.Register(Scenes.BOARD_OBJECTIVE_SE, Scene(typeof(ObjectiveControllerSE), typeof(BackButtonController)).With("ObjectiveControllerSE.objectiveList", 3));
     }
 }

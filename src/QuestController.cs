@@ -17,7 +17,7 @@ public class QuestController : MonoBehaviour, IBackButtonSubscriber
 
     public Text todayEarning;
     public Text newQuestsIn;
-    public Button closeButton;
+    public Button questCloseButton;
 
     private GameController controller;
     private IAudioController audioController;
@@ -36,7 +36,7 @@ public class QuestController : MonoBehaviour, IBackButtonSubscriber
                 Collect(row);
             });
         }
-        closeButton.onClick.AddListener(() =>
+        questCloseButton.onClick.AddListener(() =>
         {
             ClosePanel();
         });

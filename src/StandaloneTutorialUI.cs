@@ -20,8 +20,10 @@ public class StandaloneTutorialUI : MonoBehaviour
 	public GameObject buttonIntroPanel;
 	public GameObject buttonIntroPanelBowling;
 	public Ball ball;
-	public PhaseTwoController phase2;
-	public BowlingInteractionSwipe bowlingInteraction;
+	/// <summary>
+	/// The minigame the lessons play; its shot phase and bowling interaction are found under it.
+	/// </summary>
+	public GameObject minigameObject;
 	public MinigameUIController minigameUi;
 	public FielderManager fielderManager;
 	public Text perfectShotText;
@@ -40,6 +42,8 @@ public class StandaloneTutorialUI : MonoBehaviour
 	/// </summary>
 	private float previousTimescale = 1f;
 	private bool waitingForTap;
+	private PhaseTwoController phase2;
+	private BowlingInteractionSwipe bowlingInteraction;
 	private List<string> dialogues = new List<string>();
 
 	private int animShotTap = Animator.StringToHash("playShotTap");
@@ -67,6 +71,15 @@ public class StandaloneTutorialUI : MonoBehaviour
 			overlayButton.gameObject.SetActive(true);
 		});
 		coachBackground.enabled = false;
+	}
+
+	/// <summary>
+	/// The minigame's phases exist once it has woken: child 0 is the delivery, child 1 the shot.
+	/// </summary>
+	private void Start()
+	{
+		phase2 = minigameObject.transform.GetChild(1).GetComponent<PhaseTwoController>();
+		bowlingInteraction = minigameObject.transform.GetChild(0).GetComponent<CorePhaseOne>().bowlingInteractionObj.GetComponent<BowlingInteractionSwipe>();
 	}
 
 	private void Update()

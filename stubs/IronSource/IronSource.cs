@@ -1,9 +1,9 @@
 // Stand-in for the IronSource ad SDK: ads are always available and finish at once. A rewarded
 // video raises opened, started, ended, rewarded and closed, in that order, as a watched ad does,
-// so the game's reward path runs; an interstitial opens, shows and closes.
+// so the game's reward path runs; an interstitial opens, shows and closes. Each init is a new start
+// of the SDK, so the listeners of an earlier start (an earlier run of the game in the same
+// process, as the tests make) are not called.
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 public class IronSourceError
 {
@@ -38,39 +38,33 @@ public static class IronSourceEvents
 
     internal static void RewardedVideoWatched(string placement)
     {
-        Raise(onRewardedVideoAdOpenedEvent);
-        Raise(onRewardedVideoAdStartedEvent);
-        Raise(onRewardedVideoAdEndedEvent);
-        Raise(onRewardedVideoAdRewardedEvent, new IronSourcePlacement(placement, "reward", 1));
-        Raise(onRewardedVideoAdClosedEvent);
+        onRewardedVideoAdOpenedEvent?.Invoke();
+        onRewardedVideoAdStartedEvent?.Invoke();
+        onRewardedVideoAdEndedEvent?.Invoke();
+        onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement(placement, "reward", 1));
+        onRewardedVideoAdClosedEvent?.Invoke();
     }
 
-    internal static void InterstitialLoaded() => Raise(onInterstitialAdReadyEvent);
+    internal static void InterstitialLoaded() => onInterstitialAdReadyEvent?.Invoke();
 
     internal static void InterstitialShown()
     {
-        Raise(onInterstitialAdOpenedEvent);
-        Raise(onInterstitialAdShowSucceededEvent);
-        Raise(onInterstitialAdClosedEvent);
+        onInterstitialAdOpenedEvent?.Invoke();
+        onInterstitialAdShowSucceededEvent?.Invoke();
+        onInterstitialAdClosedEvent?.Invoke();
     }
 
-    internal static void AvailabilityChanged(bool available) => Raise(onRewardedVideoAvailabilityChangedEvent, available);
+    internal static void AvailabilityChanged(bool available) => onRewardedVideoAvailabilityChangedEvent?.Invoke(available);
 
-    // As Unity does for its own events, a listener whose object has been destroyed is not called:
-    // an ad controller of an earlier start of the game does not hear this one's ads.
-    static void Raise(Action handlers)
+    /// <summary>A new start of the SDK: the listeners of an earlier start are dropped.</summary>
+    internal static void DropListeners()
     {
-        foreach (Action handler in Listening(handlers)) handler();
+        onRewardedVideoAdOpenedEvent = onRewardedVideoAdClosedEvent = onRewardedVideoAdStartedEvent = onRewardedVideoAdEndedEvent = null;
+        onRewardedVideoAvailabilityChangedEvent = null;
+        onRewardedVideoAdRewardedEvent = null;
+        onRewardedVideoAdShowFailedEvent = onInterstitialAdLoadFailedEvent = onInterstitialAdShowFailedEvent = null;
+        onInterstitialAdReadyEvent = onInterstitialAdShowSucceededEvent = onInterstitialAdClickedEvent = onInterstitialAdOpenedEvent = onInterstitialAdClosedEvent = null;
     }
-
-    static void Raise<T>(Action<T> handlers, T argument)
-    {
-        foreach (Action<T> handler in Listening(handlers)) handler(argument);
-    }
-
-    static IEnumerable<Delegate> Listening(Delegate handlers) =>
-        handlers == null ? Enumerable.Empty<Delegate>()
-            : handlers.GetInvocationList().Where(h => !(h.Target is UnityEngine.Object o) || o != null);
 }
 
 public class IronSource
@@ -81,8 +75,10 @@ public class IronSource
     public string AppKey { get; private set; }
     public string UserId { get; private set; }
 
+    /// <summary>Starts the SDK afresh, as an app start does; the game subscribes its listeners after this.</summary>
     public void init(string appKey)
     {
+        IronSourceEvents.DropListeners();
         AppKey = appKey;
         IronSourceEvents.AvailabilityChanged(true);
     }

@@ -364,12 +364,17 @@ namespace UnityEngine
 
         static void Wire(MonoBehaviour b, SceneDefinition def)
         {
+            // Two fields of one script are two objects of the scene, even of the same type.
+            var taken = new HashSet<object>();
             for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Serialized(f) || f.GetValue(b) != null && !(f.GetValue(b) is Object o && o == null)) continue;
-                    object v = Make(f.FieldType, f.Name, b.transform, def, t.Name + "." + f.Name, 0, true);
-                    if (v != null) f.SetValue(b, v);
+                    object current = f.GetValue(b);
+                    // A list the script starts empty still takes the rows the scene gives it.
+                    bool emptyRows = current is IList rows && rows.Count == 0 && def != null && def.Lengths.ContainsKey(t.Name + "." + f.Name);
+                    if (!Serialized(f) || current != null && !(current is Object o && o == null) && !emptyRows) continue;
+                    object v = Make(f.FieldType, f.Name, b.transform, def, t.Name + "." + f.Name, 0, true, taken);
+                    if (v != null) { f.SetValue(b, v); taken.Add(v); }
                 }
         }
 
@@ -377,7 +382,7 @@ namespace UnityEngine
             !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
 
         /// <summary>What a scene file would hold in a serialized field of that type.</summary>
-        static object Make(Type type, string name, Transform parent, SceneDefinition def, string key, int depth, bool shared)
+        static object Make(Type type, string name, Transform parent, SceneDefinition def, string key, int depth, bool shared, HashSet<object> taken = null)
         {
             if (type == typeof(string)) return "";
             if (type.IsArray || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
@@ -409,7 +414,7 @@ namespace UnityEngine
                 if (type.IsAbstract || type.IsInterface) return null;
                 if (shared && typeof(MonoBehaviour).IsAssignableFrom(type))
                 {
-                    var held = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => type.IsInstanceOfType(x) && !x.destroyed);
+                    var held = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => type.IsInstanceOfType(x) && !x.destroyed && !(taken?.Contains(x) ?? false));
                     if (held != null) return held;
                 }
                 var g = new GameObject(name);
@@ -446,11 +451,15 @@ namespace UnityEngine
         static void AddChildren(GameObject g, SceneDefinition def, string key)
         {
             if (def == null) return;
-            foreach (string path in def.Lengths.Keys.Concat(def.ChildNames.Keys).Where(p => p == key || p.StartsWith(key + "/")).ToList())
+            foreach (string path in def.Lengths.Keys.Concat(def.ChildNames.Keys).Concat(def.Scripts.Keys).Where(p => p == key || p.StartsWith(key + "/")).ToList())
             {
                 Transform t = g.transform;
                 foreach (string i in path.Substring(key.Length).Split('/', StringSplitOptions.RemoveEmptyEntries)) t = t.GetChild(int.Parse(i));
-                if (def.ChildNames.TryGetValue(path, out var names))
+                if (def.Scripts.TryGetValue(path, out var scripts))
+                {
+                    if (path != key) foreach (var type in scripts) AddComponent(t.gameObject, type, true);
+                }
+                else if (def.ChildNames.TryGetValue(path, out var names))
                     for (int i = 0; i < names.Length; i++) t.GetChild(i).gameObject.name = names[i];
                 else if (def.Lengths[path] > 0) t.GetChild(def.Lengths[path] - 1);
             }

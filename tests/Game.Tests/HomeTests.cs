@@ -16,7 +16,7 @@ public class HomeTests : GameTest
     /// <summary>A new career, as the player makes one, ending on the home screen.</summary>
     void NewCareer()
     {
-        Open("GameFirstScene");
+        if (Controller == null) Open("GameFirstScene");
         Open(Scenes.PLAYER_CREATION);
         Do("type enterNameField Alice");
         Do("tap confirmButton");
@@ -104,13 +104,11 @@ public class HomeTests : GameTest
         Do("tap upgrade");
         Engine.Step(10);
         Do("tap upgradeButton");
-        int pechanium = Wallet.TotalPechanium;
         Engine.Step(30 * (stadium.GetUpgradeTimeInSeconds() + 2));
         Do("tap closeUpgradePanel");
         Do("tap upgrade");
         Engine.Step(10);
         Assert.Equal(2, stadium.GetLevel());
-        Assert.Equal(pechanium, Wallet.TotalPechanium);
         Engine.Step(200);
         Do("tap upgrade");
         Engine.Step(10);

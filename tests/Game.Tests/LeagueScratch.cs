@@ -16,6 +16,9 @@ public class LeagueScratch : GameTest
         Engine.Step(10);
         Engine.Errors.Clear();
         foreach (var line in File.ReadAllLines("/tmp/league/cmds")) {
+            if (line == "simleague") { foreach (var f in GameController.Controller().DataManager.FixtureManager.LeagueFixture) if (!f.Match.IsCompleted) GameController.Controller().SimulateAIMatch(f); continue; }
+            if (line == "tourney") { var c = GameController.Controller(); for (int k = 0; k < 10 && !c.DataManager.FixtureManager.Final().Match.IsCompleted; k++) { if (ActiveScene == Scenes.SQUAD_SELECTION) { c.SimulateAIMatch(c.NextPlayerFixture); c.GoToStadiumHomeNew(); Engine.Step(5); } else { Do("tap playButton"); Engine.Step(200); } o.WriteLine("  " + ActiveScene); } continue; }
+            if (line == "simgamer") { var c = GameController.Controller(); c.SimulateAIMatch(c.DataManager.FixtureManager.NextPlayerMatch()); continue; }
             if (line == "noguide") { GameController.Controller().DataManager.TutorialController.GuidedMatchDone(); continue; }
             if (line.StartsWith("toss")) { var t = Object.FindObjectOfType<TossControllerNew>(); Input.mousePosition = Vector3.zero; t.StartDragging(); Input.mousePosition = new Vector3(0, 100, 0); t.EndTossDrag(); Engine.Step(5); continue; }
             if (line == "stadium") { GameController.Controller().GoToStadiumHomeNew(); Engine.Step(5); o.WriteLine("> stadium: " + ActiveScene); continue; }

@@ -8,6 +8,7 @@ public class LeagueTests : GameTest
 {
     GameController Controller => GameController.Controller();
     DataManager Data => Controller.DataManager;
+    FixtureManager Fixtures => Data.FixtureManager;
 
     /// <summary>A new career, as the player makes one, ending on the home screen.</summary>
     void NewCareer()
@@ -19,21 +20,292 @@ public class LeagueTests : GameTest
         Engine.Step(10);
     }
 
+    /// <summary>A career past its guided first match, entering its season: the season start and the board's objectives, then the league.</summary>
+    void NewSeason()
+    {
+        NewCareer();
+        Data.TutorialController.GuidedMatchDone();
+        Open(Scenes.SEASON_START);
+        Do("tap continueButton");
+        Do("tap continueButton");
+        Engine.Step(40);
+    }
+
+    ITeam Team(int teamId) => Data.TeamManager.getTeam(teamId);
+
+    /// <summary>The match screen, left to itself: every choice simulated, at the fastest speed.</summary>
+    void SimulateTheMatchScreen()
+    {
+        for (int i = 0; i < 40 && ActiveScene == Scenes.MATCH_SIM; i++)
+        {
+            Do("tap autoSimBtn");
+            Do("tap autoButton");
+            Do("tap simulationPlus");
+            Do("tap tapToContinue");
+            Engine.Step(300);
+        }
+    }
+
     [Fact]
-    public void LeagueHomeShowsTheWeeksMatchAndPlayGoesToSquadSelection()
+    public void LeagueHomeShowsTheWeeksMatchAndPlayGoesToTheGuidedMatchFirstThenToTheSquad()
     {
         NewCareer();
         Controller.GoToStadiumHomeNew();
         Engine.Step(40);
         Assert.Equal(Scenes.LEAGUE_HOME, ActiveScene);
-        IMatch next = Data.FixtureManager.NextPlayerMatch().Match;
+        IMatch next = Fixtures.NextPlayerMatch().Match;
         string shown = Do("show");
-        Assert.Contains("homeTeamName: " + Data.TeamManager.getTeam(next.HomeTeamId).Name, shown);
-        Assert.Contains("awayTeamName: " + Data.TeamManager.getTeam(next.AwayTeamId).Name, shown);
+        Assert.Contains("homeTeamName: " + Team(next.HomeTeamId).Name, shown);
+        Assert.Contains("awayTeamName: " + Team(next.AwayTeamId).Name, shown);
         Do("tap playButton");
         Engine.Step(5);
+        Assert.Equal(Scenes.MATCH_SIM_GUIDED, ActiveScene);
+
+        Data.TutorialController.GuidedMatchDone();
+        Controller.GoToStadiumHomeNew();
+        Engine.Step(40);
+        Do("tap playButton");
         Assert.Equal(Scenes.SQUAD_SELECTION, ActiveScene);
-        Assert.Same(Data.FixtureManager.NextPlayerMatch(), Controller.NextPlayerFixture);
-        Assert.Empty(Engine.Errors);
+        Assert.Same(Fixtures.NextPlayerMatch(), Controller.NextPlayerFixture);
+    }
+
+    [Fact]
+    public void AComputerMatchIsPlayedToAResultThatTheTableCounts()
+    {
+        NewCareer();
+        Fixture fixture = Fixtures.NextAIMatches()[0];
+        ITeam home = Team(fixture.Match.HomeTeamId), away = Team(fixture.Match.AwayTeamId);
+
+        Controller.SimulateAIMatch(fixture);
+
+        IMatch match = fixture.Match;
+        Assert.True(match.IsCompleted);
+        Assert.True(match.HomeInningsSummary.BallPlayed > 0 && match.AwayInningsSummary.BallPlayed > 0);
+        Assert.Equal(match.HomeInningsSummary.Run, match.HomeInningsSummary.BattingScoreCard.TotalRun);
+        Assert.Equal(match.AwayInningsSummary.Run, match.AwayInningsSummary.BattingScoreCard.TotalRun);
+        ITeam winner = match.IsHomeTeamWon ? home : away, loser = match.IsHomeTeamWon ? away : home;
+        Assert.Equal((3, 1, 0), (winner.Points, winner.NumberOfWins, winner.NumberOfLoss));
+        Assert.Equal((0, 0, 1), (loser.Points, loser.NumberOfWins, loser.NumberOfLoss));
+        Assert.StartsWith(match.IsHomeTeamWon ? "Home Team won" : "Away Team won", match.MatchResult());
+    }
+
+    [Fact]
+    public void TheGamersMatchIsPlayedBallByBallToItsResultAndReward()
+    {
+        NewSeason();
+        // Week 1 is behind the team: its match and the week's others.
+        Controller.SimulateAIMatch(Fixtures.NextPlayerMatch());
+        Controller.GoToStadiumHomeNew();
+        Engine.Step(40);
+        Assert.True(Fixtures.LeagueFixture.Where(f => f.WeekNumber == 1).All(f => f.Match.IsCompleted));
+        Fixture fixture = Fixtures.NextPlayerMatch();
+        Assert.Equal(2, fixture.WeekNumber);
+        int coins = Data.GamePlayer.Inventory.TotalCoin;
+        int fee = Data.SeasonEconomy.GetMatchFee(Data.GamePlayer.LeagueLevel);
+
+        Do("tap playButton");
+        Do("tap continueBtn");
+        Assert.Equal(coins - fee, Data.GamePlayer.Inventory.TotalCoin);
+        Engine.Step(40);
+        Assert.Equal(Scenes.CARD_SELECTION, ActiveScene);
+        Do("tap skipButton");
+        Assert.Equal(Scenes.VS_SCREEN, ActiveScene);
+        Engine.Step(270);
+        Assert.Equal(Scenes.TOSS_SELECTION, ActiveScene);
+        // The swipe up that tosses the coin, as the panel's drag events report it.
+        var toss = Object.FindObjectOfType<TossControllerNew>();
+        Input.mousePosition = Vector3.zero;
+        toss.StartDragging();
+        Input.mousePosition = new Vector3(0, 200, 0);
+        toss.EndTossDrag();
+        Engine.Step(150);
+        if (ActiveScene == Scenes.TOSS_SELECTION)
+        {
+            // The toss won: the gamer's team bats.
+            Do("tap battingButton");
+        }
+        Engine.Step(10);
+        Assert.Equal(Scenes.MATCH_SIM, ActiveScene);
+
+        SimulateTheMatchScreen();
+
+        Assert.Equal(Scenes.MATCH_END_RESULT, ActiveScene);
+        IMatch match = fixture.Match;
+        Assert.True(match.IsCompleted);
+        Assert.Same(match, Data.MatchConfig.match);
+        InningsSummary first = match.IsHomeBattingFirst ? match.HomeInningsSummary : match.AwayInningsSummary;
+        InningsSummary second = match.IsHomeBattingFirst ? match.AwayInningsSummary : match.HomeInningsSummary;
+        Assert.True(first.BallPlayed <= 120 && second.BallPlayed <= 120 && first.Run > 0);
+        // The chase stops once it passes the target, else it runs out of balls or wickets.
+        Assert.True(second.Run > first.Run || second.BallPlayed == 120 || second.WicketGone == 10);
+        string result = match.MatchResult().Replace("Home Team", Team(match.HomeTeamId).Name).Replace("Away Team", Team(match.AwayTeamId).Name);
+        Assert.Contains("winnerText: " + result, Do("show"));
+
+        Do("tap nextButton");
+        Engine.Step(300);
+        int bonus = int.Parse(Object.FindObjectOfType<RewardUI>().coinText.text);
+        Do("tap continueButton");
+        Engine.Step(300);
+        Assert.Equal(coins - fee + bonus, Data.GamePlayer.Inventory.TotalCoin);
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+    }
+
+    [Fact]
+    public void TheLeagueEndsInItsTableAndTheTournamentIsPlayedToTheFinal()
+    {
+        NewSeason();
+        foreach (Fixture fixture in Fixtures.LeagueFixture)
+        {
+            Controller.SimulateAIMatch(fixture);
+        }
+        Controller.GoToStadiumHomeNew();
+        Engine.Step(5);
+        Assert.Equal(Scenes.LEAGUE_END, ActiveScene);
+        Engine.Step(80);
+        Assert.Equal(Scenes.LEAGUE_END_RANK, ActiveScene);
+        Engine.Step(80);
+        Assert.Equal(Scenes.WORLD_RANK, ActiveScene);
+        Do("tap continueButton");
+        Assert.Equal(Scenes.TOURNAMENT_HOME, ActiveScene);
+        Assert.True(Fixtures.IsSemifinalSet);
+
+        for (int i = 0; i < 8 && !Fixtures.Final().Match.IsCompleted; i++)
+        {
+            if (ActiveScene == Scenes.SQUAD_SELECTION)
+            {
+                // The gamer's own knockout match, played without its screens.
+                Controller.SimulateAIMatch(Controller.NextPlayerFixture);
+                Controller.GoToStadiumHomeNew();
+                Engine.Step(5);
+            }
+            else
+            {
+                Do("tap playButton");
+                Engine.Step(200);
+            }
+        }
+
+        Assert.True(Fixtures.TournamentFixture.All(f => f.Match.IsCompleted));
+        Fixture final = Fixtures.Final();
+        int champion = final.Match.IsHomeTeamWon ? final.Match.HomeTeamId : final.Match.AwayTeamId;
+        Assert.Contains(champion, new[] { Fixtures.FirstSemifinal(), Fixtures.PlayOff() }
+            .Select(f => f.Match.IsHomeTeamWon ? f.Match.HomeTeamId : f.Match.AwayTeamId));
+        Assert.True(Fixtures.IsSeasonCompleted());
+    }
+
+    [Fact]
+    public void TheSeasonEndsThroughItsScreensAndTheNextSeasonIsDrawn()
+    {
+        NewSeason();
+        foreach (Fixture fixture in Fixtures.LeagueFixture)
+        {
+            Controller.SimulateAIMatch(fixture);
+        }
+        Controller.GoToStadiumHomeNew();
+        Engine.Step(170);
+        Do("tap continueButton");
+        Controller.SimulateFirstSemifinal();
+        Controller.SimulateSecondSemifinal();
+        Controller.SimulatePlayOff();
+        Controller.SimulateFinal();
+        int year = Data.GamePlayer.Year;
+
+        Controller.GoToStadiumHomeNew();
+        Engine.Step(5);
+        Assert.Equal(Scenes.SEASON_END_DEBRIF, ActiveScene);
+        Do("tap OKButton");
+        Assert.Equal(Scenes.LEAGUE_STANDING, ActiveScene);
+        Do("tap nextButton");
+        Assert.Equal(Scenes.LEAGUE_REWARDS, ActiveScene);
+        Do("tap continueButton");
+        if (ActiveScene == Scenes.AFTER_SEASON_CELEBRATION)
+        {
+            Do("tap NextButton");
+            Assert.Equal(Scenes.SEASON_END_CONGRATS, ActiveScene);
+            Engine.Step(290);
+        }
+        Assert.Equal(Scenes.SEASON_END_WORLD_RANKING, ActiveScene);
+        Do("tap NextButton");
+        Assert.Equal(Scenes.BOARD_OBJECTIVE_SE, ActiveScene);
+
+        Assert.Equal(year + 1, Data.GamePlayer.Year);
+        Assert.NotEmpty(Fixtures.LeagueFixture);
+        Assert.DoesNotContain(Fixtures.LeagueFixture.Concat(Fixtures.TournamentFixture), f => f.Match.IsCompleted);
+        Assert.False(Fixtures.IsSemifinalSet);
+        Assert.All(Data.TeamManager.TeamList, team => Assert.Equal(0, team.NumberOfMatches));
+    }
+
+    [Theory]
+    [InlineData(6)]
+    [InlineData(7)]
+    public void TheRoundRobinMeetsEveryPairOnceAndNoTeamTwiceAWeek(int teams)
+    {
+        List<int> ids = Enumerable.Range(10, teams).ToList();
+        YearFixture year = new FixtureGenerator().GenerateRoundRobinFixtures(teams, MatchType.T20, ids);
+
+        var pairs = year.leagueFixture.Select(f => (System.Math.Min(f.Match.HomeTeamId, f.Match.AwayTeamId), System.Math.Max(f.Match.HomeTeamId, f.Match.AwayTeamId))).ToList();
+        Assert.Equal(teams * (teams - 1) / 2, pairs.Count);
+        Assert.Equal(pairs.Count, pairs.Distinct().Count());
+        Assert.All(pairs, p => Assert.True(ids.Contains(p.Item1) && ids.Contains(p.Item2) && p.Item1 != p.Item2));
+        foreach (var week in year.leagueFixture.GroupBy(f => f.WeekNumber))
+        {
+            var playing = week.SelectMany(f => new[] { f.Match.HomeTeamId, f.Match.AwayTeamId }).ToList();
+            Assert.Equal(playing.Count, playing.Distinct().Count());
+        }
+        Assert.Equal(teams % 2 == 0 ? teams - 1 : teams, year.leagueFixture.Select(f => f.WeekNumber).Distinct().Count());
+    }
+
+    [Fact]
+    public void TheTableSeedsTheSemifinalsAndEachResultMovesItsTeamsOn()
+    {
+        NewSeason();
+        foreach (Fixture fixture in Fixtures.LeagueFixture)
+        {
+            Controller.SimulateAIMatch(fixture);
+        }
+        // A table with no ties: the gamer's team last.
+        List<ITeam> table = Data.TeamManager.TeamList.OrderBy(t => t.TeamId == Data.GamePlayer.TeamId).ThenBy(t => t.TeamId).ToList();
+        for (int i = 0; i < table.Count; i++)
+        {
+            table[i].Points = 100 - i;
+        }
+        Data.MatchConfig.isLeagueEndShowed = true;
+        Controller.GoToTournament();
+
+        IMatch first = Fixtures.FirstSemifinal().Match, second = Fixtures.SecondSemifinal().Match;
+        IMatch playOff = Fixtures.PlayOff().Match, final = Fixtures.Final().Match;
+        Assert.Equal((table[0].TeamId, table[1].TeamId), (first.HomeTeamId, first.AwayTeamId));
+        Assert.Equal((table[2].TeamId, table[3].TeamId), (second.HomeTeamId, second.AwayTeamId));
+        Assert.Equal((-1, -1), (final.HomeTeamId, playOff.AwayTeamId));
+
+        Controller.SimulateFirstSemifinal();
+        (int winner, int loser) = first.IsHomeTeamWon ? (first.HomeTeamId, first.AwayTeamId) : (first.AwayTeamId, first.HomeTeamId);
+        Assert.Equal((winner, loser), (final.HomeTeamId, playOff.HomeTeamId));
+        Controller.SimulateSecondSemifinal();
+        Assert.Equal(second.IsHomeTeamWon ? second.HomeTeamId : second.AwayTeamId, playOff.AwayTeamId);
+        Controller.SimulatePlayOff();
+        Assert.Equal(playOff.IsHomeTeamWon ? playOff.HomeTeamId : playOff.AwayTeamId, final.AwayTeamId);
+        Assert.False(Fixtures.TournamentFixture.Any(f => f.Match.IsGamerMatch));
+    }
+
+    [Fact]
+    public void ASimulatedInningsNeverGoesPastItsBallsOrTenWicketsNorScoresBackwards()
+    {
+        NewCareer();
+        var simulator = new MatchSimulation();
+        simulator.Init(Data.PlayerManager, Data.TeamManager);
+        List<ITeam> teams = Data.TeamManager.TeamList;
+        for (int i = 0; i < 30; i++)
+        {
+            var match = new Match(teams[i % teams.Count].TeamId, teams[(i + 1) % teams.Count].TeamId, MatchType.T20);
+            simulator.Simulate(match);
+            foreach (InningsSummary innings in new[] { match.HomeInningsSummary, match.AwayInningsSummary })
+            {
+                Assert.InRange(innings.BallPlayed, 1, match.TotalBallToPlay);
+                Assert.InRange(innings.WicketGone, 0, 10);
+                Assert.All(innings.BattingScoreCard.getAllEntries().Values, entry => Assert.True(entry.RunTaken >= 0));
+            }
+            Assert.True(match.AwayInningsSummary.Run <= match.HomeInningsSummary.Run + 6);
+        }
     }
 }

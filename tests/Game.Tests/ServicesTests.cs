@@ -1,4 +1,3 @@
-using System.Linq;
 using CoreData;
 using UnityEngine;
 using Xunit;
