@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public static class Program
 {
     const int FramesAfterCommand = 5;
+    const int DragFrames = 10;
 
     public static void Main()
     {
@@ -48,6 +49,24 @@ public static class Program
             case "back":
                 Input.Press(KeyCode.Escape);
                 break;
+            case "touch":
+                Vector3 point = Point(words, 1);
+                Input.MouseDown(point);
+                Engine.Step(1);
+                Input.MouseUp(point);
+                break;
+            case "drag":
+                string[] coords = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (coords.Length < 5) return "drag X1 Y1 X2 Y2";
+                Vector3 from = Point(coords, 1), to = Point(coords, 3);
+                Input.MouseDown(from);
+                for (int i = 1; i <= DragFrames; i++)
+                {
+                    Engine.Step(1);
+                    Input.mousePosition = Vector3.Lerp(from, to, i / (float)DragFrames);
+                }
+                Input.MouseUp(to);
+                break;
             case "step":
                 Engine.Step(words.Length > 1 && int.TryParse(words[1], out int n) ? n : 60);
                 return "time " + Time.time.ToString("F1") + " s";
@@ -62,11 +81,16 @@ public static class Program
                 SceneManager.LoadScene(words[1]);
                 break;
             default:
-                return "commands: tap NAME, type NAME TEXT, back, step [N], show, event SCRIPT METHOD, scene NAME, quit";
+                return "commands: tap NAME, type NAME TEXT, back, touch [X Y], drag X1 Y1 X2 Y2, step [N], show, event SCRIPT METHOD, scene NAME, quit";
         }
         Engine.Step(FramesAfterCommand);
         return answer;
     }
+
+    /// <summary>The screen point in words[i], words[i + 1]; the screen's centre when they are not given.</summary>
+    static Vector3 Point(string[] words, int i) =>
+        words.Length > i + 1 && float.TryParse(words[i], out float x) && float.TryParse(words[i + 1], out float y)
+            ? new Vector3(x, y, 0) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 
     static System.Collections.Generic.IEnumerable<T> Active<T>(string name) where T : Behaviour =>
         UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.enabled && c.gameObject.name == name);
@@ -79,7 +103,10 @@ public static class Program
         return string.Join(Environment.NewLine, new[] { "scene: " + SceneManager.GetActiveScene().name }.Concat(texts));
     }
 
-    /// <summary>An animation event: the public method of the active script of that name, as a clip would call it.</summary>
+    /// <summary>
+    /// An event the scene wires in the editor (an animation clip's event, or a UI event trigger): the
+    /// public method of the active script of that name.
+    /// </summary>
     static string RaiseEvent(string script, string method)
     {
         var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == script && b.isActiveAndEnabled);

@@ -28,7 +28,8 @@ public static class SceneTable
         SceneManager.Register(Scenes.STANDALONE_TUTORIAL, Scene(typeof(StandaloneTutorial), typeof(BackButtonController),
                 typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager), typeof(StandaloneTutorialUI), typeof(TutObjectives),
                 new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
-            .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).Link("StandaloneTutorialUI.minigameObject", typeof(BattingMinigameController)).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
+            .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).Link("StandaloneTutorialUI.minigameObject", typeof(BattingMinigameController)).Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
+            .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
             .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1).With("MinigameStaticSoundManager.twoCommentary", 1)
             .With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1).With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1)
             .With("MinigameStaticSoundManager.hattrickCommentary", 1).With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
@@ -78,7 +79,8 @@ public static class SceneTable
                 new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
             .Link("MatchSimTemp.minigameObejct", typeof(BattingMinigameController))
             .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
-            .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
+            .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7).Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
+            .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
             .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1).With("MinigameStaticSoundManager.twoCommentary", 1)
             .With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1).With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1)
             .With("MinigameStaticSoundManager.hattrickCommentary", 1).With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
@@ -93,7 +95,7 @@ public static class SceneTable
             .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
             .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
         SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController), typeof(IronSourceAdsController), typeof(CardSpriteRef))
-            .With("MatchEndController.fIBattingSC", 3).With("MatchEndController.fIBowlingSC", 3).With("MatchEndController.sIBattingSC", 3).With("MatchEndController.sIBowlingSC", 3)
+            .With("MatchEndController.fIBattingSC", 3).With("MatchEndController.fIBowlingSC", 2).With("MatchEndController.sIBattingSC", 3).With("MatchEndController.sIBowlingSC", 2)
             .With("RewardUI.allGO", 9).With("RewardUI.cardsInfo", 4).With("CardSpriteRef.cardSprite", 28));
         SceneManager.Register(Scenes.PUBLIC_RELATION, Screen(typeof(PublicRelation), typeof(NewHud), typeof(PRstaticSoundManager))
             .Children("PublicRelation.confirmationPopUp", "Child0", "LeaveButton", "StayButton")

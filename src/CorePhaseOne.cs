@@ -385,6 +385,7 @@ public class CorePhaseOne : MonoBehaviour, BowlingInteractionListener, PhaseOne
 	private IEnumerator enableStartBattingButton()
 	{
 		yield return Waitings.WAIT_ONE;
+		startBatting.gameObject.SetActive(true);
 	}
 
 	private void StartBattingClicked()

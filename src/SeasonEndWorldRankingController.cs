@@ -98,8 +98,9 @@ public class SeasonEndWorldRankingController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Closes the season in order. It finishes the league's tournaments, clears fixtures and resets
-	/// the player's team, then moves on to the board objectives.
+	/// Closes the season in order. It finishes the league's tournaments, which draws the next
+	/// season's fixtures, writes them to the log and resets the player's team, then moves on to the
+	/// board objectives.
 	/// </summary>
 	private void NextButtonActivity()
 	{

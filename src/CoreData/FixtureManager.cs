@@ -88,12 +88,14 @@ namespace CoreData
         }
 
         /// <summary>
-        /// The computer teams' unplayed league matches of the current week.
+        /// The computer teams' unplayed league matches before the gamer's next one: the rest of
+        /// the current week, and the week after it when he sits that one out.
         /// </summary>
         public List<Fixture> NextAIMatches()
         {
-            int week = GetCurrentWeek();
-            return leagueFixture.FindAll(fixture => fixture.WeekNumber == week && !fixture.Match.IsGamerMatch && !fixture.Match.IsCompleted);
+            Fixture gamerNext = leagueFixture.Find(fixture => fixture.Match.IsGamerMatch && !fixture.Match.IsCompleted);
+            int beforeWeek = gamerNext != null ? gamerNext.WeekNumber : int.MaxValue;
+            return leagueFixture.FindAll(fixture => fixture.WeekNumber < beforeWeek && !fixture.Match.IsGamerMatch && !fixture.Match.IsCompleted);
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace UnityEngine
             foreach (var b in Behaviours()) if (!b.started && b.isActiveAndEnabled) StartBehaviour(b);
             Send("FixedUpdate");
             foreach (var rb in AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>().ToList())
-                Guard(() => rb.Integrate(Time.fixedDeltaTime));
+                Guard(() => rb.Integrate(Time.fixedDeltaTime * Time.timeScale));
             Send("Update");
             RunTimers();
             RunCoroutines(false);

@@ -73,7 +73,7 @@ public class LeagueTests : GameTest
     public void AComputerMatchIsPlayedToAResultThatTheTableCounts()
     {
         NewCareer();
-        Fixture fixture = Fixtures.NextAIMatches()[0];
+        Fixture fixture = Fixtures.LeagueFixture.First(f => !f.Match.IsGamerMatch);
         ITeam home = Team(fixture.Match.HomeTeamId), away = Team(fixture.Match.AwayTeamId);
 
         Controller.SimulateAIMatch(fixture);
@@ -148,6 +148,7 @@ public class LeagueTests : GameTest
         Engine.Step(300);
         Assert.Equal(coins - fee + bonus, Data.GamePlayer.Inventory.TotalCoin);
         Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -191,6 +192,7 @@ public class LeagueTests : GameTest
         Assert.Contains(champion, new[] { Fixtures.FirstSemifinal(), Fixtures.PlayOff() }
             .Select(f => f.Match.IsHomeTeamWon ? f.Match.HomeTeamId : f.Match.AwayTeamId));
         Assert.True(Fixtures.IsSeasonCompleted());
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -233,6 +235,7 @@ public class LeagueTests : GameTest
         Assert.DoesNotContain(Fixtures.LeagueFixture.Concat(Fixtures.TournamentFixture), f => f.Match.IsCompleted);
         Assert.False(Fixtures.IsSemifinalSet);
         Assert.All(Data.TeamManager.TeamList, team => Assert.Equal(0, team.NumberOfMatches));
+        Assert.Empty(Engine.Errors);
     }
 
     [Theory]
@@ -253,6 +256,32 @@ public class LeagueTests : GameTest
             Assert.Equal(playing.Count, playing.Distinct().Count());
         }
         Assert.Equal(teams % 2 == 0 ? teams - 1 : teams, year.leagueFixture.Select(f => f.WeekNumber).Distinct().Count());
+    }
+
+    [Fact]
+    public void TheWeeksBeforeTheGamersMatchArePlayedFirstEvenAroundAWeekHeSitsOut()
+    {
+        var manager = new FixtureManager();
+        YearFixture year = new FixtureGenerator().GenerateRoundRobinFixtures(7, MatchType.T20, Enumerable.Range(0, 7).ToList());
+        // Team 1 sits out week 4.
+        year.leagueFixture.ForEach(f => f.Match.IsGamerMatch = f.Match.HomeTeamId == 1 || f.Match.AwayTeamId == 1);
+        manager.SetYearFixture(year);
+        // Each entry to the stadium plays the computer matches due, then the gamer plays his next.
+        for (int entry = 0; entry < 7 && !manager.IsLeagueCompleted(); entry++)
+        {
+            if (!manager.IsGamerMatchNext())
+            {
+                manager.NextAIMatches().ForEach(f => f.Match.SetIsCompleted());
+            }
+            if (!manager.IsLeagueCompleted())
+            {
+                Fixture next = manager.NextPlayerMatch();
+                Assert.False(next.Match.IsCompleted);
+                Assert.All(manager.LeagueFixture.Where(f => f.WeekNumber < next.WeekNumber), f => Assert.True(f.Match.IsCompleted));
+                next.Match.SetIsCompleted();
+            }
+        }
+        Assert.True(manager.IsLeagueCompleted());
     }
 
     [Fact]
@@ -285,7 +314,7 @@ public class LeagueTests : GameTest
         Assert.Equal(second.IsHomeTeamWon ? second.HomeTeamId : second.AwayTeamId, playOff.AwayTeamId);
         Controller.SimulatePlayOff();
         Assert.Equal(playOff.IsHomeTeamWon ? playOff.HomeTeamId : playOff.AwayTeamId, final.AwayTeamId);
-        Assert.False(Fixtures.TournamentFixture.Any(f => f.Match.IsGamerMatch));
+        Assert.DoesNotContain(Fixtures.TournamentFixture, f => f.Match.IsGamerMatch);
     }
 
     [Fact]
