@@ -24,7 +24,8 @@ public static class Program
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
             if (line == "quit") break;
-            Console.WriteLine(Run(line));
+            string answer = Run(line);
+            if (answer.Length > 0) Console.WriteLine(answer);
         }
     }
 

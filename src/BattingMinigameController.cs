@@ -232,7 +232,7 @@ public class BattingMinigameController : MonoBehaviour, BattingMinigame
             input.batsman = striker;
             input.nonstriker = nonStriker;
             input.bowler = bowler;
-            // Read after the increment above, so it already includes this delivery.
+            // The innings as it was handed in, before this delivery.
             input.matchBallPlayed = minigameInput.inningsInfo.ballPlayed;
             input.noCommentary = output.noCommentary;
             input.isBattingMiniGame = minigameInput.isBattingMinigame;

@@ -33,20 +33,17 @@ public class MinigameTests : GameTest
         Open("Splash");
         Do("tap acceptButton");
         Engine.Step(10);
-        SceneManager.Register(MinigameScene, new SceneDefinition(typeof(BackButtonController),
-                typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager),
-                typeof(MinigameStaticSoundManager), new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
-            .Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
-            .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
-            .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1)
-            .With("MinigameStaticSoundManager.twoCommentary", 1).With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1)
-            .With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1).With("MinigameStaticSoundManager.hattrickCommentary", 1)
-            .With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
-            .With("MinigameStaticSoundManager.runOutCommentary", 1).With("MinigameStaticSoundManager.catchOutCommentary", 1).With("MinigameStaticSoundManager.runOutThirdCommentary", 1)
-            .With("MinigameStaticSoundManager.dotBallCommentary", 1).With("MinigameStaticSoundManager.noBallCommentary", 1).With("MinigameStaticSoundManager.wideBallCommentary", 1)
-            .With("MinigameStaticSoundManager.firstBallCommentary", 1).With("MinigameStaticSoundManager.dropCatchCommentary", 1)
+        var scene = new SceneDefinition(typeof(BackButtonController), typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill),
+                typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager),
+                new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
+            .Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall")
+            .With("Minimap.dotsPanel", 11).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
             .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController))
-            .Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
+            .Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe));
+        foreach (string lines in new[] { "four", "six", "three", "two", "one", "fifty", "hundred", "maiden", "hattrick", "situational", "bowledOut",
+                     "lbwOut", "runOut", "catchOut", "runOutThird", "dotBall", "noBall", "wideBall", "firstBall", "dropCatch" })
+            scene.With("MinigameStaticSoundManager." + lines + "Commentary", 1);
+        SceneManager.Register(MinigameScene, scene);
         Open(MinigameScene);
         minigame = Object.FindObjectOfType<BattingMinigameController>();
         PlacePitch();
@@ -187,7 +184,7 @@ public class MinigameTests : GameTest
     {
         OpenTheGamersMatch();
         Assert.True(StepUntil(() => { Do("tap playWithButton"); return Phase(0).activeSelf; }, 60));
-        bool batting = minigame.IsBattingMinigame(); System.IO.File.AppendAllText("/tmp/branch.txt", batting + "\n");
+        bool batting = minigame.IsBattingMinigame();
         Engine.Step(40);
         Assert.Equal("", Do("tap startBatting"));
         if (!batting) Touch(ScreenCenter);
