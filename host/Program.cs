@@ -106,14 +106,14 @@ public static class Program
 
     /// <summary>
     /// An event the scene wires in the editor (an animation clip's event, or a UI event trigger): the
-    /// public method of the active script of that name.
+    /// method of that name of the active script, of any access, as Unity calls a clip's event.
     /// </summary>
     static string RaiseEvent(string script, string method)
     {
         var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == script && b.isActiveAndEnabled);
         if (target == null) return "no active script " + script;
-        MethodInfo m = target.GetType().GetMethod(method ?? "", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-        if (m == null) return "no public method " + script + "." + method;
+        MethodInfo m = target.GetType().GetMethod(method ?? "", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+        if (m == null) return "no method " + script + "." + method;
         m.Invoke(target, null);
         return "";
     }

@@ -19,23 +19,47 @@ public static class SceneTable
         return new SceneDefinition(objects);
     }
 
+    static object[] Concat(object[] first, object[] second)
+    {
+        var all = new object[first.Length + second.Length];
+        first.CopyTo(all, 0);
+        second.CopyTo(all, first.Length);
+        return all;
+    }
+
+    /// <summary>The minigame's objects, which the tutorial and both match screens hold; a scene's own objects go before its minigame object.</summary>
+    static object[] MinigameParts(params Type[] sceneOwn) => Concat(
+        Concat(new object[] { typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager) }, sceneOwn),
+        new object[] { new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) } });
+
+    static readonly string[] Commentaries = { "four", "six", "three", "two", "one", "fifty", "hundred", "maiden", "hattrick", "situational",
+        "bowledOut", "lbwOut", "runOut", "catchOut", "runOutThird", "dotBall", "noBall", "wideBall", "firstBall", "dropCatch" };
+
+    /// <summary>The minigame's phases as children 0 to 5 of its object, its list lengths, and one clip for each commentary.</summary>
+    static SceneDefinition Minigame(SceneDefinition scene)
+    {
+        scene.Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
+            .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
+            .Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe));
+        foreach (string commentary in Commentaries) scene.With("MinigameStaticSoundManager." + commentary + "Commentary", 1);
+        return scene;
+    }
+
+    /// <summary>A match screen: the minigame, the right panel's and the player selection's rows, and the match's phases three and four.</summary>
+    static SceneDefinition MatchScreen(SceneDefinition scene) => Minigame(scene)
+        .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
+        .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7)
+        .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController));
+
     public static void Register()
     {
         SceneManager.Register("Splash", Scene(typeof(SplashScreen), typeof(BackButtonController), typeof(ToastMessageScript)));
         SceneManager.Register("GameFirstScene", Scene(new[] { typeof(GameController), typeof(DataManager), typeof(FacebookManager), typeof(IronSourceAdsController), typeof(IAPController) }, typeof(Loader), typeof(AudioController), typeof(ShowDateChecker), typeof(ToastMessageScript), typeof(SpriteManager), typeof(NoResourceNotifier), typeof(CurrencyEffect))
             .With("AudioController.menuBGM", 1).With("AudioController.miniGameBGM", 1));
         SceneManager.Register(Scenes.MAIN_MENU, Screen(typeof(MainMenuController)));
-        SceneManager.Register(Scenes.STANDALONE_TUTORIAL, Scene(typeof(StandaloneTutorial), typeof(BackButtonController),
-                typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager), typeof(StandaloneTutorialUI), typeof(TutObjectives),
-                new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
-            .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).Link("StandaloneTutorialUI.minigameObject", typeof(BattingMinigameController)).Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
-            .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
-            .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1).With("MinigameStaticSoundManager.twoCommentary", 1)
-            .With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1).With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1)
-            .With("MinigameStaticSoundManager.hattrickCommentary", 1).With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
-            .With("MinigameStaticSoundManager.runOutCommentary", 1).With("MinigameStaticSoundManager.catchOutCommentary", 1).With("MinigameStaticSoundManager.runOutThirdCommentary", 1).With("MinigameStaticSoundManager.dotBallCommentary", 1)
-            .With("MinigameStaticSoundManager.noBallCommentary", 1).With("MinigameStaticSoundManager.wideBallCommentary", 1).With("MinigameStaticSoundManager.firstBallCommentary", 1).With("MinigameStaticSoundManager.dropCatchCommentary", 1).With("TutObjectives.ticks", 7)
-            .Use(typeof(PhaseThree), typeof(TuorialPhaseThree)).Use(typeof(PhaseFour), typeof(CorePhaseFour)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
+        SceneManager.Register(Scenes.STANDALONE_TUTORIAL, Minigame(Scene(Concat(new object[] { typeof(StandaloneTutorial), typeof(BackButtonController) }, MinigameParts(typeof(StandaloneTutorialUI), typeof(TutObjectives)))))
+            .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).Link("StandaloneTutorialUI.minigameObject", typeof(BattingMinigameController))
+            .With("TutObjectives.ticks", 7).Use(typeof(PhaseThree), typeof(TuorialPhaseThree)).Use(typeof(PhaseFour), typeof(CorePhaseFour)));
         SceneManager.Register(Scenes.PLAYER_CREATION, Scene(typeof(FlagPanel), typeof(TeamPanel), typeof(JerseyColorSelection), typeof(PlayerCreationNew), typeof(BackButtonController)));
         SceneManager.Register(Scenes.DATA_LOAD_SCENE, Scene(typeof(DataLoadingController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.HOME_SCENE, Scene(new[] { typeof(HomeSceneController), typeof(ButtonStateManager), typeof(RunTimeBackButton) },
@@ -74,26 +98,10 @@ public static class SceneTable
             .Children("TossControllerNew.winPanel", "Child0", "Child1", "Child2", "winCoinImage", "battingButton", "bowlingButton")
             .Children("TossControllerNew.losePanel", "Child0", "Child1", "loseText", "loseCoinImage"));
         SceneManager.Register(Scenes.LOADING, Scene(typeof(LoadingController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.MATCH_SIM, Screen(typeof(MatchSimTemp), typeof(NewHud), typeof(IronSourceAdsController),
-                typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager),
-                new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
-            .Link("MatchSimTemp.minigameObejct", typeof(BattingMinigameController))
-            .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
-            .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7).Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
-            .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
-            .With("MinigameStaticSoundManager.fourCommentary", 1).With("MinigameStaticSoundManager.sixCommentary", 1).With("MinigameStaticSoundManager.threeCommentary", 1).With("MinigameStaticSoundManager.twoCommentary", 1)
-            .With("MinigameStaticSoundManager.oneCommentary", 1).With("MinigameStaticSoundManager.fiftyCommentary", 1).With("MinigameStaticSoundManager.hundredCommentary", 1).With("MinigameStaticSoundManager.maidenCommentary", 1)
-            .With("MinigameStaticSoundManager.hattrickCommentary", 1).With("MinigameStaticSoundManager.situationalCommentary", 1).With("MinigameStaticSoundManager.bowledOutCommentary", 1).With("MinigameStaticSoundManager.lbwOutCommentary", 1)
-            .With("MinigameStaticSoundManager.runOutCommentary", 1).With("MinigameStaticSoundManager.catchOutCommentary", 1).With("MinigameStaticSoundManager.runOutThirdCommentary", 1).With("MinigameStaticSoundManager.dotBallCommentary", 1)
-            .With("MinigameStaticSoundManager.noBallCommentary", 1).With("MinigameStaticSoundManager.wideBallCommentary", 1).With("MinigameStaticSoundManager.firstBallCommentary", 1).With("MinigameStaticSoundManager.dropCatchCommentary", 1)
-            .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
-        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, Scene(typeof(GuidedController), typeof(BackButtonController), typeof(NewHud), typeof(IronSourceAdsController),
-                typeof(RunTimeData), typeof(MinigameUIController), typeof(BattingMeterFill), typeof(CardConsumption), typeof(ComboManager), typeof(MinigameStaticSoundManager),
-                new[] { typeof(FielderManager), typeof(RunningBetweenWicket), typeof(BattingMinigameController) })
-            .Link("GuidedController.minigameObejct", typeof(BattingMinigameController))
-            .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
-            .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7).With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
-            .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController)).Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe)));
+        SceneManager.Register(Scenes.MATCH_SIM, MatchScreen(Screen(typeof(MatchSimTemp), Concat(new object[] { typeof(NewHud), typeof(IronSourceAdsController) }, MinigameParts())))
+            .Link("MatchSimTemp.minigameObejct", typeof(BattingMinigameController)));
+        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, MatchScreen(Scene(Concat(new object[] { typeof(GuidedController), typeof(BackButtonController), typeof(NewHud), typeof(IronSourceAdsController) }, MinigameParts())))
+            .Link("GuidedController.minigameObejct", typeof(BattingMinigameController)));
         SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController), typeof(IronSourceAdsController), typeof(CardSpriteRef))
             .With("MatchEndController.fIBattingSC", 3).With("MatchEndController.fIBowlingSC", 2).With("MatchEndController.sIBattingSC", 3).With("MatchEndController.sIBowlingSC", 2)
             .With("RewardUI.allGO", 9).With("RewardUI.cardsInfo", 4).With("CardSpriteRef.cardSprite", 28));

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using CoreData;
 using UnityEngine;
@@ -45,7 +46,8 @@ public class ClubTests : GameTest
         Assert.True(trainee.PlayerSkill.IsBattingTraining);
         Engine.Step(300 * 30 + 10);
         Assert.False(trainee.PlayerSkill.IsBattingTraining);
-        Assert.InRange(trainee.PlayerSkill.getBattingRating(), before + 5, before + 9);
+        // Power and contact each rise 5 to 9 but stop at 100, so a rating near the top rises less.
+        Assert.InRange(trainee.PlayerSkill.getBattingRating(), Math.Min(before + 1, 100), before + 9);
         Assert.Equal(1, trainee.NoOfTimesTrained);
         Engine.Step(100);
         Assert.Equal(Scenes.TRAINING, ActiveScene);
