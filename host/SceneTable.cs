@@ -35,12 +35,17 @@ public static class SceneTable
     static readonly string[] Commentaries = { "four", "six", "three", "two", "one", "fifty", "hundred", "maiden", "hattrick", "situational",
         "bowledOut", "lbwOut", "runOut", "catchOut", "runOutThird", "dotBall", "noBall", "wideBall", "firstBall", "dropCatch" };
 
-    /// <summary>The minigame's phases as children 0 to 5 of its object, its list lengths, and one clip for each commentary.</summary>
+    /// <summary>
+    /// The minigame's phases as children 0 to 5 of its object, its list lengths, one clip for each
+    /// commentary, and the pitch: the striker's stumps on the crease line (the data's pitch end) and
+    /// the bowler's drop-zone marker on the pitch at a yorker length.
+    /// </summary>
     static SceneDefinition Minigame(SceneDefinition scene)
     {
         scene.Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
             .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
-            .Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe));
+            .Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe))
+            .At("RunTimeData.StampController", 10.06f, 0, 0).At("Bowler.dropZone", 8.2f, 0, 0.1f);
         foreach (string commentary in Commentaries) scene.With("MinigameStaticSoundManager." + commentary + "Commentary", 1);
         return scene;
     }

@@ -375,6 +375,11 @@ namespace UnityEngine
                     if (!Serialized(f) || current != null && !(current is Object o && o == null) && !emptyRows) continue;
                     object v = Make(f.FieldType, f.Name, b.transform, def, t.Name + "." + f.Name, 0, true, taken);
                     if (v != null) { f.SetValue(b, v); taken.Add(v); }
+                    if (v is Component placed && def != null && def.Positions.TryGetValue(t.Name + "." + f.Name, out Vector3 point))
+                    {
+                        placed.transform.SetParent(null);
+                        placed.transform.position = point;
+                    }
                 }
         }
 

@@ -34,6 +34,9 @@ namespace UnityEngine
         public SceneDefinition Holds(string path, params Type[] scripts) { Scripts[path] = scripts; return this; }
         /// <summary>GetComponent of an interface or base class that several scripts implement finds this one.</summary>
         public SceneDefinition Use(Type contract, Type implementer) { Implementers[contract] = implementer; return this; }
+        /// <summary>"Type.field" stands at this point of the world, where the scene file places it, apart from the script's object.</summary>
+        public readonly Dictionary<string, Vector3> Positions = new Dictionary<string, Vector3>();
+        public SceneDefinition At(string field, float x, float y, float z) { Positions[field] = new Vector3(x, y, z); return this; }
     }
 }
 
