@@ -1,6 +1,9 @@
 // The scene data of the host, which plays Unity's part: each scene of the game by name, with the
-// scripts its objects hold (a Type[] puts several scripts on one object), the list lengths the
-// game's own data fixes, and which script answers for an interface several scripts implement.
+// scripts its objects hold (a Type[] puts several scripts on one object), and of what a scene file
+// would give them only what the game's code needs: the rows its data fixes (With), children it
+// reaches by index, named so they can be tapped (Children), fields pointing at objects the scene
+// already holds (Link), scripts on such children (Holds), which script answers for an interface
+// several implement (Use), and where the few objects the minigame measures from stand (At).
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
