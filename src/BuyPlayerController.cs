@@ -173,6 +173,9 @@ public class BuyPlayerController : MonoBehaviour, IBackButtonSubscriber
 		team.Substitute.Add(player.PlayerId);
 
 		controller.DataManager.BoardOfDirectors.PlayerBought(player.Grade.Grade);
+		controller.DataManager.AchievementController.BoughtPlayer();
+		if (player.Grade.Grade == Grade.S)
+			controller.DataManager.AchievementController.BoughtSClassPlayer();
 		controller.DataManager.EventManager.EventCompleted(CoreData.Event.BuyPlayer, 1);
 		RGAnalyticsController.Buyplayer(selectedGrade.Grade.ToString(), selectedDistribution.cost, controller.GetPlayerInventory().TotalCoin);
 		controller.DataManager.SaveData();

@@ -34,8 +34,9 @@ public class FixtureGenerator : IFixtureGenerator
                 {
                     continue;
                 }
-                // Home and away alternate, so each team has as many home matches as away ones.
-                bool firstAtHome = (week + i) % 2 == 0;
+                // Home and away alternate, so each team plays about half its matches at home: the
+                // fixed team by week, the others by their place in the circle.
+                bool firstAtHome = i == 0 ? week % 2 == 0 : i % 2 == 0;
                 Match match = firstAtHome ? new Match(first, second, matchType) : new Match(second, first, matchType);
                 yearFixture.leagueFixture.Add(new Fixture(match, FixtureStage.REGULAR, week));
             }

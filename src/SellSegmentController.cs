@@ -81,6 +81,7 @@ public class SellSegmentController : MonoBehaviour, IBackButtonSubscriber
 		controller.GetPlayerInventory().TotalCoin += price;
 		controller.DataManager.GamePlayer.SeasonStat.EarningReport.AddSellingPlayerEarning(price);
 		controller.DataManager.BoardOfDirectors.PlayerSold(price);
+		controller.DataManager.AchievementController.PlayerSold();
 		controller.DataManager.EventManager.EventCompleted(CoreData.Event.SellPlayer, 1);
 		RGAnalyticsController.Sellplayer(selectedPlayer.Name, false, controller.GetPlayerInventory().TotalCoin, price);
 		controller.DataManager.SaveData();

@@ -5,7 +5,7 @@ namespace CoreData
 {
     /// <summary>
     /// Career batting figures. Average and StrikeRate are derived; with nothing played they are NaN
-    /// (0 / 0), which the stats screen shows as a dash.
+    /// (0 / 0), which the stats screen shows as 0.
     /// </summary>
     [Serializable]
     public class BattingHistory

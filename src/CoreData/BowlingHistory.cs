@@ -5,7 +5,7 @@ namespace CoreData
 {
     /// <summary>
     /// Career bowling figures. Average, EconomyRate and StrikeRate are derived; with nothing bowled
-    /// they are NaN (0 / 0), which the stats screen shows as a dash.
+    /// they are NaN (0 / 0), which the stats screen shows as 0.
     /// </summary>
     [Serializable]
     public class BowlingHistory

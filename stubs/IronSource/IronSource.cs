@@ -5,25 +5,18 @@
 // process, as the tests make) are not called.
 using System;
 
-public class IronSourceError
-{
-    readonly int code;
-    readonly string description;
-    public IronSourceError(int code, string description) { this.code = code; this.description = description; }
-    public int getCode() => code;
-    public string getDescription() => description;
-}
+/// <summary>Why an ad failed; no ad fails here.</summary>
+public class IronSourceError { }
 
 public class IronSourcePlacement
 {
-    readonly string placementName, rewardName;
+    readonly string placementName;
     readonly int rewardAmount;
-    public IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
+    public IronSourcePlacement(string placementName, int rewardAmount)
     {
-        this.placementName = placementName; this.rewardName = rewardName; this.rewardAmount = rewardAmount;
+        this.placementName = placementName; this.rewardAmount = rewardAmount;
     }
     public string getPlacementName() => placementName;
-    public string getRewardName() => rewardName;
     public int getRewardAmount() => rewardAmount;
 }
 
@@ -41,7 +34,7 @@ public static class IronSourceEvents
         onRewardedVideoAdOpenedEvent?.Invoke();
         onRewardedVideoAdStartedEvent?.Invoke();
         onRewardedVideoAdEndedEvent?.Invoke();
-        onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement(placement, "reward", 1));
+        onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement(placement, 1));
         onRewardedVideoAdClosedEvent?.Invoke();
     }
 

@@ -22,7 +22,6 @@ namespace UnityEngine.Purchasing
     public class Product
     {
         public readonly ProductDefinition definition;
-        public bool availableToPurchase => true;
         internal Product(ProductDefinition definition) { this.definition = definition; }
     }
 
