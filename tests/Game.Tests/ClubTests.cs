@@ -30,10 +30,16 @@ public class ClubTests : GameTest
     public void TrainingRaisesThePlayersBattingWhenItsTimeIsUpButNotWithoutTheCoins()
     {
         NewCareer();
+        IPlayer trainee = Player(Team.BestEleven[0]);
+        // A generated player can start at his grade's top, where training stops; this one is below it.
+        while (!trainee.isTrainable())
+        {
+            trainee.PlayerSkill.Power.UpgradeSkill(-5);
+            trainee.PlayerSkill.Contact.UpgradeSkill(-5);
+        }
         Open(Scenes.TRAINING);
         Do("tap FreeSlot");
         Do("tap TrainBattingButton");
-        IPlayer trainee = Player(Team.BestEleven[0]);
         int before = trainee.PlayerSkill.getBattingRating(), cost = trainee.PlayerSkill.GetBattingTrainingCost();
         Wallet.TotalCoin = cost - 1;
         Do("tap BattingTrainButton");
