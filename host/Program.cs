@@ -39,13 +39,13 @@ public static class Program
             case "tap":
                 Button button = Active<Button>(words.ElementAtOrDefault(1)).FirstOrDefault(b => b.interactable);
                 if (button == null) return "no active button " + words.ElementAtOrDefault(1);
-                button.onClick.Invoke();
+                Engine.Guard(button.onClick.Invoke);
                 break;
             case "type":
                 InputField field = Active<InputField>(words.ElementAtOrDefault(1)).FirstOrDefault();
                 if (field == null) return "no active input field " + words.ElementAtOrDefault(1);
                 field.text = words.ElementAtOrDefault(2) ?? "";
-                field.onEndEdit.Invoke(field.text);
+                Engine.Guard(() => field.onEndEdit.Invoke(field.text));
                 break;
             case "back":
                 Input.Press(KeyCode.Escape);
@@ -93,8 +93,15 @@ public static class Program
         words.Length > i + 1 && float.TryParse(words[i], out float x) && float.TryParse(words[i + 1], out float y)
             ? new Vector3(x, y, 0) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 
-    static System.Collections.Generic.IEnumerable<T> Active<T>(string name) where T : Behaviour =>
-        UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.enabled && c.gameObject.name == name);
+    /// <summary>The active T on the active objects named NAME, or, for SCRIPT.FIELD, on the object that field of an active SCRIPT holds.</summary>
+    static System.Collections.Generic.IEnumerable<T> Active<T>(string name) where T : Behaviour
+    {
+        string[] parts = (name ?? "").Split('.');
+        var held = parts.Length != 2 ? null : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.GetType().Name == parts[0])
+            .Select(b => b.GetType().GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(b))
+            .Select(v => (v as Component)?.gameObject ?? v as GameObject).ToList();
+        return UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.enabled && (held?.Contains(c.gameObject) ?? c.gameObject.name == name));
+    }
 
     /// <summary>The active scene, then each active text that is not empty.</summary>
     public static string Show()
@@ -114,7 +121,7 @@ public static class Program
         if (target == null) return "no active script " + script;
         MethodInfo m = target.GetType().GetMethod(method ?? "", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
         if (m == null) return "no method " + script + "." + method;
-        m.Invoke(target, null);
+        Engine.Guard(() => m.Invoke(target, null));
         return "";
     }
 }

@@ -3,7 +3,9 @@
 // would give them only what the game's code needs: the rows its data fixes (With), children it
 // reaches by index, named so they can be tapped (Children), fields pointing at objects the scene
 // already holds (Link), scripts on such children (Holds), which script answers for an interface
-// several implement (Use), and where the few objects the minigame measures from stand (At).
+// several implement (Use), where the few objects the minigame measures from stand (At), which
+// objects start hidden (Hidden), which panel an object sits in (In), and an inspector switch the
+// code reads but never sets (Set).
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -63,7 +65,7 @@ public static class SceneTable
     {
         SceneManager.Register("Splash", Scene(typeof(SplashScreen), typeof(BackButtonController), typeof(ToastMessageScript)));
         SceneManager.Register("GameFirstScene", Scene(new[] { typeof(GameController), typeof(DataManager), typeof(FacebookManager), typeof(IronSourceAdsController), typeof(IAPController) }, typeof(Loader), typeof(AudioController), typeof(ShowDateChecker), typeof(ToastMessageScript), typeof(SpriteManager), typeof(NoResourceNotifier), typeof(CurrencyEffect))
-            .With("AudioController.menuBGM", 1).With("AudioController.miniGameBGM", 1));
+            .With("AudioController.menuBGM", 1).With("AudioController.miniGameBGM", 1).Set("GameController.isCaptainWkEnabled", true));
         SceneManager.Register(Scenes.MAIN_MENU, Screen(typeof(MainMenuController)));
         SceneManager.Register(Scenes.STANDALONE_TUTORIAL, Minigame(Scene(Concat(new object[] { typeof(StandaloneTutorial), typeof(BackButtonController) }, MinigameParts(typeof(StandaloneTutorialUI), typeof(TutObjectives)))))
             .Link("StandaloneTutorial.minigameObject", typeof(BattingMinigameController)).Link("StandaloneTutorialUI.minigameObject", typeof(BattingMinigameController))
@@ -72,7 +74,8 @@ public static class SceneTable
         SceneManager.Register(Scenes.DATA_LOAD_SCENE, Scene(typeof(DataLoadingController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.HOME_SCENE, Scene(new[] { typeof(HomeSceneController), typeof(ButtonStateManager), typeof(RunTimeBackButton) },
                 typeof(BackButtonController), typeof(HomeHud), typeof(HourlyBonusController), typeof(BoardObjectiveHS), typeof(DailyLoginController),
-                typeof(FacilitySpriteReference), typeof(ConfirmPanel), typeof(HomeScreenStaticSoundManager), typeof(GreedyGameFetchController))
+                typeof(FacilitySpriteReference), typeof(ConfirmPanel), typeof(HomeScreenStaticSoundManager), typeof(GreedyGameFetchController), typeof(UserStatUI))
+            .Link("HomeSceneController.userStatPanel", typeof(UserStatUI))
             .Children("ButtonStateManager.homeScenePanel/0/1", "StadiumFacilityUI", "ClubHouseFacilityUI", "TrainingFacilityUI",
                 "MerchandiseFacilityUI", "PRFacilityUI", "Child5", "TrainingFacilityUI")
             .Children("HomeSceneController.homeScenePanel/0/1", "Child0", "Child1", "Child2", "Child3", "Child4", "shop")
@@ -82,7 +85,7 @@ public static class SceneTable
             .With("BoardObjectiveHS.objectiveList", 3).With("DailyLoginController.itemList", 7)
             .With("QuestController.descriptions", 3).With("QuestController.progress", 3).With("QuestController.rewards", 3)
             .With("QuestController.collectButtons", 3).With("QuestController.collectedMarks", 3));
-        SceneManager.Register(Scenes.SEASON_START, Scene(typeof(SeasonStartController), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.SEASON_START, Scene(typeof(SeasonStartController), typeof(BackButtonController)).With("SeasonStartController.cupHolder", 3));
         SceneManager.Register(Scenes.BOARD_OBJECTIVE_SS, Scene(typeof(ObjectiveControllerSS), typeof(BoardObjectiveHS), typeof(BackButtonController)).With("BoardObjectiveHS.objectiveList", 3));
         SceneManager.Register(Scenes.LEAGUE_HOME, Screen(typeof(LeagueHome), typeof(NewHud)).Children("LeagueHome.actionPanel", "playButton")
             .With("LeagueHome.matchesPanel", 9).With("ScrollMenu.panel", 9).With("TeamStandingUI.infoHolder", 10));
@@ -134,7 +137,7 @@ public static class SceneTable
             .Children("BattingTrainingDetails/1", "BattingCloseButton", "Child1", "BattingTrainButton", "BattingInstantButton")
             .Children("BowlingTrainingDetails", "Background", "Panel")
             .Children("BowlingTrainingDetails/1", "BowlingCloseButton", "Child1", "BowlingTrainButton", "BowlingInstantButton")
-            .Children("TrainingCompleted", "Background", "Panel").Children("TrainingCompleted/1", "CompletedCloseButton"));
+            .Children("TrainingCompleted", "Background", "Panel").Children("TrainingCompleted/1", "CompletedCloseButton").Hidden("TrainingCompleted"));
         SceneManager.Register(Scenes.MERCHANDISE, Screen(typeof(MerchandiseControllerNew), typeof(NewHud), typeof(RoulleteManager), typeof(MerchandiseStaticSoundmanager))
             .With("MerchandiseControllerNew.itemSprites", 10).With("RoulleteManager", 9));
         SceneManager.Register(Scenes.FACEBOOK, Scene(typeof(FacebookController), typeof(NewHud), typeof(BackButtonController)));
@@ -153,18 +156,23 @@ public static class SceneTable
             .Children("SellSegmentController.sellTeamController", "MainTeamPanel", "SubstitutePanel", "MainTabButton", "SubstituteTabButton")
             .With("SellSegmentController.sellTeamController/0", 11).With("SellSegmentController.sellTeamController/1", 7));
         SceneManager.Register(Scenes.LEADERBOARD, Screen(typeof(LeaderBoardController)));
-        SceneManager.Register(Scenes.SHOP_SCENE, Screen(typeof(ShopManager), typeof(NewHud), typeof(ConfirmPanel), typeof(CoinTabController),
+        SceneManager.Register(Scenes.SHOP_SCENE, Screen(typeof(ShopManager), typeof(NewHud), typeof(ConfirmPanel), typeof(CoinTabController), typeof(PechaTabController),
                 typeof(EnergyPanelController), typeof(CardPanelController), typeof(CardOpeningController), typeof(CardSpriteRef), typeof(IronSourceAdsController))
             .With("CardSpriteRef.cardSprite", 28)
             .With("CoinTabController.rowItems", 4).Children("CoinTabController.rowItems[]", "Item", "Description", "BuyCoinButton")
             .With("EnergyPanelController.rowItems", 4).Children("EnergyPanelController.rowItems[]", "Item", "Description", "BuyEnergyButton")
+            .Link("ShopManager.pechaniumPanel", typeof(PechaTabController))
+            .Holds("PechaTabController/0", typeof(IAPItemRow)).Holds("PechaTabController/1", typeof(IAPItemRow))
+            .Holds("PechaTabController/2", typeof(IAPItemRow)).Holds("PechaTabController/3", typeof(IAPItemRow))
+            .Children("PechaTabController/0", "Item", "Description", "BuySmallButton").Children("PechaTabController/1", "Item", "Description", "BuyMediumButton")
+            .Children("PechaTabController/2", "Item", "Description", "BuyLargeButton").Children("PechaTabController/3", "Item", "Description", "BuyMegaButton")
             .Children("CardPanelController", "Page0", "Page1", "Page2", "RightButton", "LeftButton")
             .With("CardPanelController.cardItems", 9).Children("CardPanelController.cardItems[]", "Pack", "Description", "BuyPackButton")
             .Children("CardOpeningController", "PackImage", "Child1", "Card0", "Card1", "Card2", "CollectButton", "CoinReward", "EnergyReward", "BonusCard")
             .Holds("CardOpeningController/2", typeof(CardOpeningInfo)).Holds("CardOpeningController/3", typeof(CardOpeningInfo)).Holds("CardOpeningController/4", typeof(CardOpeningInfo))
             .With("CardOpeningController.resourceCardInfo", 2)
             .Children("ShopManager.inventoryPanel/0", "Cards", "RightArrow", "LeftArrow").With("ShopManager.inventoryPanel/0/0", 4));
-        SceneManager.Register(Scenes.ACHIEVEMENTS, Screen(typeof(AchievementSceneController)));
+        SceneManager.Register(Scenes.ACHIEVEMENTS, Screen(typeof(AchievementSceneController)).In("AchievementPanel.completionButton", "completePanel"));
         SceneManager.Register(Scenes.CREDIT_SCENE, Scene(typeof(DragHandler), typeof(BackButtonController)));
         SceneManager.Register(Scenes.WORLD_RANK, Screen(typeof(WorldRanking), typeof(NewHud)).With("WorldRanking.allTeams", 40));
         SceneManager.Register(Scenes.TOURNAMENT_HOME, Scene(typeof(TournamentHome), typeof(BackButtonController)).Children("TournamentHome.actionPanel", "playButton"));

@@ -98,7 +98,8 @@ namespace UnityEngine
             if (r is IEnumerator e) StartCoroutine(b, e, null);
         }
 
-        static void Guard(Action a)
+        /// <summary>Runs a call of the game's code as Unity runs an event's: an exception it throws is logged, and play goes on.</summary>
+        public static void Guard(Action a)
         {
             try { a(); }
             catch (Exception e) { Report(e); }
@@ -369,11 +370,15 @@ namespace UnityEngine
             for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    if (def != null && def.Values.TryGetValue(t.Name + "." + f.Name, out object value)) { f.SetValue(b, value); continue; }
                     object current = f.GetValue(b);
                     // A list the script starts empty still takes the rows the scene gives it.
                     bool emptyRows = current is IList rows && rows.Count == 0 && def != null && def.Lengths.ContainsKey(t.Name + "." + f.Name);
                     if (!Serialized(f) || current != null && !(current is Object o && o == null) && !emptyRows) continue;
-                    object v = Make(f.FieldType, f.Name, b.transform, def, t.Name + "." + f.Name, 0, true, taken);
+                    object panel = def != null && def.Panels.TryGetValue(t.Name + "." + f.Name, out string inside)
+                        ? t.GetField(inside, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(b) : null;
+                    Transform parent = (panel as GameObject)?.transform ?? (panel as Component)?.transform ?? b.transform;
+                    object v = Make(f.FieldType, f.Name, parent, def, t.Name + "." + f.Name, 0, true, taken);
                     if (v != null) { f.SetValue(b, v); taken.Add(v); }
                     if (v is Component placed && def != null && def.Positions.TryGetValue(t.Name + "." + f.Name, out Vector3 point))
                     {
@@ -451,22 +456,22 @@ namespace UnityEngine
 
         /// <summary>
         /// The children a scene file gives the object made for KEY ("Type.field", or "Type" for a scene
-        /// object) or for one of its children ("KEY/i/j"): blank rows from With, named ones from Children.
+        /// object) or for one of its children ("KEY/i/j"): blank rows from With, named ones from Children;
+        /// the Hidden ones start hidden.
         /// </summary>
         static void AddChildren(GameObject g, SceneDefinition def, string key)
         {
             if (def == null) return;
-            foreach (string path in def.Lengths.Keys.Concat(def.ChildNames.Keys).Concat(def.Scripts.Keys).Where(p => p == key || p.StartsWith(key + "/")).ToList())
+            foreach (string path in def.Lengths.Keys.Concat(def.ChildNames.Keys).Concat(def.Scripts.Keys).Concat(def.HiddenPaths)
+                .Where(p => p == key || p.StartsWith(key + "/")).Distinct().ToList())
             {
                 Transform t = g.transform;
                 foreach (string i in path.Substring(key.Length).Split('/', StringSplitOptions.RemoveEmptyEntries)) t = t.GetChild(int.Parse(i));
-                if (def.Scripts.TryGetValue(path, out var scripts))
-                {
-                    if (path != key) foreach (var type in scripts) AddComponent(t.gameObject, type, true);
-                }
-                else if (def.ChildNames.TryGetValue(path, out var names))
+                if (def.HiddenPaths.Contains(path)) t.gameObject.SetActive(false);
+                if (def.ChildNames.TryGetValue(path, out var names))
                     for (int i = 0; i < names.Length; i++) t.GetChild(i).gameObject.name = names[i];
-                else if (def.Lengths[path] > 0) t.GetChild(def.Lengths[path] - 1);
+                else if (def.Lengths.TryGetValue(path, out int n) && n > 0) t.GetChild(n - 1);
+                if (path != key && def.Scripts.TryGetValue(path, out var scripts)) foreach (var type in scripts) AddComponent(t.gameObject, type, true);
             }
         }
 

@@ -37,6 +37,15 @@ namespace UnityEngine
         /// <summary>"Type.field" stands at this point of the world, where the scene file places it, apart from the script's object.</summary>
         public readonly Dictionary<string, Vector3> Positions = new Dictionary<string, Vector3>();
         public SceneDefinition At(string field, float x, float y, float z) { Positions[field] = new Vector3(x, y, z); return this; }
+        /// <summary>The object at "Type" (a scene object), "Type.field" or a path below one starts hidden: its scripts wake when it is shown.</summary>
+        public readonly HashSet<string> HiddenPaths = new HashSet<string>();
+        public SceneDefinition Hidden(string path) { HiddenPaths.Add(path); return this; }
+        /// <summary>"Type.field" sits inside the object of the same script's field PANEL (declared before it), and shows only with it.</summary>
+        public readonly Dictionary<string, string> Panels = new Dictionary<string, string>();
+        public SceneDefinition In(string field, string panel) { Panels[field] = panel; return this; }
+        /// <summary>"Type.field" of the scene's script holds this value, as set in the inspector.</summary>
+        public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+        public SceneDefinition Set(string field, object value) { Values[field] = value; return this; }
     }
 }
 
