@@ -21,17 +21,17 @@ public class BoostCardUnique : CardPack
     }
 
     /// <summary>
-    /// The tier is chosen by exact pack name. Any name other than "Bronze Pack" or "Silver Pack"
-    /// falls through to the gold cards.
+    /// The tier is chosen by exact name: a bronze or silver pack, or the merchandise roulette's
+    /// bronze or silver card; any other name falls through to the gold cards.
     /// </summary>
     public override void ConsumeItem()
     {
         List<Card> cards;
-        if (name == "Bronze Pack")
+        if (name == "Bronze Pack" || name == "BronzeCard")
         {
             cards = GameController.Controller().DataManager.GamePlayer.Inventory.CardCollection.BroonzeCards;
         }
-        else if (name == "Silver Pack")
+        else if (name == "Silver Pack" || name == "SilverCard")
         {
             cards = GameController.Controller().DataManager.GamePlayer.Inventory.CardCollection.SilverCards;
         }

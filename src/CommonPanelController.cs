@@ -305,13 +305,13 @@ public class CommonPanelController : MonoBehaviour, IConfirmUser, IBackButtonSub
     }
 
     /// <summary>
-    /// Polls the upgrade timer each frame. Once the central timer no longer holds the subscriber,
-    /// completion is routed through InstantProcess.
+    /// Polls the upgrade timer each frame. Once its countdown is done, or the central timer no
+    /// longer holds the subscriber, completion is routed through InstantProcess.
     /// </summary>
     private void Update() {
         if(timerSubscriber != null) {
 
-            if(centralTimer.HasExistingSubscriber(timerSubscriber.GetName())) {
+            if(centralTimer.HasExistingSubscriber(timerSubscriber.GetName()) && !timerSubscriber.IsDone()) {
                 timeRemaining.text = centralTimer.GetHourMinuteFormat(facility.TimerSubscriberKey);
                 upgradeCost.text = WaitingTime.GetEliminationCost((int)timerSubscriber.GetExitTime()).ToString();
             }

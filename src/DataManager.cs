@@ -363,6 +363,7 @@ public class DataManager : MonoBehaviour
         SaveDataToFile(Application.persistentDataPath + playerManagerdat, StringSerializationAPI.Serialize (typeof(PlayerManager), playerManager));
         SaveDataToFile(Application.persistentDataPath + fixtureManagerdat, StringSerializationAPI.Serialize(typeof(FixtureManager), fixtureManager));
         SaveDataToFile(Application.persistentDataPath + gamePlayerDat, StringSerializationAPI.Serialize(typeof(GamePlayer), gamePlayer));
+        SaveDataToFile(Application.persistentDataPath + matchConfigDat, StringSerializationAPI.Serialize(typeof(MatchConfig), matchConfig));
         SaveDataToFile(Application.persistentDataPath + trainingDat, StringSerializationAPI.Serialize(typeof(TrainingFacility), training));
         SaveDataToFile(Application.persistentDataPath + stadiumDat, StringSerializationAPI.Serialize(typeof(Stadium), stadium));
         SaveDataToFile(Application.persistentDataPath + merchandiseDat, StringSerializationAPI.Serialize(typeof(Merchandise), merchandise));
@@ -517,6 +518,10 @@ public class DataManager : MonoBehaviour
 		if (File.Exists(Application.persistentDataPath + gamePlayerDat))
 		{
 			gamePlayer = (GamePlayer)StringSerializationAPI.Deserialize(typeof(GamePlayer),GetJsonString(Application.persistentDataPath + gamePlayerDat));
+		}
+		if (File.Exists(Application.persistentDataPath + matchConfigDat))
+		{
+			matchConfig = (MatchConfig)StringSerializationAPI.Deserialize(typeof(MatchConfig),GetJsonString(Application.persistentDataPath + matchConfigDat));
 		}
 		if (File.Exists(Application.persistentDataPath + trainingDat))
 		{

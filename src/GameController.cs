@@ -221,10 +221,11 @@ public class GameController : MonoBehaviour {
 			}
 			SetTournamentProgression();
 			// Once the final is done, the season-end award runs once, guarded by
-			// isTournamenEndShowed. Later calls return to league home.
+			// isTournamenEndShowed. Later calls, until the season rolls over, return to the season-end
+			// world ranking, whose Next does that.
 			if(dataManager.FixtureManager.Final().Match.IsCompleted) {
 				if(dataManager.MatchConfig.isTournamenEndShowed) {
-					LoadScene(Scenes.LEAGUE_HOME);
+					GoToSeasonEndWorldRanking();
 				} else {
 					ProcessTournamentEnd();
 				}

@@ -95,8 +95,7 @@ public class MatchConfig
 
 	public void MatchEnded()
 	{
-		// earningModifier is not zeroed here, so it carries into the next match.
-		strikeRateModifier = (averageModifier = (opponentSRModifier = 0));
+		strikeRateModifier = (averageModifier = (opponentSRModifier = (earningModifier = 0)));
 	}
 
 	public bool FreePrRide

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Season-start screen of the board's objectives, which the screen's BoardObjectiveHS lists.
-/// Continue marks the season start as seen and goes on into the stadium.
+/// Season-start screen of the board's objectives, which the screen's BoardObjectiveHS lists with
+/// their progress. Continue marks the season start as seen and goes on into the stadium.
 /// </summary>
 public class ObjectiveControllerSS : MonoBehaviour
 {
@@ -15,6 +15,7 @@ public class ObjectiveControllerSS : MonoBehaviour
     {
         controller = GameController.Controller();
         audioController = AudioController.GetAudioController();
+        controller.DataManager.BoardOfDirectors.CheckCompletion();
     }
 
     void Start()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// The shot decision phase between the delivery and the shot. The gamer taps towards where he
 /// wants the ball to go, or swipes that way; the ball's place in the timing zone at the touch is
 /// the shot's timing, and the farther the tap or the longer the swipe, the harder the shot. A ball
-/// not played before it leaves the zone is left alone. When the gamer bowls, the AI batsman's
+/// not played before it leaves the zone, touched or not, is left alone. When the gamer bowls, the AI batsman's
 /// timing comes from his contact and how easy the ball was to read, and he aims at the gap.
 /// </summary>
 public class PhaseTwoController : MonoBehaviour
@@ -79,11 +79,12 @@ public class PhaseTwoController : MonoBehaviour
             touchStart = Input.mousePosition;
             timingAtTouch = timing;
         }
-        if (touching && Input.GetMouseButtonUp(0))
+        if (touching && Input.GetMouseButtonUp(0) && timing != BallTimingState.MISS)
         {
             PlayerShot(Input.mousePosition);
         }
-        else if (!touching && timing == BallTimingState.MISS)
+        // A ball that is past before the shot is played is missed, as one not touched is.
+        else if (timing == BallTimingState.MISS)
         {
             Minigame.ShotData leave = new Minigame.ShotData();
             leave.isLeave = true;

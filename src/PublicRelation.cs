@@ -247,7 +247,6 @@ public class PublicRelation : MonoBehaviour, IBackButtonSubscriber
 
 	void UpdateUI()
 	{
-		// Shows tapCount * earningperTap once, which is half of the earnedCoins actually credited.
 		congratsEarnedCoinText.text = string.Empty + (tapCount * earningperTap).ToString();
 		congratsNoOfTapText.text = tapCount.ToString();
 		congratsTimeText.text = time.ToString("F2") + "  sec";
@@ -405,9 +404,7 @@ public class PublicRelation : MonoBehaviour, IBackButtonSubscriber
 	void CountDownTimerCompleted()
 	{
 		countdownRunning = false;
-		// The tap earnings are counted twice, so 20 taps at 3 per tap credit 120 coins while the
-		// congrats panel shows 60.
-		earnedCoins = tapCount * earningperTap + (tapCount * earningperTap);
+		earnedCoins = tapCount * earningperTap;
 		gameController.DataManager.GamePlayer.SeasonStat.EarningReport.AddPrEarning(earnedCoins);
 		GameController.Controller().DataManager.EventManager.EventCompleted(CoreData.Event.InterviewCount, 1);
 		isCountDownTimerRunning = false;

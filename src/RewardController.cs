@@ -197,6 +197,18 @@ public class RewardController : MonoBehaviour
         totalBonus += items.dotBall;
         uiController.wicketBonus.text = (items.wicket * 5).ToString();
         totalBonus += items.wicket * 5;
+        // The currency cards picked for the match are consumed; the VIP boost and their earning
+        // modifier each add their percent of the match's coins.
+        Card[] selectedCards = controller.DataManager.MatchConfig.selectedCards;
+        for (int i = 0; i < selectedCards.Length; i++)
+        {
+            if (selectedCards[i] != null && selectedCards[i].GetCardType() == CardType.CURRENCY_CARD)
+            {
+                selectedCards[i].Consume();
+                selectedCards[i] = null;
+            }
+        }
+        totalBonus += VipReduction(totalBonus) + totalBonus * controller.DataManager.MatchConfig.earningModifier / 100;
         uiController.coinText.text = totalBonus.ToString();
     }
 

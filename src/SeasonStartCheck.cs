@@ -23,12 +23,10 @@ public class SeasonStartCheck
 	}
 
 	/// <summary>
-	/// DeleteAll wipes every saved PlayerPrefs key, sound, music and graphics included, before the
-	/// season-start flag is set again.
+	/// Sets the season-start flag again; the other saved keys stay.
 	/// </summary>
 	public void SeasonStartReset ()
 	{
-		PlayerPrefs.DeleteAll ();
 		seasonStart = true;
 		PlayerPrefs.SetInt (SS, 1);
 	}

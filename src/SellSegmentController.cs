@@ -48,9 +48,19 @@ public class SellSegmentController : MonoBehaviour, IBackButtonSubscriber
 		sellTeamController.MainButtonProcess();
 	}
 
+	/// <summary>
+	/// An id of no player (an empty tab) selects no one: no card, no price, nothing to sell.
+	/// </summary>
 	public void SelectedPlayerId(int playerId)
 	{
 		selectedPlayer = playerManager.getPlayer(playerId);
+		playerCard.gameObject.SetActive(selectedPlayer != null);
+		sellButton.interactable = selectedPlayer != null;
+		if (selectedPlayer == null)
+		{
+			sellPrice.text = string.Empty;
+			return;
+		}
 		price = playerManager.GetSellPrice(selectedPlayer.PlayerSkill, selectedPlayer.Grade);
 		playerCard.SetPlayerInfo(selectedPlayer, null);
 		sellPrice.text = price.ToString();

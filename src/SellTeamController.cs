@@ -62,13 +62,16 @@ public class SellTeamController : MonoBehaviour
         ResetTabImage();
         SetSubstituteTeam();
         substituteTabImage.sprite = tabHighlightSprite;
-        HightlightSubstituteFirstRow();
         // Must run after SubstitutePanelOff, which switched the panel off again.
         substituteTeamPanel.SetActive(true);
 
-
-        // Throws when the substitute list is empty, since index 0 is read unconditionally;
-        // HightlightSubstituteFirstRow has the same rule.
+        // An empty tab highlights no row and selects no player.
+        if (substitute.Count == 0)
+        {
+            controller.SelectedPlayerId(-1);
+            return;
+        }
+        HightlightSubstituteFirstRow();
         controller.SelectedPlayerId(substitute[0]);
     }
 

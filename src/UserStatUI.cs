@@ -74,7 +74,7 @@ public class UserStatUI : MonoBehaviour, IBackButtonSubscriber
         {
             audioController.PlayCommonSound(CommonSounds.BackButton);
             gameObject.SetActive(false);
-
+            BackButtonController.backController.AddBackSceneSuscriber();
         });
 
         this.shareButton.onClick.AddListener(() =>

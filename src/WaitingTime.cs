@@ -46,9 +46,12 @@ public class WaitingTime {
     }
 
     /// <summary>
-    /// Waits of 60 seconds or less, including zero and negative, cost 1.
+    /// A wait that is over costs nothing; other waits of 60 seconds or less cost 1.
     /// </summary>
     public static int GetEliminationCost(int waitingTime) {
+        if (waitingTime <= 0) {
+            return 0;
+        }
         if (waitingTime <= 60) {
             return 1;
         }

@@ -58,6 +58,9 @@ public class ClubTests : GameTest
         Engine.Step(100);
         Assert.Equal(Scenes.TRAINING, ActiveScene);
         Assert.Empty(Engine.Errors);
+        Do("tap CompletedCloseButton");
+        Do("back");
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
     }
 
     [Fact]
@@ -87,6 +90,15 @@ public class ClubTests : GameTest
         Do("tap buttonCollect");
         Assert.Equal("Item On Sale", MerchandiseControllerNew.instance.GetComponent<MerchUI>().headerText.text);
         Assert.Empty(Engine.Errors);
+
+        // The draw's bronze and silver card prizes add cards of their own tier.
+        CardCollection cards = Wallet.CardCollection;
+        int bronze = cards.BroonzeCards.Sum(c => c.BoughtAmount), silver = cards.SilverCards.Sum(c => c.BoughtAmount), gold = cards.GoldCards.Sum(c => c.BoughtAmount);
+        new BoostCardUnique("BronzeCard", 1, string.Empty, string.Empty, Currency.COIN, 1).ConsumeItem();
+        new BoostCardUnique("SilverCard", 1, string.Empty, string.Empty, Currency.COIN, 1).ConsumeItem();
+        Assert.Equal(bronze + 1, cards.BroonzeCards.Sum(c => c.BoughtAmount));
+        Assert.Equal(silver + 1, cards.SilverCards.Sum(c => c.BoughtAmount));
+        Assert.Equal(gold, cards.GoldCards.Sum(c => c.BoughtAmount));
     }
 
     [Fact]
@@ -108,6 +120,8 @@ public class ClubTests : GameTest
         Engine.Step(400);
         Assert.Equal(4, pr.TotalTapCount);
         Assert.True(Wallet.TotalCoin > 10);
+        // The coins credited are the ones the congrats panel shows.
+        Assert.Equal((Wallet.TotalCoin - 10).ToString(), UnityEngine.Object.FindObjectOfType<PublicRelation>().congratsEarnedCoinText.text);
         Assert.Equal(Wallet.TotalCoin - 10, Controller.DataManager.GamePlayer.SeasonStat.EarningReport.PrEarning);
 
         pr.TotalTapCount = pr.Milestones[0];
@@ -118,6 +132,19 @@ public class ClubTests : GameTest
         Assert.Equal(0, pr.TotalTapCount);
         Assert.True(Wallet.TotalCoin > coins || Wallet.TotalPechanium > pechanium || Controller.GetPlayerEnergy().CurrentEnergy > energy);
         Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+    }
+
+    [Fact]
+    public void TheSelectedBatsmanIsMadeCaptainAndKeeperInTeamManagement()
+    {
+        NewCareer();
+        Open(Scenes.TEAM_MANAGEMENT);
+        Do("tap captainButton");
+        Open(Scenes.TEAM_MANAGEMENT);
+        Do("tap keeperButton");
+        BatsmanInfo first = UnityEngine.Object.FindObjectOfType<TeamManagementController>().squadBatsman.transform.GetChild(1).GetComponent<BatsmanInfo>();
+        Assert.EndsWith(" (c) (wk)", first.playerName.text);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -211,6 +238,9 @@ public class ClubTests : GameTest
         Assert.Equal(11, Team.AllPlayers.Count);
         Assert.Equal(coins, Wallet.TotalCoin);
         Assert.Equal("A squad needs at least 11 players.", ToastMessageScript.toast.toastText.text);
+        // With no substitute left their tab selects no one, and there is nothing to sell.
+        Do("tap SubstituteTabButton");
+        Assert.Equal("no active button sellButton", Do("tap sellButton"));
         Assert.Empty(Engine.Errors);
     }
 

@@ -38,11 +38,17 @@ public class HomeTests : GameTest
         Open("GameFirstScene");
         Open(Scenes.PLAYER_CREATION);
         Assert.StartsWith("no active button", Do("tap confirmButton"));
+        // The country's second team is chosen.
+        TeamPanel teams = UnityEngine.Object.FindObjectOfType<TeamPanel>();
+        Do("tap TeamPanel.rightButton");
+        string chosen = teams.teamName.text;
         Do("type enterNameField Alice");
         Do("tap confirmButton");
         Engine.Step(10);
         Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
         Assert.Equal("Alice", HomeSceneController.instance.playerName.text);
+        Assert.Equal(chosen, HomeSceneController.instance.teamName.text);
+        Assert.Equal(chosen, Controller.DataManager.TeamManager.getTeam(Controller.DataManager.GamePlayer.TeamId).Name);
         Assert.True(Controller.DataManager.dataSaved);
         Assert.Empty(Engine.Errors);
     }
@@ -104,15 +110,28 @@ public class HomeTests : GameTest
         Do("tap upgrade");
         Engine.Step(10);
         Do("tap upgradeButton");
+        int pechanium = Wallet.TotalPechanium;
+        // The open panel completes the upgrade when its countdown is done, and a wait that is over costs nothing.
         Engine.Step(30 * (stadium.GetUpgradeTimeInSeconds() + 2));
-        Do("tap closeUpgradePanel");
+        Assert.Equal(2, stadium.GetLevel());
+        Assert.Equal(pechanium, Wallet.TotalPechanium);
+
+        // An upgrade that ran out with its panel closed takes effect, once, when the panel is reopened.
+        Engine.Step(200);
+        Wallet.TotalPechanium = 0;
+        Wallet.TotalCoin = stadium.GetUpgradeCost();
         Do("tap upgrade");
         Engine.Step(10);
-        Assert.Equal(2, stadium.GetLevel());
+        Do("tap upgradeButton");
+        Do("tap closeUpgradePanel");
+        Engine.Step(30 * (stadium.GetUpgradeTimeInSeconds() + 2));
+        Do("tap upgrade");
+        Engine.Step(10);
+        Assert.Equal(3, stadium.GetLevel());
         Engine.Step(200);
         Do("tap upgrade");
         Engine.Step(10);
-        Assert.Equal(2, stadium.GetLevel());
+        Assert.Equal(3, stadium.GetLevel());
 
         Wallet.TotalCoin = 10;
         Do("tap upgradeButton");
@@ -216,6 +235,20 @@ public class HomeTests : GameTest
     }
 
     [Fact]
+    public void TheStatsPanelShowsTheCareerAndItsCloseHandsTheBackKeyBack()
+    {
+        NewCareer();
+        Do("tap userStatButton");
+        UserStatUI stats = UnityEngine.Object.FindObjectOfType<UserStatUI>();
+        Assert.True(stats.gameObject.activeSelf);
+        Assert.Equal("Alice", stats.PlayerName.text);
+        Do("tap UserStatUI.closeButton");
+        Assert.False(stats.gameObject.activeSelf);
+        Do("back");
+        Assert.True(HomeSceneController.instance.gameQuitPopUp.activeSelf);
+    }
+
+    [Fact]
     public void TheSeasonStartsWithTheBoardsObjectivesOnlyOnce()
     {
         NewCareer();
@@ -223,11 +256,18 @@ public class HomeTests : GameTest
         Do("tap enter");
         Engine.Step(10);
         Assert.Equal(Scenes.SEASON_START, ActiveScene);
+        // The rewards of the top three places show.
+        CupInfo[] cups = UnityEngine.Object.FindObjectOfType<SeasonStartController>().cupHolder.GetComponentsInChildren<CupInfo>();
+        var rewards = Controller.DataManager.SeasonEconomy.GetSeasonEndReward(Controller.DataManager.GamePlayer.LeagueLevel);
+        Assert.Equal(3, cups.Length);
+        for (int i = 0; i < 3; i++) Assert.Equal(rewards[i].ToString(), cups[i].reward.text);
         Do("back");
         Assert.Equal(Scenes.SEASON_START, ActiveScene);
         Do("tap continueButton");
         Assert.Equal(Scenes.BOARD_OBJECTIVE_SS, ActiveScene);
         Assert.Equal(3, Controller.DataManager.BoardOfDirectors.GetCurrentObjectives().Count);
+        // Each objective shows its progress.
+        Assert.All(UnityEngine.Object.FindObjectOfType<BoardObjectiveHS>().objectiveList, item => Assert.NotEmpty(item.requirement.text));
         Do("tap continueButton");
         Assert.False(Controller.DataManager.SeasonStart.seasonStart);
         Assert.Equal(0, PlayerPrefs.GetInt("ss", 1));

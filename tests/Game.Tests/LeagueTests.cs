@@ -31,6 +31,16 @@ public class LeagueTests : GameTest
         Engine.Step(40);
     }
 
+    /// <summary>The game quit and started again on the saved career.</summary>
+    void Restart()
+    {
+        Engine.Reset();
+        SceneTable.Register();
+        Open("GameFirstScene");
+        Open(Scenes.DATA_LOAD_SCENE);
+        Engine.Step(10);
+    }
+
     ITeam Team(int teamId) => Data.TeamManager.getTeam(teamId);
 
     /// <summary>The match screen, left to itself: every choice simulated, at the fastest speed.</summary>
@@ -108,7 +118,14 @@ public class LeagueTests : GameTest
         Assert.Equal(coins - fee, Data.GamePlayer.Inventory.TotalCoin);
         Engine.Step(40);
         Assert.Equal(Scenes.CARD_SELECTION, ActiveScene);
-        Do("tap skipButton");
+        // A gold Coin Booster (10%) is picked for the match.
+        Data.GamePlayer.Inventory.CardCollection.GoldCards[3].BoughtAmount = 1;
+        Do("tap battingCard");
+        Do("tap CoinBoosterCard");
+        Do("tap Slot0");
+        Do("tap GoldButton");
+        Engine.Step(100);
+        Do("tap NextButton");
         Assert.Equal(Scenes.VS_SCREEN, ActiveScene);
         Engine.Step(270);
         Assert.Equal(Scenes.TOSS_SELECTION, ActiveScene);
@@ -143,10 +160,14 @@ public class LeagueTests : GameTest
 
         Do("tap nextButton");
         Engine.Step(300);
-        int bonus = int.Parse(Object.FindObjectOfType<RewardUI>().coinText.text);
+        RewardUI reward = Object.FindObjectOfType<RewardUI>();
+        int rows = new[] { reward.resultBonus, reward.foursBonus, reward.sixesBonus, reward.fiftiesBonus, reward.hundredsBonus, reward.comboBonus, reward.dotBallBonus, reward.wicketBonus }.Sum(t => int.Parse(t.text));
+        int bonus = int.Parse(reward.coinText.text);
+        Assert.Equal(rows + rows / 10, bonus);
         Do("tap continueButton");
         Engine.Step(300);
         Assert.Equal(coins - fee + bonus, Data.GamePlayer.Inventory.TotalCoin);
+        Assert.Equal(0, Data.MatchConfig.earningModifier);
         Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
         Assert.Empty(Engine.Errors);
     }
@@ -206,6 +227,15 @@ public class LeagueTests : GameTest
         Controller.GoToStadiumHomeNew();
         Engine.Step(170);
         Do("tap continueButton");
+        // After a restart the league's end is not shown, nor awarded, again.
+        IPreTeam own = Data.DivisionManager.GetTeam(Data.GamePlayer.TeamId);
+        int rankPoints = own.WorldRankPoint;
+        Data.SaveData();
+        Restart();
+        Controller.GoToStadiumHomeNew();
+        Engine.Step(5);
+        Assert.Equal(Scenes.TOURNAMENT_HOME, ActiveScene);
+        Assert.Equal(rankPoints, Data.DivisionManager.GetTeam(Data.GamePlayer.TeamId).WorldRankPoint);
         Controller.SimulateFirstSemifinal();
         Controller.SimulateSecondSemifinal();
         Controller.SimulatePlayOff();
@@ -227,8 +257,14 @@ public class LeagueTests : GameTest
             Engine.Step(290);
         }
         Assert.Equal(Scenes.SEASON_END_WORLD_RANKING, ActiveScene);
+        // Until the season rolls over, entering the stadium leads back here.
+        Do("tap BackButton");
+        Assert.Equal(Scenes.SEASON_END_WORLD_RANKING, ActiveScene);
         Do("tap NextButton");
         Assert.Equal(Scenes.BOARD_OBJECTIVE_SE, ActiveScene);
+        // The rollover sets the season start again and leaves the other saved keys.
+        Assert.Equal(1, PlayerPrefs.GetInt("ss"));
+        Assert.Equal("done", PlayerPrefs.GetString("update_vanish"));
 
         Assert.Equal(year + 1, Data.GamePlayer.Year);
         Assert.NotEmpty(Fixtures.LeagueFixture);

@@ -213,13 +213,17 @@ public class MinigameTests : GameTest
     }
 
     [Fact]
-    public void ABallNotPlayedIsLeftForADotBall()
+    public void AShotSwipedOnlyAfterTheBallIsPastIsAMiss()
     {
         OpenMinigame();
         minigame.StartMinigame(match, Input(isBatting: true));
         Engine.Step(5);
         Do("tap startBatting");
         DeliverBall();
+        Assert.True(StepUntil(() => actors.Ball.getCurrentTimingState() == BallTimingState.GOOD));
+        UnityEngine.Input.MouseDown(ScreenCenter);
+        Assert.True(StepUntil(() => actors.Ball.getCurrentTimingState() == BallTimingState.MISS));
+        UnityEngine.Input.MouseUp(ScreenCenter + new Vector3(0, 300, 0));
 
         Assert.True(StepUntil(() => match.Results.Count == 1, 900));
         Assert.Equal(0, match.Results[0].run);
