@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -35,7 +34,20 @@ public class FieldSetupController : MonoBehaviour, IFieldSetup
     void Awake()
     {
         collections = new FieldSetupCollections();
-        setupsByDepth = collections.fieldSetupTypes.OrderBy(type => DeepFielders(Positions(type))).ToList();
+        setupsByDepth = new List<FieldSetupType>();
+        List<int> depths = new List<int>();
+        foreach (FieldSetupType type in collections.fieldSetupTypes)
+        {
+            // After every setup as deep or shallower, so that equally deep ones keep their order.
+            int depth = DeepFielders(Positions(type));
+            int index = depths.Count;
+            while (index > 0 && depths[index - 1] > depth)
+            {
+                index--;
+            }
+            depths.Insert(index, depth);
+            setupsByDepth.Insert(index, type);
+        }
     }
 
     /// <summary>
@@ -44,14 +56,23 @@ public class FieldSetupController : MonoBehaviour, IFieldSetup
     /// </summary>
     public FieldSetupOutput GetFieldSetup(FieldSetupInput fieldingConfig)
     {
-        IEnumerable<FieldSetupType> candidates;
+        List<FieldSetupType> candidates = new List<FieldSetupType>();
         if (fieldingConfig.isAggressive)
         {
-            candidates = setupsByDepth.Take(SETUPS_PER_PLAN);
+            for (int i = 0; i < SETUPS_PER_PLAN && i < setupsByDepth.Count; i++)
+            {
+                candidates.Add(setupsByDepth[i]);
+            }
         }
         else
         {
-            candidates = collections.fieldSetupTypes.Where(type => IsPowerPlaySetup(type) == fieldingConfig.isPowerPlay);
+            foreach (FieldSetupType type in collections.fieldSetupTypes)
+            {
+                if (IsPowerPlaySetup(type) == fieldingConfig.isPowerPlay)
+                {
+                    candidates.Add(type);
+                }
+            }
         }
 
         Vector2[] best = null;
@@ -59,7 +80,14 @@ public class FieldSetupController : MonoBehaviour, IFieldSetup
         foreach (FieldSetupType type in candidates)
         {
             Vector2[] positions = Positions(type);
-            int count = positions.Count(position => AngleDifference(AngleOf(position), fieldingConfig.shotAngles) <= SHOT_SECTOR);
+            int count = 0;
+            foreach (Vector2 position in positions)
+            {
+                if (AngleDifference(AngleOf(position), fieldingConfig.shotAngles) <= SHOT_SECTOR)
+                {
+                    count++;
+                }
+            }
             if (count > bestCount)
             {
                 best = positions;
@@ -96,22 +124,43 @@ public class FieldSetupController : MonoBehaviour, IFieldSetup
     /// </summary>
     public Vector2[] FindingGapRegions(Vector2[] coordinate)
     {
-        List<float> angles = coordinate.Select(AngleOf).OrderBy(angle => angle).ToList();
+        List<float> angles = new List<float>();
+        foreach (Vector2 position in coordinate)
+        {
+            angles.Add(AngleOf(position));
+        }
+        angles.Sort();
         List<KeyValuePair<float, float>> gaps = new List<KeyValuePair<float, float>>();
         for (int i = 0; i < angles.Count; i++)
         {
             float from = angles[i];
             float to = i + 1 < angles.Count ? angles[i + 1] : angles[0] + 360f;
-            gaps.Add(new KeyValuePair<float, float>(to - from, (from + to) / 2f));
+            float width = to - from;
+            // After every gap as wide or wider, so that equally wide ones keep their order.
+            int index = gaps.Count;
+            while (index > 0 && gaps[index - 1].Key.CompareTo(width) < 0)
+            {
+                index--;
+            }
+            gaps.Insert(index, new KeyValuePair<float, float>(width, (from + to) / 2f));
         }
-        return gaps.OrderByDescending(gap => gap.Key)
-            .Select(gap => PositionAt(gap.Value % 360f, GAP_DISTANCE))
-            .ToArray();
+        Vector2[] regions = new Vector2[gaps.Count];
+        for (int i = 0; i < gaps.Count; i++)
+        {
+            regions[i] = PositionAt(gaps[i].Value % 360f, GAP_DISTANCE);
+        }
+        return regions;
     }
 
     private Vector2[] Positions(FieldSetupType type)
     {
-        return collections.fieldSetups[type].FieldingPositions.Select(position => new Vector2(position.x, position.z)).ToArray();
+        Vector3[] fieldingPositions = collections.fieldSetups[type].FieldingPositions;
+        Vector2[] positions = new Vector2[fieldingPositions.Length];
+        for (int i = 0; i < fieldingPositions.Length; i++)
+        {
+            positions[i] = new Vector2(fieldingPositions[i].x, fieldingPositions[i].z);
+        }
+        return positions;
     }
 
     private bool IsPowerPlaySetup(FieldSetupType type)
@@ -121,7 +170,15 @@ public class FieldSetupController : MonoBehaviour, IFieldSetup
 
     private int DeepFielders(Vector2[] positions)
     {
-        return positions.Count(position => position.magnitude > DEEP_DISTANCE);
+        int count = 0;
+        foreach (Vector2 position in positions)
+        {
+            if (position.magnitude > DEEP_DISTANCE)
+            {
+                count++;
+            }
+        }
+        return count;
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
@@ -20,24 +19,36 @@ public static class StringSerializationAPI
     {
         protected override List<MemberInfo> GetSerializableMembers(Type objectType)
         {
-            var members = new List<MemberInfo>();
+            List<MemberInfo> members = new List<MemberInfo>();
             const BindingFlags declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (Type t = objectType; t != null && t != typeof(object); t = t.BaseType)
             {
-                members.InsertRange(0, t.GetFields(declared).Where(f =>
-                    (f.IsPublic || f.IsDefined(typeof(UnityEngine.SerializeField), false))
-                    && !f.IsDefined(typeof(NonSerializedAttribute), false) && !IsDelegate(f.FieldType)));
-                members.AddRange(t.GetProperties(declared).Where(p =>
-                    p.GetMethod != null && p.GetMethod.IsPublic && p.SetMethod != null
-                    && p.GetIndexParameters().Length == 0 && !IsDelegate(p.PropertyType)
-                    && p.GetMethod.IsDefined(typeof(CompilerGeneratedAttribute), false)));
+                List<MemberInfo> fields = new List<MemberInfo>();
+                foreach (FieldInfo f in t.GetFields(declared))
+                {
+                    if ((f.IsPublic || f.IsDefined(typeof(UnityEngine.SerializeField), false))
+                        && !f.IsDefined(typeof(NonSerializedAttribute), false) && !IsDelegate(f.FieldType))
+                    {
+                        fields.Add(f);
+                    }
+                }
+                members.InsertRange(0, fields);
+                foreach (PropertyInfo p in t.GetProperties(declared))
+                {
+                    if (p.GetMethod != null && p.GetMethod.IsPublic && p.SetMethod != null
+                        && p.GetIndexParameters().Length == 0 && !IsDelegate(p.PropertyType)
+                        && p.GetMethod.IsDefined(typeof(CompilerGeneratedAttribute), false))
+                    {
+                        members.Add(p);
+                    }
+                }
             }
             return members;
         }
 
         protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
         {
-            var property = base.CreateProperty(member, memberSerialization);
+            JsonProperty property = base.CreateProperty(member, memberSerialization);
             property.Readable = property.Writable = true;
             return property;
         }
@@ -45,7 +56,7 @@ public static class StringSerializationAPI
         /// <summary>An object with no parameterless constructor is made blank, then filled.</summary>
         protected override JsonObjectContract CreateObjectContract(Type objectType)
         {
-            var contract = base.CreateObjectContract(objectType);
+            JsonObjectContract contract = base.CreateObjectContract(objectType);
             if (!objectType.IsValueType && !objectType.IsAbstract
                 && objectType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
             {
@@ -55,7 +66,10 @@ public static class StringSerializationAPI
             return contract;
         }
 
-        static bool IsDelegate(Type t) => typeof(Delegate).IsAssignableFrom(t);
+        static bool IsDelegate(Type t)
+        {
+            return typeof(Delegate).IsAssignableFrom(t);
+        }
     }
 
     static readonly JsonSerializerSettings settings = new JsonSerializerSettings

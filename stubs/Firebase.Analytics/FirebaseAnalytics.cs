@@ -1,7 +1,4 @@
-// Stand-in for Firebase Analytics (Firebase.Analytics): the events the game logs are kept in
-// memory, in the order they were logged, instead of being sent.
-using System.Collections.Generic;
-using System.Linq;
+// Stand-in for Firebase Analytics (Firebase.Analytics): the events the game logs are not sent.
 
 namespace Firebase.Analytics
 {
@@ -16,14 +13,10 @@ namespace Firebase.Analytics
 
     public static class FirebaseAnalytics
     {
-        /// <summary>Each logged event: its name and its parameters.</summary>
-        public static readonly List<KeyValuePair<string, Parameter[]>> Events = new List<KeyValuePair<string, Parameter[]>>();
-
         public static void LogEvent(string name) => LogEvent(name, new Parameter[0]);
         public static void LogEvent(string name, string parameterName, string parameterValue) => LogEvent(name, new Parameter(parameterName, parameterValue));
         public static void LogEvent(string name, string parameterName, long parameterValue) => LogEvent(name, new Parameter(parameterName, parameterValue));
         public static void LogEvent(string name, string parameterName, double parameterValue) => LogEvent(name, new Parameter(parameterName, parameterValue));
-        public static void LogEvent(string name, params Parameter[] parameters) =>
-            Events.Add(new KeyValuePair<string, Parameter[]>(name, parameters.ToArray()));
+        public static void LogEvent(string name, params Parameter[] parameters) { }
     }
 }

@@ -65,14 +65,12 @@ public class IronSource
     public static IronSource Agent { get; } = new IronSource();
     bool interstitialReady;
 
-    public string AppKey { get; private set; }
     public string UserId { get; private set; }
 
     /// <summary>Starts the SDK afresh, as an app start does; the game subscribes its listeners after this.</summary>
     public void init(string appKey)
     {
         IronSourceEvents.DropListeners();
-        AppKey = appKey;
         IronSourceEvents.AvailabilityChanged(true);
     }
     public void setUserId(string userId) => UserId = userId;

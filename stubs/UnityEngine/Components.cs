@@ -24,7 +24,6 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public bool LoadImage(byte[] data) => data != null && data.Length > 0;
         public byte[] EncodeToPNG() => new byte[0];
     }
     public class Material : Object
@@ -92,7 +91,6 @@ namespace UnityEngine
         public bool IsName(string name) => Animator.StringToHash(name) == hash;
     }
     public struct AnimatorClipInfo { public AnimationClip clip; public float weight; }
-    public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
     public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
 
     /// <summary>Holds its parameters and the last state asked for; no clip plays.</summary>
@@ -131,14 +129,7 @@ namespace UnityEngine
         public void Play(string stateName) => state = StringToHash(stateName);
         public void Play(string stateName, int layer, float normalizedTime) => Play(stateName);
         public void Play(int stateHash) => state = stateHash;
-        public void CrossFade(string stateName, float duration) => Play(stateName);
-        public void Rebind() { triggers.Clear(); }
         public void Stop() { }
-        public void SetLayerWeight(int layer, float weight) { }
-        public void SetIKPosition(AvatarIKGoal goal, Vector3 position) { }
-        public void SetIKPositionWeight(AvatarIKGoal goal, float weight) { }
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion rotation) { }
-        public void SetIKRotationWeight(AvatarIKGoal goal, float weight) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { hash = state, normalizedTime = 1f, length = 0f };
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
     }
@@ -184,10 +175,6 @@ namespace UnityEngine
                 case ForceMode.VelocityChange: pendingVelocity += force; break;
             }
         }
-        public void AddTorque(Vector3 torque) => angularVelocity += torque / mass * Time.fixedDeltaTime;
-        public void MovePosition(Vector3 p) => transform.position = p;
-        public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
 
         internal void Integrate(float dt)
         {
@@ -241,7 +228,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default; return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { hit = default; return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
     }
 
     public class Camera : Behaviour
@@ -261,7 +247,6 @@ namespace UnityEngine
         }
         public Ray ScreenPointToRay(Vector3 p) => new Ray(transform.position, transform.forward);
         public Vector3 WorldToScreenPoint(Vector3 p) => new Vector3(Screen.width / 2f, Screen.height / 2f, Vector3.Distance(p, transform.position));
-        public Vector3 ScreenToWorldPoint(Vector3 p) => transform.position + transform.forward * p.z;
     }
 
     public class Renderer : Component
@@ -341,12 +326,7 @@ namespace UnityEngine.AI
         public Vector3 velocity;
         public int avoidancePriority = 50;
         public Vector3 destination { get => target; set => target = value; }
-        public float remainingDistance => Vector3.Distance(transform.position, target);
-        public bool hasPath => true;
-        public bool pathPending => false;
         public bool SetDestination(Vector3 target) { this.target = target; return true; }
-        public void ResetPath() { target = transform.position; }
-        public bool Warp(Vector3 p) { transform.position = p; return true; }
     }
 }
 

@@ -241,12 +241,6 @@ namespace UnityEngine
             c.destroyed = true;
         }
 
-        /// <summary>Unity's OnApplicationPause and similar messages, sent to every active script.</summary>
-        public static void Broadcast(string message, params object[] args)
-        {
-            foreach (var b in Behaviours()) if (b.isActiveAndEnabled) Call(b, message, args);
-        }
-
         // ---- coroutines and timers -----------------------------------------------------------
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {

@@ -38,17 +38,12 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         public static void Log(object message) => Output?.Invoke(message?.ToString() ?? "Null");
         public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarning(object message) => Output?.Invoke("Warning: " + message);
         public static void LogError(object message) => Output?.Invoke("Error: " + message);
         public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception e) => Output?.Invoke("Exception: " + e);
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 
     public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -66,11 +61,7 @@ namespace UnityEngine
         }
         public static int targetFrameRate { get; set; } = -1;
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
         public static string version => "1.0";
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
-        public static string LastOpenedUrl { get; private set; }
-        public static void OpenURL(string url) { LastOpenedUrl = url; Debug.Log("Application.OpenURL " + url); }
         public static void Quit() { Engine.QuitRequested = true; Debug.Log("Application.Quit"); }
     }
 
@@ -101,20 +92,19 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static bool mouseHeld, mouseDown, mouseUp;
         public static Vector3 mousePosition { get; set; }
         /// <summary>The driver presses a key for the next frame (the host's back command: Escape).</summary>
-        public static void Press(KeyCode key) { held.Add(key); down.Add(key); }
+        public static void Press(KeyCode key) { held.Add(key); }
         /// <summary>The driver presses and lifts the mouse (a touch) at a screen point.</summary>
         public static void MouseDown(Vector3 position) { mousePosition = position; mouseHeld = mouseDown = true; }
         public static void MouseUp(Vector3 position) { mousePosition = position; mouseHeld = false; mouseUp = true; }
         public static bool GetKey(KeyCode key) => held.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-        internal static void EndFrame() { held.Clear(); down.Clear(); mouseDown = mouseUp = false; }
+        internal static void EndFrame() { held.Clear(); mouseDown = mouseUp = false; }
         internal static void Clear() { EndFrame(); mouseHeld = false; }
     }
 
@@ -143,7 +133,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; Save(); }
         public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value; Save(); }
-        public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
         public static void DeleteKey(string key) { Remove(key); Save(); }
         public static void DeleteAll() { store = new Store(); Save(); }
         static void Remove(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
@@ -154,7 +143,6 @@ namespace UnityEngine
         public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text ?? "");
     }
 
     /// <summary>Resources.Load: text from Resources/PATH.json or .txt beside the build; other assets are blank placeholders.</summary>

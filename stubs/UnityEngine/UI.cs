@@ -58,19 +58,13 @@ namespace UnityEngine.EventSystems
         public static EventSystem current;
         public GameObject currentSelectedGameObject { get; private set; }
         public void SetSelectedGameObject(GameObject g) => currentSelectedGameObject = g;
-        public bool IsPointerOverGameObject() => false;
     }
     public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop }
-    /// <summary>Runs the callback of each entry in triggers whose event the driver raises.</summary>
     public class EventTrigger : Behaviour
     {
         public class TriggerEvent : UnityEvent<BaseEventData> { }
         public class Entry { public EventTriggerType eventID; public TriggerEvent callback = new TriggerEvent(); }
         public List<Entry> triggers = new List<Entry>();
-        public void Raise(EventTriggerType type, BaseEventData data)
-        {
-            foreach (var e in triggers.ToArray()) if (e.eventID == type) e.callback.Invoke(data);
-        }
     }
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
@@ -95,9 +89,6 @@ namespace UnityEngine.UI
         public bool raycastTarget = true;
         public Material material;
         public RectTransform rectTransform => (RectTransform)transform;
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
-        public void CrossFadeColor(Color target, float duration, bool ignoreTimeScale, bool useAlpha) => color = target;
-        public void SetAllDirty() { }
     }
     public class MaskableGraphic : Graphic { }
 
@@ -111,7 +102,6 @@ namespace UnityEngine.UI
         public FillMethod fillMethod;
         public bool preserveAspect, fillClockwise = true;
         public int fillOrigin;
-        public void SetNativeSize() { }
     }
     public class RawImage : MaskableGraphic { public Texture texture; }
 
@@ -167,8 +157,6 @@ namespace UnityEngine.UI
             if (!toggles.Contains(t)) toggles.Add(t);
             foreach (var other in toggles.ToArray()) if (other != t) other.isOn = false;
         }
-        public void SetAllTogglesOff() { foreach (var t in toggles.ToArray()) t.isOn = false; }
-        public bool AnyTogglesOn() => toggles.Exists(t => t.isOn);
     }
 
     public class Slider : Selectable
@@ -214,9 +202,6 @@ namespace UnityEngine.UI
         public Vector2 velocity, normalizedPosition;
         public Scrollbar horizontalScrollbar, verticalScrollbar;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-        public float horizontalNormalizedPosition { get => normalizedPosition.x; set => normalizedPosition = new Vector2(value, normalizedPosition.y); }
-        public float verticalNormalizedPosition { get => normalizedPosition.y; set => normalizedPosition = new Vector2(normalizedPosition.x, value); }
-        public void StopMovement() => velocity = Vector2.zero;
     }
 
     public class InputField : Selectable
@@ -245,8 +230,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
-        public void ActivateInputField() { }
-        public void DeactivateInputField() { }
     }
 
     public class LayoutElement : Behaviour
@@ -265,7 +248,6 @@ namespace UnityEngine.UI
     public class Shadow : Behaviour { public Color effectColor; public Vector2 effectDistance; }
     public class Outline : Shadow { }
     public class CanvasScaler : Behaviour { public Vector2 referenceResolution; public float matchWidthOrHeight; }
-    public static class LayoutRebuilder { public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { } }
 }
 
 namespace UnityEngine
@@ -278,6 +260,5 @@ namespace UnityEngine
         public bool overrideSorting;
         public RenderMode renderMode;
         public Camera worldCamera;
-        public static void ForceUpdateCanvases() { }
     }
 }

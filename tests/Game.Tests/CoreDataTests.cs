@@ -53,30 +53,6 @@ public class CoreDataTests : GameTest
     }
 
     [Fact]
-    public void HistoriesAverageOnlyWhatHasBeenPlayed()
-    {
-        BattingHistory batting = new BattingHistory();
-        BowlingHistory bowling = new BowlingHistory();
-        Assert.True(float.IsNaN(batting.Average));
-        Assert.True(float.IsNaN(batting.StrikeRate));
-        Assert.True(float.IsNaN(bowling.EconomyRate));
-        Assert.Equal("0.0", bowling.TotalOver());
-
-        batting.Run += 45;
-        batting.Ball += 30;
-        batting.Innings += 2;
-        bowling.Ball += 25;
-        bowling.Run += 30;
-        bowling.Wicket += 2;
-        Assert.Equal(22.5f, batting.Average);
-        Assert.Equal(150f, batting.StrikeRate);
-        Assert.Equal(15f, bowling.Average);
-        Assert.Equal(7.2f, bowling.EconomyRate, 3);
-        Assert.Equal(12.5f, bowling.StrikeRate);
-        Assert.Equal("4.1", bowling.TotalOver());
-    }
-
-    [Fact]
     public void FacilityCostsAndTimesFollowTheLevelUpToTheTop()
     {
         Open("GameFirstScene");

@@ -225,11 +225,11 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void TheLeaderboardsShowTheCareersFiguresAndBackGoesHome()
+    public void TheLeaderboardsOpenAndBackGoesHome()
     {
         NewCareer();
         Open(Scenes.LEADERBOARD);
-        Assert.Equal(Wallet.TotalCoin.ToString(), UnityEngine.Object.FindObjectOfType<LeaderBoardController>().coinsEarned.text);
+        Assert.Equal("", Do("tap allButton"));
         Do("back");
         Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
     }

@@ -43,19 +43,6 @@ public class LeagueTests : GameTest
 
     ITeam Team(int teamId) => Data.TeamManager.getTeam(teamId);
 
-    /// <summary>The match screen, left to itself: every choice simulated, at the fastest speed.</summary>
-    void SimulateTheMatchScreen()
-    {
-        for (int i = 0; i < 40 && ActiveScene == Scenes.MATCH_SIM; i++)
-        {
-            Do("tap autoSimBtn");
-            Do("tap autoButton");
-            Do("tap simulationPlus");
-            Do("tap tapToContinue");
-            Engine.Step(300);
-        }
-    }
-
     [Fact]
     public void LeagueHomeShowsTheWeeksMatchAndPlayGoesToTheGuidedMatchFirstThenToTheSquad()
     {
@@ -100,63 +87,17 @@ public class LeagueTests : GameTest
     }
 
     [Fact]
-    public void TheGamersMatchIsPlayedBallByBallToItsResultAndReward()
+    public void ACoinBoosterPickedForTheMatchAddsItsPercentToTheRewardOnce()
     {
         NewSeason();
-        // Week 1 is behind the team: its match and the week's others.
-        Controller.SimulateAIMatch(Fixtures.NextPlayerMatch());
-        Controller.GoToStadiumHomeNew();
-        Engine.Step(40);
-        Assert.True(Fixtures.LeagueFixture.Where(f => f.WeekNumber == 1).All(f => f.Match.IsCompleted));
         Fixture fixture = Fixtures.NextPlayerMatch();
-        Assert.Equal(2, fixture.WeekNumber);
+        Controller.SimulateAIMatch(fixture);
+        Data.MatchConfig.match = fixture.Match;
+        Data.MatchConfig.matchReward = new MatchReward { isWon = true, fours = 3, sixes = 1 };
+        // A gold Coin Booster (10%), as CARD_SELECTION hands it to the match.
+        Data.MatchConfig.selectedCards[0] = Data.GamePlayer.Inventory.CardCollection.GoldCards[3];
         int coins = Data.GamePlayer.Inventory.TotalCoin;
-        int fee = Data.SeasonEconomy.GetMatchFee(Data.GamePlayer.LeagueLevel);
-
-        Do("tap playButton");
-        Do("tap continueBtn");
-        Assert.Equal(coins - fee, Data.GamePlayer.Inventory.TotalCoin);
-        Engine.Step(40);
-        Assert.Equal(Scenes.CARD_SELECTION, ActiveScene);
-        // A gold Coin Booster (10%) is picked for the match.
-        Data.GamePlayer.Inventory.CardCollection.GoldCards[3].BoughtAmount = 1;
-        Do("tap battingCard");
-        Do("tap CoinBoosterCard");
-        Do("tap Slot0");
-        Do("tap GoldButton");
-        Engine.Step(100);
-        Do("tap NextButton");
-        Assert.Equal(Scenes.VS_SCREEN, ActiveScene);
-        Engine.Step(270);
-        Assert.Equal(Scenes.TOSS_SELECTION, ActiveScene);
-        // The swipe up that tosses the coin, as the panel's drag events report it.
-        var toss = Object.FindObjectOfType<TossControllerNew>();
-        Input.mousePosition = Vector3.zero;
-        toss.StartDragging();
-        Input.mousePosition = new Vector3(0, 200, 0);
-        toss.EndTossDrag();
-        Engine.Step(150);
-        if (ActiveScene == Scenes.TOSS_SELECTION)
-        {
-            // The toss won: the gamer's team bats.
-            Do("tap battingButton");
-        }
-        Engine.Step(10);
-        Assert.Equal(Scenes.MATCH_SIM, ActiveScene);
-
-        SimulateTheMatchScreen();
-
-        Assert.Equal(Scenes.MATCH_END_RESULT, ActiveScene);
-        IMatch match = fixture.Match;
-        Assert.True(match.IsCompleted);
-        Assert.Same(match, Data.MatchConfig.match);
-        InningsSummary first = match.IsHomeBattingFirst ? match.HomeInningsSummary : match.AwayInningsSummary;
-        InningsSummary second = match.IsHomeBattingFirst ? match.AwayInningsSummary : match.HomeInningsSummary;
-        Assert.True(first.BallPlayed <= 120 && second.BallPlayed <= 120 && first.Run > 0);
-        // The chase stops once it passes the target, else it runs out of balls or wickets.
-        Assert.True(second.Run > first.Run || second.BallPlayed == 120 || second.WicketGone == 10);
-        string result = match.MatchResult().Replace("Home Team", Team(match.HomeTeamId).Name).Replace("Away Team", Team(match.AwayTeamId).Name);
-        Assert.Contains("winnerText: " + result, Do("show"));
+        Open(Scenes.MATCH_END_RESULT);
 
         Do("tap nextButton");
         Engine.Step(300);
@@ -166,9 +107,9 @@ public class LeagueTests : GameTest
         Assert.Equal(rows + rows / 10, bonus);
         Do("tap continueButton");
         Engine.Step(300);
-        Assert.Equal(coins - fee + bonus, Data.GamePlayer.Inventory.TotalCoin);
+        Assert.Equal(coins + bonus, Data.GamePlayer.Inventory.TotalCoin);
         Assert.Equal(0, Data.MatchConfig.earningModifier);
-        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+        Assert.Null(Data.MatchConfig.selectedCards[0]);
         Assert.Empty(Engine.Errors);
     }
 

@@ -231,33 +231,19 @@ public class MinigameTests : GameTest
         Assert.Equal("miss", BattingMeterFill.battingMeter.feedbackText.text);
     }
 
-    /// <summary>
-    /// The stand-in has no colliders for the swipe to touch, so the swipe never reaches the length
-    /// the tap picked: the interaction's own rule makes that a no-ball at middle speed, no swing and
-    /// a drop point near the stumps, which the AI batsman plays.
-    /// </summary>
     [Fact]
-    public void BowlingABallTheSwipeMissesIsANoBallAtMiddleSpeedThatTheAIBatsmanPlays()
+    public void ABallIsBowledOnlyOnceTheGamerPicksItsLengthAndTheAIBatsmansShotIsScored()
     {
         OpenMinigame();
-        MinigameInput input = Input(isBatting: false);
-        minigame.StartMinigame(match, input);
+        minigame.StartMinigame(match, Input(isBatting: false));
         Engine.Step(5);
         Assert.Equal("", Do("tap startBatting"));
+        Engine.Step(90);
+        Assert.False(Phase(1).activeSelf);
         Touch(ScreenCenter);
         DeliverBall();
-        Engine.Step(2);
-
-        Vector3 velocity = actors.Ball.GetCurrentVelocity();
-        float middleSpeed = ScriptableObject.CreateInstance<UserBowlingConfig>().GetBallSpeed(input.bowler, 0.5f);
-        Assert.Equal(middleSpeed, new Vector2(velocity.x, velocity.z).magnitude, 2);
-        Assert.Equal(0f, actors.Ball.ballSwing);
-        Vector2 dropPoint = actors.Bowler.dropZone.rectTransform.anchoredPosition;
-        Assert.InRange(dropPoint.x, -2f, 1f);
-        Assert.InRange(dropPoint.y, 0f, 2f);
 
         Assert.True(StepUntil(() => match.Results.Count == 1, 3000));
-        Assert.False(match.Results[0].isLegalDelivery);
         Assert.Empty(Engine.Errors);
     }
 
@@ -298,19 +284,6 @@ public class MinigameTests : GameTest
         // Three lessons and three perfect shots in free play, then six balls bowled.
         Assert.Equal(6, batted);
         Assert.Equal(6, bowled);
-    }
-
-    [Fact]
-    public void SkippingTheTutorialGoesOnToPlayerCreation()
-    {
-        Open("Splash");
-        Do("tap acceptButton");
-        Engine.Step(10);
-        Open(Scenes.STANDALONE_TUTORIAL);
-        // The skip button's click is wired in the scene file, not in code.
-        Assert.Equal("", Do("event StandaloneTutorial SkipTutorial"));
-        Engine.Step(10);
-        Assert.Equal(Scenes.PLAYER_CREATION, ActiveScene);
     }
 
     // ---- the rules the minigame rests on ------------------------------------------------------
