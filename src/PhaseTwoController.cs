@@ -5,8 +5,9 @@ using UnityEngine;
 /// The shot decision phase between the delivery and the shot. The gamer taps towards where he
 /// wants the ball to go, or swipes that way; the ball's place in the timing zone at the touch is
 /// the shot's timing, and the farther the tap or the longer the swipe, the harder the shot. A ball
-/// not played before it leaves the zone, touched or not, is left alone. When the gamer bowls, the AI batsman's
-/// timing comes from his contact and how easy the ball was to read, and he aims at the gap.
+/// not played before it leaves the zone, touched or not, is left alone. When the gamer bowls, the
+/// AI batsman's timing comes from his contact and how easy the ball was to read, and he aims at
+/// the gap.
 /// </summary>
 public class PhaseTwoController : MonoBehaviour
 {

@@ -41,6 +41,15 @@ public class LeagueTests : GameTest
         Engine.Step(10);
     }
 
+    /// <summary>Every league match, simulated as the computer's are.</summary>
+    void PlayTheLeague()
+    {
+        foreach (Fixture fixture in Fixtures.LeagueFixture)
+        {
+            Controller.SimulateAIMatch(fixture);
+        }
+    }
+
     ITeam Team(int teamId) => Data.TeamManager.getTeam(teamId);
 
     [Fact]
@@ -117,10 +126,7 @@ public class LeagueTests : GameTest
     public void TheLeagueEndsInItsTableAndTheTournamentIsPlayedToTheFinal()
     {
         NewSeason();
-        foreach (Fixture fixture in Fixtures.LeagueFixture)
-        {
-            Controller.SimulateAIMatch(fixture);
-        }
+        PlayTheLeague();
         Controller.GoToStadiumHomeNew();
         Engine.Step(5);
         Assert.Equal(Scenes.LEAGUE_END, ActiveScene);
@@ -161,16 +167,12 @@ public class LeagueTests : GameTest
     public void TheSeasonEndsThroughItsScreensAndTheNextSeasonIsDrawn()
     {
         NewSeason();
-        foreach (Fixture fixture in Fixtures.LeagueFixture)
-        {
-            Controller.SimulateAIMatch(fixture);
-        }
+        PlayTheLeague();
         Controller.GoToStadiumHomeNew();
         Engine.Step(170);
         Do("tap continueButton");
         // After a restart the league's end is not shown, nor awarded, again.
-        IPreTeam own = Data.DivisionManager.GetTeam(Data.GamePlayer.TeamId);
-        int rankPoints = own.WorldRankPoint;
+        int rankPoints = Data.DivisionManager.GetTeam(Data.GamePlayer.TeamId).WorldRankPoint;
         Data.SaveData();
         Restart();
         Controller.GoToStadiumHomeNew();
@@ -265,10 +267,7 @@ public class LeagueTests : GameTest
     public void TheTableSeedsTheSemifinalsAndEachResultMovesItsTeamsOn()
     {
         NewSeason();
-        foreach (Fixture fixture in Fixtures.LeagueFixture)
-        {
-            Controller.SimulateAIMatch(fixture);
-        }
+        PlayTheLeague();
         // A table with no ties: the gamer's team last.
         List<ITeam> table = Data.TeamManager.TeamList.OrderBy(t => t.TeamId == Data.GamePlayer.TeamId).ThenBy(t => t.TeamId).ToList();
         for (int i = 0; i < table.Count; i++)
