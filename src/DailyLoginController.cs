@@ -127,6 +127,7 @@ public class DailyLoginController : MonoBehaviour, IBackButtonSubscriber {
 		PlayerPrefs.SetString(LAST_REWARD,lastRewarded.ToString());
 		GameController.Controller().DataManager.DailyReward.LastCollectionDate = lastRewarded;
 		GameController.Controller().DataManager.SaveDailyLogin();
+		GameController.Controller().UpdateInventory();
 		CoinFlyAnimation();
 		RGAnalyticsController.DailyRewardsCollection(daysCompleted,reward.Name,reward.Value,controller.DataManager.GamePlayer.Inventory.TotalCoin);
 		StartCoroutine(DeactivateThisPanel());

@@ -78,6 +78,7 @@ public class HourlyBonusController : MonoBehaviour
         totalCoin.text = GetCoinBasedOnStadiumLevel(currentStadiumLevel-1).ToString();
         collectButton.onClick.AddListener(()=>{
             GameController.Controller().DataManager.GamePlayer.Inventory.TotalCoin += totalCoinEarned;
+            GameController.Controller().UpdateInventory();
             // The new period uses the stadium level at click time, which may be above the level
             // cached here.
             timerSubscriber.SetExitTime(GetTime(GameController.Controller().DataManager.Stadium.GetLevel()-1));

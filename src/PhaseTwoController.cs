@@ -5,9 +5,8 @@ using UnityEngine;
 /// The shot decision phase between the delivery and the shot. The gamer taps towards where he
 /// wants the ball to go, or swipes that way; the ball's place in the timing zone at the touch is
 /// the shot's timing, and the farther the tap or the longer the swipe, the harder the shot. A ball
-/// not played before it leaves the zone, touched or not, is left alone. When the gamer bowls, the
-/// AI batsman's timing comes from his contact and how easy the ball was to read, and he aims at
-/// the gap.
+/// not touched before it leaves the zone is left alone. When the gamer bowls, the AI batsman's
+/// timing comes from his contact and how easy the ball was to read, and he aims at the gap.
 /// </summary>
 public class PhaseTwoController : MonoBehaviour
 {
@@ -80,11 +79,11 @@ public class PhaseTwoController : MonoBehaviour
             touchStart = Input.mousePosition;
             timingAtTouch = timing;
         }
-        if (touching && Input.GetMouseButtonUp(0) && timing != BallTimingState.MISS)
+        // A touch still held when the ball leaves the zone plays its shot with the swipe so far.
+        if (touching && (Input.GetMouseButtonUp(0) || timing == BallTimingState.MISS))
         {
             PlayerShot(Input.mousePosition);
         }
-        // A ball that is past before the shot is played is missed, as one not touched is.
         else if (timing == BallTimingState.MISS)
         {
             Minigame.ShotData leave = new Minigame.ShotData();

@@ -317,13 +317,15 @@ public class RewardController : MonoBehaviour
             {
 
                 uiController.pechaniumText.text = "+" + 1;
+                controller.DataManager.GamePlayer.Inventory.TotalPechanium += 1;
                 Debug.Log("get 1 pecha");
                 totalChild++;
             }
             else
             {
                 uiController.pechaniumText.text = "+" + 2;
-                Debug.Log("get 1 pecha");
+                controller.DataManager.GamePlayer.Inventory.TotalPechanium += 2;
+                Debug.Log("get 2 pecha");
                 totalChild++;
             }
         }

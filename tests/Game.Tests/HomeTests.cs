@@ -152,6 +152,8 @@ public class HomeTests : GameTest
         Do("tap itemList0");
         Assert.Equal(coins + reward.RewardsOfSevenDays[0].Value, Wallet.TotalCoin);
         Assert.Equal(DateTime.Today, reward.LastCollectionDate);
+        Engine.Step(70);
+        Assert.Equal(Wallet.TotalCoin.ToString(), HomeHud.Controller().coinAmount.text);
         Open(Scenes.HOME_SCENE);
         Assert.False(UnityEngine.Object.FindObjectOfType<DailyLoginController>() != null);
     }
@@ -167,6 +169,8 @@ public class HomeTests : GameTest
         Do("tap collectButton");
         Assert.Equal(coins + 10, Wallet.TotalCoin);
         Assert.StartsWith("no active button", Do("tap collectButton"));
+        Engine.Step(70);
+        Assert.Equal(Wallet.TotalCoin.ToString(), HomeHud.Controller().coinAmount.text);
     }
 
     [Fact]

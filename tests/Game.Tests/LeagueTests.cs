@@ -96,7 +96,7 @@ public class LeagueTests : GameTest
     }
 
     [Fact]
-    public void ACoinBoosterPickedForTheMatchAddsItsPercentToTheRewardOnce()
+    public void ACoinBoosterPickedForTheMatchAddsItsPercentToTheRewardOnceAndTheWinsPechaniumIsPaid()
     {
         NewSeason();
         Fixture fixture = Fixtures.NextPlayerMatch();
@@ -105,7 +105,7 @@ public class LeagueTests : GameTest
         Data.MatchConfig.matchReward = new MatchReward { isWon = true, fours = 3, sixes = 1 };
         // A gold Coin Booster (10%), as CARD_SELECTION hands it to the match.
         Data.MatchConfig.selectedCards[0] = Data.GamePlayer.Inventory.CardCollection.GoldCards[3];
-        int coins = Data.GamePlayer.Inventory.TotalCoin;
+        int coins = Data.GamePlayer.Inventory.TotalCoin, pechanium = Data.GamePlayer.Inventory.TotalPechanium;
         Open(Scenes.MATCH_END_RESULT);
 
         Do("tap nextButton");
@@ -114,12 +114,16 @@ public class LeagueTests : GameTest
         int rows = new[] { reward.resultBonus, reward.foursBonus, reward.sixesBonus, reward.fiftiesBonus, reward.hundredsBonus, reward.comboBonus, reward.dotBallBonus, reward.wicketBonus }.Sum(t => int.Parse(t.text));
         int bonus = int.Parse(reward.coinText.text);
         Assert.Equal(rows + rows / 10, bonus);
+        UnityEngine.Random.InitState(39); // a win's roll that gives pechanium
         Do("tap continueButton");
         Engine.Step(300);
         Assert.Equal(coins + bonus, Data.GamePlayer.Inventory.TotalCoin);
         Assert.Equal(0, Data.MatchConfig.earningModifier);
         Assert.Null(Data.MatchConfig.selectedCards[0]);
+        Assert.Equal("+2", reward.pechaniumText.text);
         Assert.Empty(Engine.Errors);
+        Restart();
+        Assert.Equal(pechanium + 2, Data.GamePlayer.Inventory.TotalPechanium);
     }
 
     [Fact]

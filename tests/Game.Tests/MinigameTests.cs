@@ -213,7 +213,7 @@ public class MinigameTests : GameTest
     }
 
     [Fact]
-    public void AShotSwipedOnlyAfterTheBallIsPastIsAMiss()
+    public void ASwipeHeldPastTheZoneIsPlayedWithItsTouchsTimingAndTheNextBallComes()
     {
         OpenMinigame();
         minigame.StartMinigame(match, Input(isBatting: true));
@@ -222,13 +222,18 @@ public class MinigameTests : GameTest
         DeliverBall();
         Assert.True(StepUntil(() => actors.Ball.getCurrentTimingState() == BallTimingState.GOOD));
         UnityEngine.Input.MouseDown(ScreenCenter);
-        Assert.True(StepUntil(() => actors.Ball.getCurrentTimingState() == BallTimingState.MISS));
-        UnityEngine.Input.MouseUp(ScreenCenter + new Vector3(0, 300, 0));
+        Engine.Step(1);
+        UnityEngine.Input.mousePosition = ScreenCenter + new Vector3(0, 300, 0);
+        Assert.True(StepUntil(() => Phase(2).activeSelf, 30));
+        Assert.Equal(BallTimingState.MISS, actors.Ball.getCurrentTimingState());
 
         Assert.True(StepUntil(() => match.Results.Count == 1, 900));
-        Assert.Equal(0, match.Results[0].run);
-        Assert.True(match.Results[0].isLegalDelivery);
-        Assert.Equal("miss", BattingMeterFill.battingMeter.feedbackText.text);
+        Assert.Equal("good", BattingMeterFill.battingMeter.feedbackText.text);
+        UnityEngine.Input.MouseUp(ScreenCenter + new Vector3(0, 300, 0));
+        minigame.StartMinigame(match, Input(isBatting: true));
+        Engine.Step(40);
+        Assert.Equal("", Do("tap startBatting"));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
