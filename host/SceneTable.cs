@@ -75,7 +75,8 @@ public static class SceneTable
         SceneManager.Register(Scenes.HOME_SCENE, Scene(new[] { typeof(HomeSceneController), typeof(ButtonStateManager), typeof(RunTimeBackButton) },
                 typeof(BackButtonController), typeof(HomeHud), typeof(HourlyBonusController), typeof(BoardObjectiveHS), typeof(DailyLoginController),
                 typeof(FacilitySpriteReference), typeof(ConfirmPanel), typeof(HomeScreenStaticSoundManager), typeof(GreedyGameFetchController), typeof(UserStatUI))
-            .Link("HomeSceneController.userStatPanel", typeof(UserStatUI))
+            .Link("HomeSceneController.userStatPanel", typeof(UserStatUI)).Hidden("HomeSceneController.gpgsPanel")
+            .Hidden("ConfirmPanel.confirmPopUp").In("ConfirmPanel.confirmButton", "confirmPopUp").In("ConfirmPanel.cancelButton", "confirmPopUp")
             .Children("ButtonStateManager.homeScenePanel/0/1", "StadiumFacilityUI", "ClubHouseFacilityUI", "TrainingFacilityUI",
                 "MerchandiseFacilityUI", "PRFacilityUI", "Child5", "TrainingFacilityUI")
             .Children("HomeSceneController.homeScenePanel/0/1", "Child0", "Child1", "Child2", "Child3", "Child4", "shop")
@@ -92,7 +93,8 @@ public static class SceneTable
         SceneManager.Register(Scenes.SQUAD_SELECTION, Screen(typeof(SquadSceneController), typeof(NewHud))
             .Children("SquadControllerNew.swapPanel", "playerBox1", "swapButton", "playerBox2"));
         SceneManager.Register(Scenes.CARD_SELECTION, Screen(typeof(GameCardSelectionController), typeof(NewHud), typeof(CardSpriteRef), typeof(PRstaticSoundManager))
-            .With("CardSpriteRef.cardSprite", 28)
+            .With("CardSpriteRef.cardSprite", 28).In("GameCardSelectionController.battingCard", "introducingPanel")
+            .In("GameCardSelectionController.bowlingCard", "introducingPanel").In("GameCardSelectionController.skipButton", "introducingPanel")
             .Children("GameCardUI.mainPanel", "InventoryPanel", "SlotPanel", "Child2", "NextButton", "ShopButton")
             .Children("GameCardUI.mainPanel/0", "BattingCardPanel", "BowlingCardPanel", "BattingTab", "BowlingTab")
             .Children("GameCardUI.mainPanel/0/0", "ShotStrengthCard", "TeamBoosterCard", "BulletTimeCard", "CoinBoosterCard")
@@ -107,7 +109,8 @@ public static class SceneTable
         SceneManager.Register(Scenes.VS_SCREEN, Scene(typeof(VersusController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.TOSS_SELECTION, Screen(typeof(TossControllerNew)).Children("TossControllerNew.tossPanel", "headButton", "tailButton")
             .Children("TossControllerNew.winPanel", "Child0", "Child1", "Child2", "winCoinImage", "battingButton", "bowlingButton")
-            .Children("TossControllerNew.losePanel", "Child0", "Child1", "loseText", "loseCoinImage"));
+            .Children("TossControllerNew.losePanel", "Child0", "Child1", "loseText", "loseCoinImage")
+            .Hidden("TossControllerNew.winPanel").Hidden("TossControllerNew.losePanel"));
         SceneManager.Register(Scenes.LOADING, Scene(typeof(LoadingController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.MATCH_SIM, MatchScreen(Screen(typeof(MatchSimTemp), Concat(new object[] { typeof(NewHud), typeof(IronSourceAdsController) }, MinigameParts())))
             .Link("MatchSimTemp.minigameObejct", typeof(BattingMinigameController)));
@@ -159,6 +162,7 @@ public static class SceneTable
         SceneManager.Register(Scenes.SHOP_SCENE, Screen(typeof(ShopManager), typeof(NewHud), typeof(ConfirmPanel), typeof(CoinTabController), typeof(PechaTabController),
                 typeof(EnergyPanelController), typeof(CardPanelController), typeof(CardOpeningController), typeof(CardSpriteRef), typeof(IronSourceAdsController))
             .With("CardSpriteRef.cardSprite", 28)
+            .Hidden("ConfirmPanel.confirmPopUp").In("ConfirmPanel.confirmButton", "confirmPopUp").In("ConfirmPanel.cancelButton", "confirmPopUp")
             .With("CoinTabController.rowItems", 4).Children("CoinTabController.rowItems[]", "Item", "Description", "BuyCoinButton")
             .With("EnergyPanelController.rowItems", 4).Children("EnergyPanelController.rowItems[]", "Item", "Description", "BuyEnergyButton")
             .Link("ShopManager.pechaniumPanel", typeof(PechaTabController))

@@ -362,7 +362,9 @@ namespace UnityEngine
             // Two fields of one script are two objects of the scene, even of the same type.
             var taken = new HashSet<object>();
             for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                // A panel is made before the objects the scene puts inside it.
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .OrderBy(f => def != null && def.Panels.ContainsKey(t.Name + "." + f.Name)))
                 {
                     if (def != null && def.Values.TryGetValue(t.Name + "." + f.Name, out object value)) { f.SetValue(b, value); continue; }
                     object current = f.GetValue(b);

@@ -40,7 +40,7 @@ namespace UnityEngine
         /// <summary>The object at "Type" (a scene object), "Type.field" or a path below one starts hidden: its scripts wake when it is shown.</summary>
         public readonly HashSet<string> HiddenPaths = new HashSet<string>();
         public SceneDefinition Hidden(string path) { HiddenPaths.Add(path); return this; }
-        /// <summary>"Type.field" sits inside the object of the same script's field PANEL (declared before it), and shows only with it.</summary>
+        /// <summary>"Type.field" sits inside the object of the same script's field PANEL, and shows only with it.</summary>
         public readonly Dictionary<string, string> Panels = new Dictionary<string, string>();
         public SceneDefinition In(string field, string panel) { Panels[field] = panel; return this; }
         /// <summary>"Type.field" of the scene's script holds this value, as set in the inspector.</summary>

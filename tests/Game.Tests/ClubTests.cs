@@ -270,6 +270,7 @@ public class ClubTests : GameTest
         Wallet.TotalPechanium = 5;
         Do("tap BuyCoinButton");
         Assert.True(Notified);
+        Assert.StartsWith("no active button", Do("tap confirmButton"));
         Assert.Equal(5, Wallet.TotalPechanium);
         Assert.Empty(Engine.Errors);
     }
@@ -282,6 +283,7 @@ public class ClubTests : GameTest
         shotStrength.BoughtAmount = 2;
         Open(Scenes.CARD_SELECTION);
         Do("tap battingCard");
+        Assert.StartsWith("no active button", Do("tap skipButton"));
         Do("tap ShotStrengthCard");
         Do("tap Slot0");
         Assert.StartsWith("no active button", Do("tap GoldButton"));

@@ -163,6 +163,7 @@ public class MinigameTests : GameTest
         Do("tap skipButton");
         Engine.Step(270);
         var toss = Object.FindObjectOfType<TossControllerNew>();
+        Assert.StartsWith("no active button", Do("tap battingButton"));
         UnityEngine.Input.mousePosition = Vector3.zero;
         toss.StartDragging();
         UnityEngine.Input.mousePosition = new Vector3(0, 200, 0);

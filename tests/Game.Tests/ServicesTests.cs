@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The outside services as the game reaches them: rewarded videos and pechanium bought with real
-/// money.
+/// The outside services as the game reaches them: rewarded videos, pechanium bought with real
+/// money, and the Play Games and Facebook sign-ins, which are refused.
 /// </summary>
 public class ServicesTests : GameTest
 {
@@ -68,6 +68,43 @@ public class ServicesTests : GameTest
         int pack = IAPController.instance.iapItemCollection.PechanimumIAPPacks[1].Quantity;
         Assert.Equal(pechanium + pack, Wallet.TotalPechanium);
         Assert.True(Controller.DataManager.VipController.IsUmpireSkipEnabled());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ARefusedPlayGamesSignInOpensNothingAndPlayGoesOn()
+    {
+        NewCareer();
+        HomeSceneController home = Object.FindObjectOfType<HomeSceneController>();
+        Do("tap gpgsButton");
+        Assert.False(home.gpgsPanel.activeSelf);
+        Assert.True(Controller.GpgsLoginTriedOnce);
+        Do("tap shop");
+        Engine.Step(10);
+        Assert.Equal(Scenes.SHOP_SCENE, ActiveScene);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ARefusedFacebookLoginGoesHomeWithTheCareerUnchangedAndInvitesAndGiftsAreNotSent()
+    {
+        NewCareer();
+        int coins = Wallet.TotalCoin, pechanium = Wallet.TotalPechanium, energy = Controller.GetPlayerEnergy().CurrentEnergy;
+        Open(Scenes.FACEBOOK);
+        Do("tap inviteTabButton");
+        Do("tap sendGiftTabButton");
+        Do("tap coinGiftButton");
+        Do("tap selectGiftButton");
+        Do("tap sendGiftButton");
+        Assert.Equal(2, Log.FindAll(line => line == "The user is not logged in to Facebook").Count);
+
+        Do("tap fbLogin");
+        Engine.Step(100);
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
+        Assert.False(FacebookManager.instance.IsDataReady());
+        Assert.Equal(coins, Wallet.TotalCoin);
+        Assert.Equal(pechanium, Wallet.TotalPechanium);
+        Assert.Equal(energy, Controller.GetPlayerEnergy().CurrentEnergy);
         Assert.Empty(Engine.Errors);
     }
 }
