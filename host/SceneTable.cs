@@ -61,6 +61,10 @@ public static class SceneTable
         .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7)
         .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController));
 
+    /// <summary>A scene's purchase confirmation: its pop-up starts hidden, with the confirm and cancel buttons inside it.</summary>
+    static SceneDefinition Confirming(SceneDefinition scene) =>
+        scene.Hidden("ConfirmPanel.confirmPopUp").In("ConfirmPanel.confirmButton", "confirmPopUp").In("ConfirmPanel.cancelButton", "confirmPopUp");
+
     public static void Register()
     {
         SceneManager.Register("Splash", Scene(typeof(SplashScreen), typeof(BackButtonController), typeof(ToastMessageScript)));
@@ -72,11 +76,10 @@ public static class SceneTable
             .With("TutObjectives.ticks", 7).Use(typeof(PhaseThree), typeof(TuorialPhaseThree)).Use(typeof(PhaseFour), typeof(CorePhaseFour)));
         SceneManager.Register(Scenes.PLAYER_CREATION, Scene(typeof(FlagPanel), typeof(TeamPanel), typeof(JerseyColorSelection), typeof(PlayerCreationNew), typeof(BackButtonController)));
         SceneManager.Register(Scenes.DATA_LOAD_SCENE, Scene(typeof(DataLoadingController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.HOME_SCENE, Scene(new[] { typeof(HomeSceneController), typeof(ButtonStateManager), typeof(RunTimeBackButton) },
+        SceneManager.Register(Scenes.HOME_SCENE, Confirming(Scene(new[] { typeof(HomeSceneController), typeof(ButtonStateManager), typeof(RunTimeBackButton) },
                 typeof(BackButtonController), typeof(HomeHud), typeof(HourlyBonusController), typeof(BoardObjectiveHS), typeof(DailyLoginController),
-                typeof(FacilitySpriteReference), typeof(ConfirmPanel), typeof(HomeScreenStaticSoundManager), typeof(GreedyGameFetchController), typeof(UserStatUI))
+                typeof(FacilitySpriteReference), typeof(ConfirmPanel), typeof(HomeScreenStaticSoundManager), typeof(GreedyGameFetchController), typeof(UserStatUI)))
             .Link("HomeSceneController.userStatPanel", typeof(UserStatUI)).Hidden("HomeSceneController.gpgsPanel")
-            .Hidden("ConfirmPanel.confirmPopUp").In("ConfirmPanel.confirmButton", "confirmPopUp").In("ConfirmPanel.cancelButton", "confirmPopUp")
             .Children("ButtonStateManager.homeScenePanel/0/1", "StadiumFacilityUI", "ClubHouseFacilityUI", "TrainingFacilityUI",
                 "MerchandiseFacilityUI", "PRFacilityUI", "Child5", "TrainingFacilityUI")
             .Children("HomeSceneController.homeScenePanel/0/1", "Child0", "Child1", "Child2", "Child3", "Child4", "shop")
@@ -159,10 +162,9 @@ public static class SceneTable
             .Children("SellSegmentController.sellTeamController", "MainTeamPanel", "SubstitutePanel", "MainTabButton", "SubstituteTabButton")
             .With("SellSegmentController.sellTeamController/0", 11).With("SellSegmentController.sellTeamController/1", 7));
         SceneManager.Register(Scenes.LEADERBOARD, Screen(typeof(LeaderBoardController)));
-        SceneManager.Register(Scenes.SHOP_SCENE, Screen(typeof(ShopManager), typeof(NewHud), typeof(ConfirmPanel), typeof(CoinTabController), typeof(PechaTabController),
-                typeof(EnergyPanelController), typeof(CardPanelController), typeof(CardOpeningController), typeof(CardSpriteRef), typeof(IronSourceAdsController))
+        SceneManager.Register(Scenes.SHOP_SCENE, Confirming(Screen(typeof(ShopManager), typeof(NewHud), typeof(ConfirmPanel), typeof(CoinTabController), typeof(PechaTabController),
+                typeof(EnergyPanelController), typeof(CardPanelController), typeof(CardOpeningController), typeof(CardSpriteRef), typeof(IronSourceAdsController)))
             .With("CardSpriteRef.cardSprite", 28)
-            .Hidden("ConfirmPanel.confirmPopUp").In("ConfirmPanel.confirmButton", "confirmPopUp").In("ConfirmPanel.cancelButton", "confirmPopUp")
             .With("CoinTabController.rowItems", 4).Children("CoinTabController.rowItems[]", "Item", "Description", "BuyCoinButton")
             .With("EnergyPanelController.rowItems", 4).Children("EnergyPanelController.rowItems[]", "Item", "Description", "BuyEnergyButton")
             .Link("ShopManager.pechaniumPanel", typeof(PechaTabController))
