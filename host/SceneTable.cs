@@ -41,7 +41,8 @@ public static class SceneTable
         "bowledOut", "lbwOut", "runOut", "catchOut", "runOutThird", "dotBall", "noBall", "wideBall", "firstBall", "dropCatch" };
 
     /// <summary>
-    /// The minigame's phases as children 0 to 5 of its object, its list lengths, one clip for each
+    /// The minigame's phases as children 0 to 5 of its object, its list lengths, the booster cards'
+    /// buttons in their panel (use beside the description, in the panel it hides), one clip for each
     /// commentary, and the pitch: the striker's stumps on the crease line (the data's pitch end) and
     /// the bowler's drop-zone marker on the pitch at a yorker length.
     /// </summary>
@@ -50,13 +51,15 @@ public static class SceneTable
         scene.Children("BattingMinigameController", "PhaseOne", "PhaseTwo", "PhaseThree", "PhaseFour", "Appeal", "SuperBall").With("Minimap.dotsPanel", 11)
             .With("FielderManager.fielderCollections", 10).With("ComboManager/0", 6).With("MinigameUIController.infoSlider", 4)
             .Use(typeof(IBowlingInteraction), typeof(BowlingInteractionSwipe))
+            .In("CardSelectionUIController.card1", "cardSelectionPanel").In("CardSelectionUIController.card2", "cardSelectionPanel")
+            .In("CardSelectionUIController.card3", "cardSelectionPanel").In("CardSelectionUIController.use", "description")
             .At("RunTimeData.StampController", 10.06f, 0, 0).At("Bowler.dropZone", 8.2f, 0, 0.1f);
         foreach (string commentary in Commentaries) scene.With("MinigameStaticSoundManager." + commentary + "Commentary", 1);
         return scene;
     }
 
-    /// <summary>A match screen: the minigame, the right panel's and the player selection's rows, and the match's phases three and four.</summary>
-    static SceneDefinition MatchScreen(SceneDefinition scene) => Minigame(scene)
+    /// <summary>A match screen: the minigame, the right panel's and the player selection's rows, the booster cards' sprites, and the match's phases three and four.</summary>
+    static SceneDefinition MatchScreen(SceneDefinition scene) => Minigame(scene).With("CardSpriteRef.cardSprite", 28)
         .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
         .With("NewNextPlayerSelection.batsmanBoxPanel", 11).With("NewNextPlayerSelection.bowlerBoxPanel", 7)
         .Use(typeof(PhaseThree), typeof(PhaseThreeController)).Use(typeof(PhaseFour), typeof(PhaseFourController));
@@ -115,9 +118,9 @@ public static class SceneTable
             .Children("TossControllerNew.losePanel", "Child0", "Child1", "loseText", "loseCoinImage")
             .Hidden("TossControllerNew.winPanel").Hidden("TossControllerNew.losePanel"));
         SceneManager.Register(Scenes.LOADING, Scene(typeof(LoadingController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.MATCH_SIM, MatchScreen(Screen(typeof(MatchSimTemp), Concat(new object[] { typeof(NewHud), typeof(IronSourceAdsController) }, MinigameParts())))
+        SceneManager.Register(Scenes.MATCH_SIM, MatchScreen(Screen(typeof(MatchSimTemp), Concat(new object[] { typeof(NewHud), typeof(IronSourceAdsController), typeof(CardSpriteRef) }, MinigameParts())))
             .Link("MatchSimTemp.minigameObejct", typeof(BattingMinigameController)));
-        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, MatchScreen(Scene(Concat(new object[] { typeof(GuidedController), typeof(BackButtonController), typeof(NewHud), typeof(IronSourceAdsController) }, MinigameParts())))
+        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, MatchScreen(Scene(Concat(new object[] { typeof(GuidedController), typeof(BackButtonController), typeof(NewHud), typeof(IronSourceAdsController), typeof(CardSpriteRef) }, MinigameParts())))
             .Link("GuidedController.minigameObejct", typeof(BattingMinigameController)));
         SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController), typeof(IronSourceAdsController), typeof(CardSpriteRef))
             .With("MatchEndController.fIBattingSC", 3).With("MatchEndController.fIBowlingSC", 2).With("MatchEndController.sIBattingSC", 3).With("MatchEndController.sIBowlingSC", 2)

@@ -344,9 +344,9 @@ public class GuidedController : MonoBehaviour, MatchSim, IMatchSimUiUser, IBackB
 
         controller.DataManager.MatchConfig.matchReward = matchReward;
 
+        MatchEndAchivements();
         achievementController.CheckAchievementCompletion();
         GameController.Controller().DataManager.TutorialController.GuidedMatchDone();
-        MatchEndAchivements();
 
         GameController.Controller().DataManager.SaveEventManager();
 

@@ -371,8 +371,8 @@ public class MatchSimTemp : MonoBehaviour, MatchSim, IMatchSimUiUser, IBackButto
 		secondInningsBattingScoreCard.UpdatePlayerStats();
 		secondInningsBowlingScoreCard.UpdatePlayerStats();
 		controller.DataManager.MatchConfig.matchReward = matchReward;
-		achievementController.CheckAchievementCompletion();
 		MatchEndAchivements();
+		achievementController.CheckAchievementCompletion();
 		controller.GoToMatchResult();
 	}
 

@@ -276,9 +276,11 @@ public class ClubTests : GameTest
     }
 
     [Fact]
-    public void ABoosterCardIsTakenIntoTheMatchButNotOneThatWasNeverBought()
+    public void ABoosterCardIsTakenIntoTheMatchButNotOneThatWasNeverBoughtAndIsSpentThereOnTheStriker()
     {
         NewCareer();
+        Controller.DataManager.TutorialController.GuidedMatchDone();
+        Controller.SimulatePlayerMatch(Controller.DataManager.FixtureManager.NextPlayerMatch());
         Card shotStrength = Controller.DataManager.GamePlayer.Inventory.CardCollection.BroonzeCards[2];
         shotStrength.BoughtAmount = 2;
         Open(Scenes.CARD_SELECTION);
@@ -293,5 +295,29 @@ public class ClubTests : GameTest
         Assert.Equal(Scenes.VS_SCREEN, ActiveScene);
         Assert.Equal(1, shotStrength.BoughtAmount);
         Assert.Same(shotStrength, Controller.DataManager.MatchConfig.selectedCards[0]);
+
+        // A toss lost, the opponent bowling first: the gamer plays with his striker and spends the card before the ball.
+        Engine.Step(270);
+        UnityEngine.Random.InitState(1);
+        Do("touch 960 200");
+        Do("event TossControllerNew StartDragging");
+        Do("touch 960 700");
+        Do("event TossControllerNew EndTossDrag");
+        Engine.Step(150);
+        Assert.Equal(Scenes.MATCH_SIM, ActiveScene);
+        Do("tap playWithButton");
+        Do("tap autoSimBtn");
+        Engine.Step(150);
+        Do("tap card1");
+        Do("tap use");
+        Assert.Null(Controller.DataManager.MatchConfig.selectedCards[0]);
+        string striker = UnityEngine.Object.FindObjectOfType<BattingMinigameController>().GetStrikerName();
+        Assert.Equal(3, CardConsumption.GetInstance().GetBatsmanBooster(striker).power);
+        Do("tap startBatting");
+        Engine.Step(10);
+        Do("event Bowler DeliverBall");
+        Engine.Step(150);
+        Assert.Contains("overs: 0.1", Do("show"));
+        Assert.Empty(Engine.Errors);
     }
 }

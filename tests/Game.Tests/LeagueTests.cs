@@ -127,6 +127,40 @@ public class LeagueTests : GameTest
     }
 
     [Fact]
+    public void AMatchWonByAWideMarginCompletesItsMarginsAchievementsAsItEnds()
+    {
+        NewSeason();
+        // The gamer's batsmen average 1000 and the opponent's 1, so the gamer wins by many runs or wickets.
+        IMatch match = Fixtures.NextPlayerMatch().Match;
+        foreach (int teamId in new[] { match.HomeTeamId, match.AwayTeamId })
+            foreach (int id in Team(teamId).BestEleven)
+            {
+                CoreData.BattingHistory history = Data.PlayerManager.getPlayer(id).BattingHistory;
+                bool gamers = teamId == Data.GamePlayer.TeamId;
+                (history.Run, history.Ball, history.Innings, history.Notout) = (gamers ? 10000 : 10, gamers ? 5000 : 100, 10, 0);
+            }
+        Controller.GoToStadiumHomeNew();
+        Engine.Step(40);
+        foreach (string command in new[] { "tap playButton", "tap continueBtn", "step 300", "touch 960 200", "event TossControllerNew StartDragging",
+            "touch 960 700", "event TossControllerNew EndTossDrag", "step 150", "tap battingButton", "step 300" })
+            Do(command);
+        for (int i = 0; i < 400 && ActiveScene == Scenes.MATCH_SIM; i++)
+        {
+            foreach (string command in new[] { "tap autoButton", "tap autoSimBtn", "tap tapToContinue", "tap simulationPlus", "step 30" }) Do(command);
+        }
+
+        Assert.Equal(Scenes.MATCH_END_RESULT, ActiveScene);
+        IAchievementController achievements = Data.AchievementController;
+        var margins = Enumerable.Range(0, achievements.AllAchievments.Count)
+            .Where(i => achievements.AllAchievments[i].achEvent == AchEvent.WINNING_RUN_DIFFERENCE || achievements.AllAchievments[i].achEvent == AchEvent.WIN_BY_WICKET)
+            .Select(i => (reached: achievements.GetAchEventStatus(achievements.AllAchievments[i].achEvent).eventCount >= achievements.AllAchievments[i].eventValue,
+                completed: achievements.AchievmentCollection.AchievementInfos[i].isCompleted)).ToList();
+        Assert.Contains(margins, m => m.reached);
+        Assert.All(margins, m => Assert.Equal(m.reached, m.completed));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TheLeagueEndsInItsTableAndTheTournamentIsPlayedToTheFinal()
     {
         NewSeason();
