@@ -68,6 +68,17 @@ public static class SceneTable
     static SceneDefinition Confirming(SceneDefinition scene) =>
         scene.Hidden("ConfirmPanel.confirmPopUp").In("ConfirmPanel.confirmButton", "confirmPopUp").In("ConfirmPanel.cancelButton", "confirmPopUp");
 
+    /// <summary>The training screen's five slots, each showing its locked state as the prefab starts it: free, in training and completed start hidden.</summary>
+    static SceneDefinition TrainingSlots(SceneDefinition scene)
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            string slot = "TrainingEntryController/0/1/" + i;
+            scene.Children(slot, "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot").Hidden(slot + "/1").Hidden(slot + "/2").Hidden(slot + "/3");
+        }
+        return scene;
+    }
+
     public static void Register()
     {
         SceneManager.Register("Splash", Scene(typeof(SplashScreen), typeof(BackButtonController), typeof(ToastMessageScript)));
@@ -86,6 +97,10 @@ public static class SceneTable
             .Children("ButtonStateManager.homeScenePanel/0/1", "StadiumFacilityUI", "ClubHouseFacilityUI", "TrainingFacilityUI",
                 "MerchandiseFacilityUI", "PRFacilityUI", "Child5", "TrainingFacilityUI")
             .Children("HomeSceneController.homeScenePanel/0/1", "Child0", "Child1", "Child2", "Child3", "Child4", "shop")
+            .Children("HomeSceneController.homeScenePanel/0/0/0", "Child0", "Child1", "coinAmount", "pechaniumAmount")
+            .Children("HomeSceneController.homeScenePanel/0/0/0/4/0", "energyFill", "energyAmount")
+            .Link("HomeHud.coinAmount", "HomeSceneController.homeScenePanel/0/0/0/2").Link("HomeHud.pechaniumAmount", "HomeSceneController.homeScenePanel/0/0/0/3")
+            .Link("HomeHud.energyAmount", "HomeSceneController.homeScenePanel/0/0/0/4/0/1").Link("HomeHud.energyFill", "HomeSceneController.homeScenePanel/0/0/0/4/0/0")
             .Children("UpgradeUI.commonUpgradePanel", "closeUpgradePanel", "descriptionPanel", "facilityImage", "upgradedLevel", "currentLevel",
                 "upgradeCost", "Child6", "timeRemaining", "upgradeButton", "Child9", "costType", "Child11", "instantButton", "watchButton",
                 "staticText", "readyTimer")
@@ -128,17 +143,12 @@ public static class SceneTable
         SceneManager.Register(Scenes.PUBLIC_RELATION, Screen(typeof(PublicRelation), typeof(NewHud), typeof(PRstaticSoundManager))
             .Children("PublicRelation.confirmationPopUp", "Child0", "LeaveButton", "StayButton")
             .With("VaultController.textAnim", 10).With("VaultController.currencySprites", 3));
-        SceneManager.Register(Scenes.TRAINING, Screen(typeof(TrainingControllers), typeof(NewHud), typeof(TrainingEntryController), typeof(TrainingSquad),
+        SceneManager.Register(Scenes.TRAINING, TrainingSlots(Screen(typeof(TrainingControllers), typeof(NewHud), typeof(TrainingEntryController), typeof(TrainingSquad),
                 typeof(TrainingState), typeof(BattingTrainingDetails), typeof(BowlingTrainingDetails), typeof(TrainingCompleted), typeof(PlayerCardInfo), typeof(IronSourceAdsController))
             .Link("TrainingControllers.squadPanel", typeof(TrainingSquad)).Link("TrainingEntryController.squadPanel", typeof(TrainingSquad))
             .Link("TrainingEntryController.playerCard", typeof(PlayerCardInfo)).Link("TrainingSquad.playerCard", typeof(PlayerCardInfo))
             .Link("TrainingEntryController.trainingStateGO", typeof(TrainingState)).Link("BattingTrainingDetails.trainingEntryPanel", typeof(TrainingEntryController))
             .Children("TrainingEntryController", "SlotPanel").Children("TrainingEntryController/0", "Header", "Slots")
-            .Children("TrainingEntryController/0/1/0", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
-            .Children("TrainingEntryController/0/1/1", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
-            .Children("TrainingEntryController/0/1/2", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
-            .Children("TrainingEntryController/0/1/3", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
-            .Children("TrainingEntryController/0/1/4", "LockedSlot", "FreeSlot", "InTrainingSlot", "CompletedSlot")
             .Children("TrainingSquad", "MainTeamPanel", "SubstitutePanel", "MainTabButton", "SubstituteTabButton")
             .With("TrainingSquad/0", 11).With("TrainingSquad/1", 7)
             .Children("TrainingState", "TrainBattingButton", "TrainBowlingButton", "FullyTrained")
@@ -146,7 +156,7 @@ public static class SceneTable
             .Children("BattingTrainingDetails/1", "BattingCloseButton", "Child1", "BattingTrainButton", "BattingInstantButton")
             .Children("BowlingTrainingDetails", "Background", "Panel")
             .Children("BowlingTrainingDetails/1", "BowlingCloseButton", "Child1", "BowlingTrainButton", "BowlingInstantButton")
-            .Children("TrainingCompleted", "Background", "Panel").Children("TrainingCompleted/1", "CompletedCloseButton").Hidden("TrainingCompleted"));
+            .Children("TrainingCompleted", "Background", "Panel").Children("TrainingCompleted/1", "CompletedCloseButton").Hidden("TrainingCompleted")));
         SceneManager.Register(Scenes.MERCHANDISE, Screen(typeof(MerchandiseControllerNew), typeof(NewHud), typeof(RoulleteManager), typeof(MerchandiseStaticSoundmanager))
             .With("MerchandiseControllerNew.itemSprites", 10).With("RoulleteManager", 9));
         SceneManager.Register(Scenes.FACEBOOK, Scene(typeof(FacebookController), typeof(NewHud), typeof(BackButtonController)));
@@ -181,14 +191,16 @@ public static class SceneTable
             .Holds("CardOpeningController/2", typeof(CardOpeningInfo)).Holds("CardOpeningController/3", typeof(CardOpeningInfo)).Holds("CardOpeningController/4", typeof(CardOpeningInfo))
             .With("CardOpeningController.resourceCardInfo", 2)
             .Children("ShopManager.inventoryPanel/0", "Cards", "RightArrow", "LeftArrow").With("ShopManager.inventoryPanel/0/0", 4));
-        SceneManager.Register(Scenes.ACHIEVEMENTS, Screen(typeof(AchievementSceneController)).In("AchievementPanel.completionButton", "completePanel"));
+        SceneManager.Register(Scenes.ACHIEVEMENTS, Screen(typeof(AchievementSceneController)).In("AchievementPanel.completionButton", "completePanel")
+            .In("AchievementPanel.amount", "completePanel").In("AchievementPanel.remaining", "incompletepanel").In("AchievementPanel.rewardAmount", "incompletepanel"));
         SceneManager.Register(Scenes.CREDIT_SCENE, Scene(typeof(DragHandler), typeof(BackButtonController)));
         SceneManager.Register(Scenes.WORLD_RANK, Screen(typeof(WorldRanking), typeof(NewHud)).With("WorldRanking.allTeams", 40));
         SceneManager.Register(Scenes.TOURNAMENT_HOME, Scene(typeof(TournamentHome), typeof(BackButtonController)).Children("TournamentHome.actionPanel", "playButton"));
         SceneManager.Register(Scenes.LEAGUE_END, Scene(typeof(LeagueEndController), typeof(BackButtonController)).With("LeagueEndController.teamPanel", 10));
         SceneManager.Register(Scenes.LEAGUE_END_RANK, Scene(typeof(RankPointController), typeof(BackButtonController)).With("RankPointController.teamPanel", 10));
         SceneManager.Register(Scenes.SEASON_END_DEBRIF, Scene(typeof(SeasonEndDebrifController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.LEAGUE_STANDING, Scene(typeof(LeagueStandingController), typeof(BackButtonController)));
+        SceneManager.Register(Scenes.LEAGUE_STANDING, Scene(typeof(LeagueStandingController), typeof(TeamStandingUI), typeof(BackButtonController))
+            .With("TeamStandingUI.infoHolder", 10));
         SceneManager.Register(Scenes.LEAGUE_REWARDS, Scene(typeof(LeagueRewardsController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.AFTER_SEASON_CELEBRATION, Scene(typeof(AfterSeasonsCelebrationController), typeof(BackButtonController)));
         SceneManager.Register(Scenes.SEASON_END_CONGRATS, Scene(typeof(SeasonEndCongratesController), typeof(BackButtonController)));

@@ -409,8 +409,15 @@ namespace UnityEngine
             if (shared && def != null && def.Links.TryGetValue(key, out Type script) && typeof(Object).IsAssignableFrom(type))
             {
                 var holder = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => script.IsInstanceOfType(x) && !x.destroyed);
-                if (holder != null)
-                    return type == typeof(GameObject) ? holder.gameObject : typeof(Transform).IsAssignableFrom(type) ? holder.transform : (object)holder.GetComponent(type);
+                if (holder != null) return Of(holder.transform, type);
+            }
+            if (shared && def != null && def.SharedPaths.TryGetValue(key, out string path))
+            {
+                string[] steps = path.Split('/'), field = steps[0].Split('.');
+                var holder = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => x.GetType().Name == field[0] && !x.destroyed);
+                object held = holder?.GetType().GetField(field[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(holder);
+                Transform t = (held as GameObject)?.transform ?? (held as Component)?.transform;
+                if (t != null) return Of(steps.Skip(1).Aggregate(t, (at, i) => at.GetChild(int.Parse(i))), type);
             }
             if (type == typeof(GameObject)) { var g = new GameObject(name); g.transform.SetParent(parent, false); AddChildren(g, def, key); return g; }
             if (type == typeof(Transform) || type == typeof(RectTransform)) { var g = new GameObject(name); g.transform.SetParent(parent, false); AddChildren(g, def, key); return g.transform; }
@@ -449,6 +456,10 @@ namespace UnityEngine
             }
             return null;
         }
+
+        /// <summary>The object at T as a field of that type holds it.</summary>
+        static object Of(Transform t, Type type) =>
+            type == typeof(GameObject) ? t.gameObject : typeof(Transform).IsAssignableFrom(type) ? t : (object)t.GetComponent(type);
 
         /// <summary>
         /// The children a scene file gives the object made for KEY ("Type.field", or "Type" for a scene

@@ -29,6 +29,9 @@ namespace UnityEngine
         /// <summary>"Type.field" is the object of the scene's script of that type (a panel another script shows), not a blank one.</summary>
         public readonly Dictionary<string, Type> Links = new Dictionary<string, Type>();
         public SceneDefinition Link(string field, Type script) { Links[field] = script; return this; }
+        /// <summary>"Type.field" is the object at PATH ("Type.field/i/j") below another script's field: one object both reach.</summary>
+        public readonly Dictionary<string, string> SharedPaths = new Dictionary<string, string>();
+        public SceneDefinition Link(string field, string path) { SharedPaths[field] = path; return this; }
         /// <summary>The child at "Type.field/i" (or "Type/i") holds these scripts from the start, as a scene's row would.</summary>
         public readonly Dictionary<string, Type[]> Scripts = new Dictionary<string, Type[]>();
         public SceneDefinition Holds(string path, params Type[] scripts) { Scripts[path] = scripts; return this; }

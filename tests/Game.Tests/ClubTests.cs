@@ -38,6 +38,8 @@ public class ClubTests : GameTest
             trainee.PlayerSkill.Contact.UpgradeSkill(-5);
         }
         Open(Scenes.TRAINING);
+        // A new career's facility trains one player: its slot is free, the other four stay locked and show no other state.
+        Assert.StartsWith("no active button", Do("tap CompletedSlot"));
         Do("tap FreeSlot");
         Do("tap TrainBattingButton");
         int before = trainee.PlayerSkill.getBattingRating(), cost = trainee.PlayerSkill.GetBattingTrainingCost();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using CoreData;
 using UnityEngine;
 using Xunit;
@@ -153,7 +154,10 @@ public class HomeTests : GameTest
         Assert.Equal(coins + reward.RewardsOfSevenDays[0].Value, Wallet.TotalCoin);
         Assert.Equal(DateTime.Today, reward.LastCollectionDate);
         Engine.Step(70);
-        Assert.Equal(Wallet.TotalCoin.ToString(), HomeHud.Controller().coinAmount.text);
+        // The top bar shows the new count, and no stale copy of the old one.
+        string[] shown = Do("show").Split('\n');
+        Assert.Contains("coinAmount: " + Wallet.TotalCoin, shown);
+        Assert.DoesNotContain(shown, line => line.EndsWith(": " + coins));
         Open(Scenes.HOME_SCENE);
         Assert.False(UnityEngine.Object.FindObjectOfType<DailyLoginController>() != null);
     }
@@ -224,6 +228,10 @@ public class HomeTests : GameTest
         Assert.Equal(coins + Controller.DataManager.AchievementController.AllAchievments[0].reward, Wallet.TotalCoin);
         Assert.True(info.isRewardTaken);
         Open(Scenes.ACHIEVEMENTS);
+        // The claimed row shows no reward; the page's three others, not yet complete, show theirs.
+        string[] shown = Do("show").Split('\n');
+        Assert.Equal(3, shown.Count(line => line.StartsWith("rewardAmount: ")));
+        Assert.DoesNotContain(shown, line => line.StartsWith("amount: "));
         Do("tap completionButton");
         Assert.Equal(coins + Controller.DataManager.AchievementController.AllAchievments[0].reward, Wallet.TotalCoin);
     }

@@ -228,6 +228,9 @@ public class LeagueTests : GameTest
         Assert.Equal(Scenes.SEASON_END_DEBRIF, ActiveScene);
         Do("tap OKButton");
         Assert.Equal(Scenes.LEAGUE_STANDING, ActiveScene);
+        string table = Do("show");
+        Assert.Contains("teamName: " + Team(Data.GamePlayer.TeamId).Name, table);
+        Assert.Equal(Data.TeamManager.TeamList.Count, table.Split('\n').Count(line => line.StartsWith("totlaMatches: ")));
         Do("tap nextButton");
         Assert.Equal(Scenes.LEAGUE_REWARDS, ActiveScene);
         Do("tap continueButton");
