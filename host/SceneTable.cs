@@ -58,6 +58,9 @@ public static class SceneTable
         return scene;
     }
 
+    /// <summary>The objects both match screens hold after their controller: the HUD, the ads, the booster cards' sprites and the minigame.</summary>
+    static object[] MatchParts() => Concat(new object[] { typeof(NewHud), typeof(IronSourceAdsController), typeof(CardSpriteRef) }, MinigameParts());
+
     /// <summary>A match screen: the minigame, the right panel's and the player selection's rows, the booster cards' sprites, and the match's phases three and four.</summary>
     static SceneDefinition MatchScreen(SceneDefinition scene) => Minigame(scene).With("CardSpriteRef.cardSprite", 28)
         .With("MatchSimRightPanel.battingSprite", 4).With("MatchSimRightPanel.bowlingSprite", 4).With("MatchSimRightPanel.ball", 6)
@@ -133,9 +136,9 @@ public static class SceneTable
             .Children("TossControllerNew.losePanel", "Child0", "Child1", "loseText", "loseCoinImage")
             .Hidden("TossControllerNew.winPanel").Hidden("TossControllerNew.losePanel"));
         SceneManager.Register(Scenes.LOADING, Scene(typeof(LoadingController), typeof(BackButtonController)));
-        SceneManager.Register(Scenes.MATCH_SIM, MatchScreen(Screen(typeof(MatchSimTemp), Concat(new object[] { typeof(NewHud), typeof(IronSourceAdsController), typeof(CardSpriteRef) }, MinigameParts())))
+        SceneManager.Register(Scenes.MATCH_SIM, MatchScreen(Screen(typeof(MatchSimTemp), MatchParts()))
             .Link("MatchSimTemp.minigameObejct", typeof(BattingMinigameController)));
-        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, MatchScreen(Scene(Concat(new object[] { typeof(GuidedController), typeof(BackButtonController), typeof(NewHud), typeof(IronSourceAdsController), typeof(CardSpriteRef) }, MinigameParts())))
+        SceneManager.Register(Scenes.MATCH_SIM_GUIDED, MatchScreen(Scene(Concat(new object[] { typeof(GuidedController), typeof(BackButtonController) }, MatchParts())))
             .Link("GuidedController.minigameObejct", typeof(BattingMinigameController)));
         SceneManager.Register(Scenes.MATCH_END_RESULT, Screen(typeof(MatchEndController), typeof(IronSourceAdsController), typeof(CardSpriteRef))
             .With("MatchEndController.fIBattingSC", 3).With("MatchEndController.fIBowlingSC", 2).With("MatchEndController.sIBattingSC", 3).With("MatchEndController.sIBowlingSC", 2)

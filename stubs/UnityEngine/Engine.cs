@@ -408,13 +408,13 @@ namespace UnityEngine
             }
             if (shared && def != null && def.Links.TryGetValue(key, out Type script) && typeof(Object).IsAssignableFrom(type))
             {
-                var holder = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => script.IsInstanceOfType(x) && !x.destroyed);
+                var holder = SceneScripts().FirstOrDefault(script.IsInstanceOfType);
                 if (holder != null) return Of(holder.transform, type);
             }
             if (shared && def != null && def.SharedPaths.TryGetValue(key, out string path))
             {
                 string[] steps = path.Split('/'), field = steps[0].Split('.');
-                var holder = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => x.GetType().Name == field[0] && !x.destroyed);
+                var holder = SceneScripts().FirstOrDefault(x => x.GetType().Name == field[0]);
                 object held = holder?.GetType().GetField(field[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(holder);
                 Transform t = (held as GameObject)?.transform ?? (held as Component)?.transform;
                 if (t != null) return Of(steps.Skip(1).Aggregate(t, (at, i) => at.GetChild(int.Parse(i))), type);
@@ -427,7 +427,7 @@ namespace UnityEngine
                 if (type.IsAbstract || type.IsInterface) return null;
                 if (shared && typeof(MonoBehaviour).IsAssignableFrom(type))
                 {
-                    var held = Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).FirstOrDefault(x => type.IsInstanceOfType(x) && !x.destroyed && !(taken?.Contains(x) ?? false));
+                    var held = SceneScripts().FirstOrDefault(x => type.IsInstanceOfType(x) && !(taken?.Contains(x) ?? false));
                     if (held != null) return held;
                 }
                 var g = new GameObject(name);
@@ -456,6 +456,9 @@ namespace UnityEngine
             }
             return null;
         }
+
+        /// <summary>The live scripts a field can point at: the active ones, and those of the scene being built.</summary>
+        static IEnumerable<MonoBehaviour> SceneScripts() => Behaviours().Concat(sceneScripts ?? new List<MonoBehaviour>()).Where(x => !x.destroyed);
 
         /// <summary>The object at T as a field of that type holds it.</summary>
         static object Of(Transform t, Type type) =>
