@@ -101,7 +101,7 @@ public class AdmobController : MonoBehaviour
         else //when player comes to this scene after playing game play.
         {
 
-            if (interstitial.IsLoaded())
+            if (interstitial != null && interstitial.IsLoaded())
             {
                 interstitial.Show();
                 requested = false;
@@ -128,7 +128,7 @@ public class AdmobController : MonoBehaviour
         else //when player comes to this scene after playing game play.
         {
 
-            if (interstitial.IsLoaded())
+            if (interstitial != null && interstitial.IsLoaded())
             {
                 interstitial.Show();
                 requested = false;
@@ -155,7 +155,7 @@ public class AdmobController : MonoBehaviour
         else //when player comes to this scene after playing game play.
         {
 
-            if (interstitial.IsLoaded())
+            if (interstitial != null && interstitial.IsLoaded())
             {
                 interstitial.Show();
                 requested = false;
@@ -182,7 +182,7 @@ public class AdmobController : MonoBehaviour
         else //when player comes to this scene after playing game play.
         {
 
-            if (interstitial.IsLoaded())
+            if (interstitial != null && interstitial.IsLoaded())
             {
                 interstitial.Show();
                 requested = false;
@@ -209,7 +209,7 @@ public class AdmobController : MonoBehaviour
         else //when player comes to this scene after playing game play.
         {
 
-            if (interstitial.IsLoaded())
+            if (interstitial != null && interstitial.IsLoaded())
             {
                 interstitial.Show();
                 requested = false;
