@@ -175,12 +175,12 @@ public class Ball : MonoBehaviour
 		// exactly 0.
 		forceX = Math.Round (forceX, 3, MidpointRounding.ToEven);
 		forceZ = Math.Round (forceZ, 3, MidpointRounding.ToEven);
-		rigidBody.AddForce (new Vector3 ((float)forceX, shotData.altitude, (float)forceZ) * shotData.power, ForceMode.Impulse);
+		rigidBody.velocity = new Vector3 ((float)forceX, shotData.altitude, (float)forceZ) * shotData.power / rigidBody.mass;
 		dropped = false;
 		if (superBallParticle.gameObject.activeInHierarchy) {
 			DisableSpecialParticle ();
 		}
-		// Must run after AddForce: the predictions read the post-impulse velocity. An altitude of
+		// Must run after the velocity is set: the predictions read the shot's velocity. An altitude of
 		// exactly 0 selects the flat prediction path.
 		DecidePositionsDifferentHeight (shotData.altitude == 0f);
 		updateBallPositionInfo = true;
@@ -422,9 +422,8 @@ public class Ball : MonoBehaviour
 		sampleData.Clear ();
 
 		Vector3 fVelocity = rigidBody.velocity;
-		float ac = Utility.getAngleOfVectorFromGround(fVelocity);
 		fVelocity.y = 0f;
-		float fVelocityX = fVelocity.magnitude * Mathf.Cos (ac * Mathf.Deg2Rad);
+		float fVelocityX = fVelocity.magnitude;
 		int j = 0;
 		Vector2 dir = new Vector2(rigidBody.velocity.x, rigidBody.velocity.z).normalized;
 		// Roll samples run in a straight line from the landing point at the launch speed, with no

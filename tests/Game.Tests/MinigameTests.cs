@@ -125,6 +125,9 @@ public class MinigameTests : GameTest
         DeliverBall();
         Assert.True(StepUntil(() => actors.Ball.getCurrentTimingState() == BallTimingState.PERFECT));
         Touch(TowardsTheGap());
+        // The shot's flight is foreseen from its own speed, for the fielders to meet it.
+        Assert.True(StepUntil(() => actors.Ball.IsHit));
+        Assert.NotEmpty(actors.Ball.sampleDataAir);
 
         Assert.True(StepUntil(() => match.Results.Count == 1, 3000));
         BallResult result = match.Results[0];
