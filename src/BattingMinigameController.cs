@@ -338,11 +338,11 @@ public class BattingMinigameController : MonoBehaviour, BattingMinigame
     public void PhaseFourComplete(BallResult ballResult)
     {
         // Dots and wickets are tallied only in the bowling mini-game; the innings is marked
-        // complete once nine wickets had already fallen before this one was counted.
+        // complete once ten wickets have fallen, counting this one.
         if(!minigameInput.isBattingMinigame){
             if(ballResult.isWicket){
                 numOfWicketTaken++;
-                if(inningsInfo.wicketGone>=9){
+                if(inningsInfo.wicketGone>=10){
                     isInningsComplete = true;
                 }
             }
