@@ -396,7 +396,7 @@ public class BowlingInteractionSwipe : MonoBehaviour, IBowlingInteraction
     private float GetBallSpeed()
     {
         // Speed comes from how many frames the swipe lasted after it started: fewer than 15 gives
-        // full speed, more than 60 the lowest. For example, 37 frames gives (37-15)/45 ≈ 0.49.
+        // full speed, more than 60 the lowest. For example, 37 frames gives 1-(37-15)/45 ≈ 0.51.
         int startTop = 15;
         int endBottom = 60;
 
@@ -416,7 +416,7 @@ public class BowlingInteractionSwipe : MonoBehaviour, IBowlingInteraction
         else
         {
             var numer = updateCountAfterSwipeStart - startTop;
-            speedLevel = numer * 1.0f / (endBottom - startTop);
+            speedLevel = 1.0f - numer * 1.0f / (endBottom - startTop);
         }
 
         return userBowlingConfig.GetBallSpeed(bowler, speedLevel);
