@@ -182,6 +182,10 @@ public class CardOpeningController : MonoBehaviour {
             for (int i = 0; i < 3; i++)
             {
                 openingCards.Add(transform.GetChild(i + 2).GetComponent<CardOpeningInfo>());
+                if (i >= boughtFivePack.Count)
+                {
+                    continue;
+                }
                 openingCards[i].SetCard(boughtFivePack[i], isSilver, isBronze, isGold);
                 openingCards[i].SetNumberText(cardNumber[i]);
                 childList[i + 2].SetActive(false);
@@ -194,6 +198,10 @@ public class CardOpeningController : MonoBehaviour {
             for (int i = 0; i < 3; i++)
             {
                 openingCards.Add(transform.GetChild(i + 2).GetComponent<CardOpeningInfo>());
+                if (i >= boughtFivePack.Count)
+                {
+                    continue;
+                }
                 openingCards[i].SetCard(boughtFivePack[i], isSilver, isBronze, isGold);
                 openingCards[i].SetNumberText(cardNumber[i]);
                 childList[i + 2].SetActive(false);

@@ -268,6 +268,14 @@ public class ClubTests : GameTest
         Engine.Step(400);
         Do("tap CollectButton");
         Assert.False(CardOpeningController.GetInstance().gameObject.activeSelf);
+        // A pack of seven whose draws fall on two of its three cards opens as well.
+        Wallet.TotalPechanium = Wallet.TotalCoin = 10000;
+        UnityEngine.Object.FindObjectOfType<CardPanelController>().cardItems[3].transform.GetChild(2).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        UnityEngine.Random.InitState(6);
+        Do("tap confirmButton");
+        Engine.Step(400);
+        Do("tap CollectButton");
+        Assert.False(CardOpeningController.GetInstance().gameObject.activeSelf);
 
         Wallet.TotalPechanium = 5;
         Do("tap BuyCoinButton");
