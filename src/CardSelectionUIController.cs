@@ -289,6 +289,7 @@ public class CardSelectionUIController : MonoBehaviour
                 animatedDescription.text = description.text;
                 animations.SetTrigger(selected);
                 animationImage.overrideSprite = cardSpriteRef.GetSprite(battingCards[selectedCardIndex].Name);
+                battingCards[selectedCardIndex] = null;
                 description.text = string.Empty;
                 cardType.overrideSprite = emptyCard;
                 if (selectedCardIndex == 0)
@@ -320,6 +321,7 @@ public class CardSelectionUIController : MonoBehaviour
                 animatedDescription.text = description.text;
                 animations.SetTrigger(selected);
                 animationImage.overrideSprite = cardSpriteRef.GetSprite(bowlingCards[selectedCardIndex].Name);
+                bowlingCards[selectedCardIndex] = null;
                 description.text = string.Empty;
                 cardType.overrideSprite = emptyCard;
                 if (selectedCardIndex == 0)
