@@ -204,7 +204,9 @@ public class ComboManager : MonoBehaviour {
     }
     void ComboRestarted()
     {
+        disableAllRunButtons();
         comboPanel.position = position1;
+        showlastballs(ballScores.Count);
     }
 
     IEnumerator MoveFromTo(Transform objectToMove, Vector3 a, Vector3 b, float speed)
