@@ -138,6 +138,7 @@ public class CommonPanelController : MonoBehaviour, IConfirmUser, IBackButtonSub
         
 
         if(facility.IsUpgrading(CentralTimer.GetCentralTimer())) {
+            upgradeButton.gameObject.SetActive(false);
             instantButton.gameObject.SetActive(true);
             timerSubscriber = centralTimer.GetSubscriber(facility.TimerSubscriberKey);
             costType.sprite = SpriteManager.spriteManager.Pechanium;
@@ -339,7 +340,7 @@ public class CommonPanelController : MonoBehaviour, IConfirmUser, IBackButtonSub
                     readyTimer.gameObject.SetActive(false);
                 }
 
-                else if(facility.IsUpgrading(centralTimer)) {
+                else if(facility != null && facility.IsUpgrading(centralTimer)) {
                     readyTimer.text = centralTimer.GetHourMinuteFormat(COOLDOWN_TIMER);
                     watchImage.sprite = disable;
                     watchButton.interactable = false;

@@ -91,6 +91,11 @@ public class HomeTests : GameTest
         Do("tap upgradeButton");
         Assert.Equal(coins - cost, Wallet.TotalCoin);
         Assert.True(stadium.IsUpgrading(CentralTimer.GetCentralTimer()));
+        // Reopened while the upgrade runs, the panel offers no second one.
+        Do("tap closeUpgradePanel");
+        Do("tap upgrade");
+        Engine.Step(10);
+        Assert.StartsWith("no active button", Do("tap upgradeButton"));
 
         int pechanium = Wallet.TotalPechanium;
         Do("tap instantButton");
