@@ -120,9 +120,23 @@ public class CorePhaseFour : MonoBehaviour, PhaseFour
         Time.timeScale = 1;
         InitiateData();
         input = inputData;
+        cinematicOngoing = true;
+        clickCountAfterStart = 0;
+        CelebrationAvailable = !IsOut() && IsCelebrationAvailable();
         UpdateMinigameUI();
         BattingMeterFill.battingMeter.StopBattingMeter();
-        StartCoroutine(WaitAndComplete());
+        if (IsOut())
+        {
+            ProcessOut();
+            if (IsRunOut())
+            {
+                StartCoroutine(WaitAndComplete());
+            }
+        }
+        else
+        {
+            StartCoroutine(ProcessNotOut(false));
+        }
     }
 
     /// <summary>
@@ -451,6 +465,7 @@ public class CorePhaseFour : MonoBehaviour, PhaseFour
 
     private IEnumerator ProcessNotOut(bool noCommentary)
     {
+        CheckHatrick(input.wicketType);
 
         
         // Boundaries are tested before isNoBall and isWideBall, so a four or six off a no ball
@@ -465,7 +480,7 @@ public class CorePhaseFour : MonoBehaviour, PhaseFour
                 achievementController.FourHitted();
                 achievementController.RunDone(4);
             }
-
+            lastScore = input.ballScore;
             yield return StartCoroutine(PresentationFour());
         }
         else if (IsOverBoundary())
@@ -530,7 +545,6 @@ public class CorePhaseFour : MonoBehaviour, PhaseFour
         }
 
         PresentationComplete();
-        CheckHatrick(input.wicketType);
 
 
     }
@@ -665,7 +679,7 @@ public class CorePhaseFour : MonoBehaviour, PhaseFour
         outcomeText.text = "Wide Ball";
         outcomeAnim.SetTrigger("show");
         yield return Waitings.WAIT_ONE_POINT_FIVE;
-        StartTransitionCamera(umpireAnim.GetCurrentAnimatorClipInfo(0).Length - 0.5f);
+        StartTransitionCamera(umpireAnim.GetCurrentAnimatorStateInfo(0).length - 0.5f);
 
         yield return Waitings.WAIT_ONE_POINT_FIVE;
         outcomeText.text = string.Empty;
