@@ -368,6 +368,7 @@ public class CorePhaseOne : MonoBehaviour, BowlingInteractionListener, PhaseOne
 	private void SetButtonStatusForBatting()
 	{
 		RunTimeData.instance.FielderManager.isPlayerBatting = true;
+		loftedBtn.gameObject.SetActive(phaseConfig.loftButtonActive);
 		battingMeter.SetActive(true);
 		cardSelection.ShowBattingCards();
 		toggleBowlingButton.gameObject.SetActive(false);
@@ -379,7 +380,7 @@ public class CorePhaseOne : MonoBehaviour, BowlingInteractionListener, PhaseOne
 		loftedBtn.gameObject.SetActive(false);
 		battingMeter.SetActive(false);
 		cardSelection.ShowBowlingCards();
-		toggleBowlingButton.gameObject.SetActive(GameController.Controller().isRoundTheWicketEnabled);
+		toggleBowlingButton.gameObject.SetActive(GameController.Controller() != null && GameController.Controller().isRoundTheWicketEnabled);
 	}
 
 	private IEnumerator enableStartBattingButton()
