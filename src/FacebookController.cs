@@ -250,6 +250,10 @@ public class FacebookController : MonoBehaviour, IBackButtonSubscriber
 	{
 		facebook.ConnectToFacebook();
 		yield return Waitings.WAIT_THREE;
+		if (!facebook.IsDataReady())
+		{
+			yield break;
+		}
 		if (facebook.ProfileHandler().GetRequests().Count > 0)
 		{
 			inboxTabNoti.gameObject.SetActive(true);
