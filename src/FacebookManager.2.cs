@@ -205,7 +205,7 @@ public class FBRequest
     public string getData()
     {
 
-        return data.ToString();
+        return JsonUtility.ToJson(data);
     }
 
 
