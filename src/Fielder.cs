@@ -1213,6 +1213,12 @@ public class Fielder : MonoBehaviour
                     fielderInAction = null;
                     catchMissed = true;
                 }
+                else
+                {
+                    IamTheMan = false;
+                    fielderInAction = null;
+                    catchMissed = true;
+                }
 
                 break;
             }
