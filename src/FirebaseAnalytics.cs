@@ -174,7 +174,7 @@ public class FirebaseAnalytics {
         Firebase.Analytics.FirebaseAnalytics.LogEvent(EVENT_STORE + "_" + buyInfo.itemName + ",Spent:" + buyInfo.amountSpent + buyInfo.currencyId.ToString());
         Firebase.Analytics.FirebaseAnalytics.LogEvent(EVENT_STORE, new Parameter[] {
             new Parameter(PARAM_ITEM_NAME,buyInfo.itemName),
-            new Parameter(PARAM_TRANSACTION_TYPE,VALUE_SOURCE),
+            new Parameter(PARAM_TRANSACTION_TYPE,VALUE_SINK),
             new Parameter(PARAM_CURRENCY_ID,buyInfo.currencyId.ToString()),
             new Parameter(PARAM_AMOUNT_SPENT,buyInfo.amountSpent),
             new Parameter(PARAM_ACCOUNT_BALANCE,buyInfo.accountBalance)
