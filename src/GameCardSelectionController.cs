@@ -331,6 +331,12 @@ public class GameCardSelectionController : MonoBehaviour, IBackButtonSubscriber
            
       }
 
+        // A slot keeps its first card.
+        if (selectedCards[index] != null)
+        {
+            return;
+        }
+
       cardGameObject[index] = firstGo;
 
       cardGameObject[index].GetComponent<Button>().interactable = false;
