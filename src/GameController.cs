@@ -461,9 +461,12 @@ public class GameController : MonoBehaviour {
 		string sceneToLoad = Scenes.HOME_SCENE;
 		{
 		AsyncOperation loading =SceneManager.LoadSceneAsync(sceneToLoad);
-		// Waits so the home scene has time to load and set HomeSceneController.instance before its
+		// Waits until the home scene has loaded and set HomeSceneController.instance before its
 		// settings button is triggered.
-		yield return Waitings.WAIT_ONE;
+		yield return loading;
+		while (HomeSceneController.instance == null) {
+			yield return null;
+		}
 		}
 		HomeSceneController.instance.SettingsButtonFunction();
 	}
