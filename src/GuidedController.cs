@@ -1276,12 +1276,14 @@ public class GuidedController : MonoBehaviour, MatchSim, IMatchSimUiUser, IBackB
         if (isBowlingThisOver)
         {
             // A full over of 6 balls is always credited, whatever the extras. The per-over
-            // counters are not cleared here, so they keep adding up over the following overs.
+            // counters are cleared after they are added, ready for the next over.
             gamePlayer.BowlingHistory.Ball = gamePlayer.BowlingHistory.Ball + 6;
             gamePlayer.BowlingHistory.Run = gamePlayer.BowlingHistory.Run + runGivenLastOver;
             gamePlayer.BowlingHistory.Wicket = gamePlayer.BowlingHistory.Wicket + wicketTakenLastOver;
             // event for wickets taken
             GameController.Controller().DataManager.EventManager.EventCompleted(Event.Out, wicketTakenLastOver);
+            runGivenLastOver = 0;
+            wicketTakenLastOver = 0;
         }
         isBowlingThisOver = false;
         simCamera.enabled = true;
