@@ -147,9 +147,8 @@ public class InventoryController : MonoBehaviour {
 		rightButton.gameObject.SetActive (true);
 		leftButton.gameObject.SetActive (false);
 		dummyList.Clear ();
-		// Loops over this object's own child count, which is 3 (rows, right, left), rather than
-		// cardInfos.Count, so only the first three rows are filled.
-		for (int i = 0; i < transform.childCount; i++) {
+		// Loops over cardInfos.Count, so every row is filled.
+		for (int i = 0; i < cardInfos.Count; i++) {
 			DummyCardInfo card = new DummyCardInfo ();
 			card.name = MakeSubstring (goldCards [i].Name);
 			card.description = GetDescription (goldCards [i].Description);
