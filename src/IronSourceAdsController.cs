@@ -127,8 +127,8 @@ public class IronSourceAdsController : MonoBehaviour
 
             if (seconds > adInterval)
             {
-                // If no ad is ready, requested stays true, so later calls keep trying to show and
-                // never load again.
+                // If no ad is ready, requested stays true, so later calls keep trying to show until
+                // a load fails.
                 if (IronSource.Agent.isInterstitialReady())
                 {
                     IronSource.Agent.showInterstitial(Int_Main_Menu);
@@ -349,7 +349,7 @@ public class IronSourceAdsController : MonoBehaviour
     //Invoked when the interstitial ad failed to load.
     void InterstitialAdLoadFailedEvent(IronSourceError error)
     {
-
+        requested = false;
     }
     //Invoked when the interstitial ad was shown.
     void InterstitialAdShowSucceededEvent()
