@@ -1098,12 +1098,14 @@ public class MatchSimTemp : MonoBehaviour, MatchSim, IMatchSimUiUser, IBackButto
 		if (isBowlingThisOver)
 		{
 			// Counts a full six balls whatever the number of illegal deliveries in the over.
-			// runGivenLastOver and wicketTakenLastOver are never reset in this class, so they keep
-			// adding up across overs.
+			// runGivenLastOver and wicketTakenLastOver are reset once added, so each over counts
+			// only its own balls.
 			gamePlayer.BowlingHistory.Ball += 6;
 			gamePlayer.BowlingHistory.Run += runGivenLastOver;
 			gamePlayer.BowlingHistory.Wicket += wicketTakenLastOver;
 			GameController.Controller().DataManager.EventManager.EventCompleted(CoreData.Event.Out, wicketTakenLastOver);
+			runGivenLastOver = 0;
+			wicketTakenLastOver = 0;
 		}
 		isBowlingThisOver = false;
 		simCamera.enabled = true;
