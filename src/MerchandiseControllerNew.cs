@@ -186,15 +186,15 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
         });
 
         // The HUD back button stays disabled until BoostSuccesRate resolves the attempt and turns
-        // it back on.
+        // it back on, or until MoveToBoostPanel finds that no boost can start.
         uiController.buttonBoost.onClick.AddListener(() =>
         {
-            MoveToBoostPanel();
-            _animator.enabled = false;
-            uiController.headerText.color = headerColor;
             NewHud.GetHud().BackButton.interactable = false;
             uiController.buttonBoost.interactable = false;
             backButtonDisabled = true;
+            MoveToBoostPanel();
+            _animator.enabled = false;
+            uiController.headerText.color = headerColor;
         });
 
 
@@ -311,6 +311,12 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
             NewHud.GetHud().UpdateInventoryPanel();
             // The boosting panel plays for 3 seconds before the result is decided.
             StartCoroutine(DeactiveClock());
+        }
+        else
+        {
+            NewHud.GetHud().BackButton.interactable = true;
+            uiController.buttonBoost.interactable = true;
+            backButtonDisabled = false;
         }
 
         numberOfBoosting++;
@@ -472,7 +478,7 @@ public class MerchandiseControllerNew : MonoBehaviour, IRoulleteUser, IBackButto
         {
             isTimerRunning = true;
             controller.DataManager.GamePlayer.Inventory.TotalCoin +=
-                merchandiseFacilityInfo.earning;
+                merchandiseFacilityInfo.earning + VipIncrease(merchandiseFacilityInfo.earning);
 
             controller.DataManager.QuestCollection.DailyQuestEarning += merchandiseFacilityInfo.earning;
 

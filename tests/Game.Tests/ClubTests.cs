@@ -92,6 +92,11 @@ public class ClubTests : GameTest
         Do("tap buttonCollect");
         Assert.Equal("Item On Sale", MerchandiseControllerNew.instance.GetComponent<MerchUI>().headerText.text);
         Assert.Empty(Engine.Errors);
+        // A boost without the coins starts nothing and leaves back working.
+        Wallet.TotalCoin = 0;
+        Do("tap buttonBoost");
+        Do("back");
+        Assert.Equal(Scenes.HOME_SCENE, ActiveScene);
 
         // The draw's bronze and silver card prizes add cards of their own tier.
         CardCollection cards = Wallet.CardCollection;
