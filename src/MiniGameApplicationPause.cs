@@ -7,11 +7,13 @@ public class MiniGameApplicationPause : MonoBehaviour {
     public MinigameUIController miniGameUIController;
 	
     /// <summary>
-    /// Opens the pause or back flow on both pause and resume, because pauseStatus is not checked;
+    /// Opens the pause or back flow only when the app is paused, not when it resumes;
     /// the sim UI takes priority over the minigame menu.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
+        if (!pauseStatus)
+            return;
 		if (matchSimTemp != null) 
 		{
             if (matchSimTemp.simUIActivated) {
