@@ -69,8 +69,10 @@ public class PGSFacebook : MonoBehaviour
 
     void Start()
     {
-        InitializeFacebook();
-        Login();
+        if (FB.IsInitialized)
+            Login();
+        else
+            InitializeFacebook();
 
     }
     void updateUI()
@@ -485,6 +487,7 @@ public class PGSFacebook : MonoBehaviour
         {
             initButton.interactable = false;
             statusText.text = "Facebook Initialized";
+            Login();
         }
         else
         {
@@ -609,6 +612,7 @@ public class PGSFacebook : MonoBehaviour
 
                        data = JsonUtility.ToJson(request.Data);
                         sendRequestToFacebook();
+                        request.To = null;
 
                         
 
@@ -635,6 +639,7 @@ public class PGSFacebook : MonoBehaviour
 
                         data = JsonUtility.ToJson(request.Data);
                         sendRequestToFacebook();
+                        request.To = null;
 
 
                     }
@@ -661,12 +666,14 @@ public class PGSFacebook : MonoBehaviour
 
                         data = JsonUtility.ToJson(request.Data);
                         sendRequestToFacebook();
+                        request.To = null;
 
 
                     }
                 }
             }
             DeleteRequest(myRequests[i].RequestId);
+            myRequests.RemoveAt(i);
             updateUI();
         });
 
