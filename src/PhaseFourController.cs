@@ -388,6 +388,7 @@ public class PhaseFourController : MonoBehaviour, PhaseFour, IBackButtonSubscrib
 	}
 
 	private IEnumerator ProcessNotOut(bool noCommentary) {
+		CheckHatrick (input.wicketType);
 		if (IsBoundary ()) {
 			bowler.walkToStartPosition ();
 			fielderManager.SendGuardingFielderToStartPos ();
@@ -395,6 +396,7 @@ public class PhaseFourController : MonoBehaviour, PhaseFour, IBackButtonSubscrib
 				achievementController.FourHitted();
 				achievementController.RunDone (4);
 			}
+			lastScore = input.ballScore;
 			yield return StartCoroutine (PresentationFour ());
 		} else if (IsOverBoundary ()) {
 			bowler.walkToStartPosition ();
@@ -443,7 +445,6 @@ public class PhaseFourController : MonoBehaviour, PhaseFour, IBackButtonSubscrib
 		}
 
 		PresentationComplete ();
-		CheckHatrick (input.wicketType);
 	}
 
 	/// <summary>
@@ -532,8 +533,8 @@ public class PhaseFourController : MonoBehaviour, PhaseFour, IBackButtonSubscrib
 		outcomeText.text = "Wide Ball";
 		outcomeAnim.SetTrigger ("show");
 		yield return Waitings.WAIT_ONE_POINT_FIVE; // wait until transiton 
-		// The first clip's length minus 0.5 s is used as the delay before the transition.
-		StartTransitionCamera (umpireAnim.GetCurrentAnimatorClipInfo (0).Length - 0.5f);
+		// The current state's length minus 0.5 s is used as the delay before the transition.
+		StartTransitionCamera (umpireAnim.GetCurrentAnimatorStateInfo (0).length - 0.5f);
 		yield return Waitings.WAIT_ONE_POINT_FIVE; 
 		outcomeText.text = string.Empty;
 		cameraManager.StopRotateAroundPlayer ();

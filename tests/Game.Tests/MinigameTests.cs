@@ -402,6 +402,38 @@ public class MinigameTests : GameTest
         Assert.Equal(1, minigame.GetCombos());
     }
 
+    /// <summary>Phase four's presentation of a ball as the minigame hands it over, watched to its end or skipped.</summary>
+    void Present(bool batting, WicketType wicket, int run, bool skip = false)
+    {
+        int balls = match.Results.Count;
+        Phase(3).SetActive(true);
+        Phase(3).GetComponent<PhaseFourController>().StartPhaseFour(new PresentationPhaseInput { wicketType = wicket, ballScore = run, isBattingMiniGame = batting,
+            batsman = new Minigame.Batsman { name = "Tamim" }, nonstriker = new Minigame.Batsman { name = "Shakib" }, bowler = new Minigame.Bowler { name = "Warne" } });
+        Engine.Step(3);
+        if (skip) Do("event PhaseFourController SkipCinematic");
+        Assert.True(StepUntil(() => match.Results.Count > balls, 3000));
+    }
+
+    [Fact]
+    public void SixesInARowAndAHatTrickCountOnlyBallsInARowAndASkippedBallBreaksTheRun()
+    {
+        OpenMinigame();
+        IAchievementController achievements = GameController.Controller().DataManager.AchievementController;
+        int sixes = achievements.GetAchEventStatus(AchEvent.SIX_IN_A_ROW).eventCount, hatTricks = achievements.GetAchEventStatus(AchEvent.HATTRICK).eventCount;
+        minigame.StartMinigame(match, Input(isBatting: true));
+        Engine.Step(5);
+        foreach (int run in new[] { 1, 6, 4, 6 }) Present(true, WicketType.NONE, run);
+        Assert.Equal(sixes, achievements.GetAchEventStatus(AchEvent.SIX_IN_A_ROW).eventCount);
+
+        minigame.StartMinigame(match, Input(isBatting: false));
+        Engine.Step(5);
+        Present(false, WicketType.BOWLED, 0);
+        Present(false, WicketType.NONE, 0, skip: true);
+        Present(false, WicketType.BOWLED, 0);
+        Present(false, WicketType.BOWLED, 0);
+        Assert.Equal(hatTricks, achievements.GetAchEventStatus(AchEvent.HATTRICK).eventCount);
+    }
+
     [Fact]
     public void TheFieldSetupsRangeFromCloseToSpreadAndTheFieldCrowdsTheLastShot()
     {
