@@ -48,6 +48,12 @@ public class RbwUI : MonoBehaviour {
 		jumpBtn.onClick.AddListener(() => {
 			JumpBtnClicked();
 		});
+		queueRunBtn.onClick.AddListener(() => {
+			QueRunBtnClicked();
+		});
+		cancelQueueBtn.onClick.AddListener(() => {
+			CancelQueueBtnClicked();
+		});
 		queuePanel = cancelQueueBtn.transform.parent.gameObject;
 		queuePanelAnim = queuePanel.GetComponent<Animator>();
 	}
@@ -103,7 +109,7 @@ public class RbwUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Queue and cancel-queue handlers are never attached to their buttons in Awake.
+	/// Queue and cancel-queue handlers are attached to their buttons in Awake.
 	/// </summary>
 	void QueRunBtnClicked() {
 		runQueue = 2;
