@@ -67,6 +67,7 @@ public class RewardController : MonoBehaviour
     {
         uiController.continueButton.onClick.AddListener(() =>
         {
+            uiController.continueButton.interactable = false;
             audioController.PlayCommonSound(CommonSounds.SceneTransition);
             // Bonus rewards are rolled only for a win, and before MatchEndBonus so its flags are
             // already set.

@@ -116,6 +116,9 @@ public class LeagueTests : GameTest
         Assert.Equal(rows + rows / 10, bonus);
         UnityEngine.Random.InitState(39); // a win's roll that gives pechanium
         Do("tap continueButton");
+        // A second tap before the scene changes rolls no second bonus.
+        UnityEngine.Random.InitState(39);
+        Do("tap continueButton");
         Engine.Step(300);
         Assert.Equal(coins + bonus, Data.GamePlayer.Inventory.TotalCoin);
         Assert.Equal(0, Data.MatchConfig.earningModifier);
