@@ -240,6 +240,7 @@ public class SplashScreen : MonoBehaviour,IBackButtonSubscriber {
         isShowLocation = PlayerPrefs.GetInt(SHOW_LOCATION);
         if (UniAndroidPermission.IsPermitted(AndroidPermission.WRITE_EXTERNAL_STORAGE))
         {
+            CancelInvoke("CheckInPermit");
             if (isShowLocation == 0)
             {
                 locationInfoPanel.SetActive(true);
