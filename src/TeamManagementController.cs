@@ -172,7 +172,7 @@ public class TeamManagementController : MonoBehaviour, IBackButtonSubscriber
 		}
 		
 		subTeamBowler = new List<BowlerInfo>();
-		for(int i = 1; i < subBatsman.transform.childCount; i++)
+		for(int i = 1; i < subBowler.transform.childCount; i++)
 		{
 			subTeamBowler.Add(subBowler.transform.GetChild(i).GetComponent<BowlerInfo>());
 		}
