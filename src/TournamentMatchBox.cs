@@ -32,7 +32,7 @@ public class TournamentMatchBox : MonoBehaviour {
         team1Animator = transform.GetChild(0).GetComponent<Animator>();
         team2Animator = transform.GetChild(1).GetComponent<Animator>();
         team1TextAnimator = transform.GetChild(0).GetChild(0).GetComponent<Animator>();
-        team2TextAnimator = transform.GetChild(0).GetChild(0).GetComponent<Animator>();
+        team2TextAnimator = transform.GetChild(1).GetChild(0).GetComponent<Animator>();
     }
 
     public void SetUIData(Fixture fixture,ITeamManager teamManager){
