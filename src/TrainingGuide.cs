@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -100,11 +101,14 @@ public class TrainingGuide : MonoBehaviour, IDialogueUser, IBackButtonSubscriber
         // The slot becomes tappable only after the 2.4 second flash; each run of this coroutine
         // adds another listener.
         freeSlotButton.interactable = true;
-        freeSlotButton.onClick.AddListener(()=> {
+        UnityAction onFreeSlot = null;
+        onFreeSlot = ()=> {
+            freeSlotButton.onClick.RemoveListener(onFreeSlot);
             backButton.gameObject.GetComponent<Button>().interactable = true;
             BackButtonController.backController.AddSubscriber(this);
             dialogueManager.ShowDialogueInstant(GuidedText.TRAINING_2, this);
-        });
+        };
+        freeSlotButton.onClick.AddListener(onFreeSlot);
     }
 
     public void BackPressed()
