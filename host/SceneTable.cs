@@ -159,6 +159,7 @@ public static class SceneTable
             .Children("BattingTrainingDetails/1", "BattingCloseButton", "Child1", "BattingTrainButton", "BattingInstantButton")
             .Children("BowlingTrainingDetails", "Background", "Panel")
             .Children("BowlingTrainingDetails/1", "BowlingCloseButton", "Child1", "BowlingTrainButton", "BowlingInstantButton")
+            .Hidden("BattingTrainingDetails").Hidden("BowlingTrainingDetails")
             .Children("TrainingCompleted", "Background", "Panel").Children("TrainingCompleted/1", "CompletedCloseButton").Hidden("TrainingCompleted")));
         SceneManager.Register(Scenes.MERCHANDISE, Screen(typeof(MerchandiseControllerNew), typeof(NewHud), typeof(RoulleteManager), typeof(MerchandiseStaticSoundmanager))
             .With("MerchandiseControllerNew.itemSprites", 10).With("RoulleteManager", 9));

@@ -117,14 +117,16 @@ public class TrainingState : MonoBehaviour {
 	}
 	void OpenTrainingDetails(bool isBatting)
 	{
-		// The batting detail object is activated and registered for back navigation in both cases.
-		battingTrainingDetail.gameObject.SetActive (true);
+		// The matching detail object is activated and registered for back navigation.
 		if (isBatting) {
+			battingTrainingDetail.gameObject.SetActive (true);
 			battingTrainingDetail.ShowTrainingDetails (player, true);
+			BackButtonController.backController.AddSubscriber (battingTrainingDetail.GetComponent<BattingTrainingDetails>());
 		} else {
+			bowlingTrainingDetail.gameObject.SetActive (true);
 			bowlingTrainingDetail.ShowTrainingDetails (player, false);
+			BackButtonController.backController.AddSubscriber (bowlingTrainingDetail.GetComponent<BowlingTrainingDetails>());
 		}
-		BackButtonController.backController.AddSubscriber (battingTrainingDetail.GetComponent<BattingTrainingDetails>());
 	}
 
 	void FullyTrained()
@@ -151,6 +153,8 @@ public class TrainingState : MonoBehaviour {
 		}
 		// A rating of 100 or more locks the button; this runs after the text above so "Completed"
 		// wins over "Training...".
+		trainBatting.interactable = true;
+		trainBowling.interactable = true;
 		if (player.PlayerSkill.getBattingRating () >= 100) {
 			trainBatting.interactable = false;
             trainBatting.transform.GetChild(0).GetComponent<Text>().text = "Batting Completed";

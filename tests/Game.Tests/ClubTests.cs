@@ -41,6 +41,11 @@ public class ClubTests : GameTest
         // A new career's facility trains one player: its slot is free, the other four stay locked and show no other state.
         Assert.StartsWith("no active button", Do("tap CompletedSlot"));
         Do("tap FreeSlot");
+        // Each train button opens its own panel, which back closes.
+        Do("tap TrainBowlingButton");
+        Assert.StartsWith("no active button", Do("tap BattingTrainButton"));
+        Do("back");
+        Assert.Empty(Engine.Errors);
         Do("tap TrainBattingButton");
         int before = trainee.PlayerSkill.getBattingRating(), cost = trainee.PlayerSkill.GetBattingTrainingCost();
         Wallet.TotalCoin = cost - 1;
