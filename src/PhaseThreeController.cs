@@ -286,6 +286,7 @@ public class PhaseThreeController : MonoBehaviour, PhaseThree
 					if (timeElapsed > 5f) {
 						ball.IsDead = true;
 						NotifyInvoker(0);
+						yield break;
 					}
 
 					yield return Waitings.END_OF_FRAME;

@@ -232,6 +232,7 @@ public class TuorialPhaseThree : MonoBehaviour, PhaseThree {
 
                         ball.IsDead = true;
                         NotifyInvoker(0);
+                        yield break;
                     }
                     yield return Waitings.END_OF_FRAME;
                 }
