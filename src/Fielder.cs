@@ -1206,19 +1206,14 @@ public class Fielder : MonoBehaviour
                 if (success)
                 {                    
                     // A successful dive sends the ball back the way it came at 3 units per second.
-                    // The claim is released and catchMissed is set so any fielder may pick it up.
                     Vector3 force = ball.GetCurrentVelocity().normalized * (-3f);
                     ball.SetVelecity(force);
-                    IamTheMan = false;
-                    fielderInAction = null;
-                    catchMissed = true;
                 }
-                else
-                {
-                    IamTheMan = false;
-                    fielderInAction = null;
-                    catchMissed = true;
-                }
+                // Made or missed, the claim is released and catchMissed is set so any fielder may
+                // pick it up.
+                IamTheMan = false;
+                fielderInAction = null;
+                catchMissed = true;
 
                 break;
             }

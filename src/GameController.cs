@@ -464,9 +464,6 @@ public class GameController : MonoBehaviour {
 		// Waits until the home scene has loaded and set HomeSceneController.instance before its
 		// settings button is triggered.
 		yield return loading;
-		while (HomeSceneController.instance == null) {
-			yield return null;
-		}
 		}
 		HomeSceneController.instance.SettingsButtonFunction();
 	}
