@@ -219,12 +219,12 @@ public class Bowler : MonoBehaviour
 		ball.Delivered = true;
 	}
 
-	public void SetSpeedAndSpin(BallData ballData)
+	public void SetSpeedAndSpin(BallData ballData, SpecialBallData specialBall = null)
 	{
 		ballSpeed = ballData.ballSpeed;
 		ballSwing = ballData.ballSwing;
 		randomPosition = ballData.dropPoint;
-		specialBallData = null;
+		specialBallData = specialBall;
 		ball.ballSwing = ballSwing;
 		if (specialBallData != null)
 		{

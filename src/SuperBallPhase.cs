@@ -37,13 +37,14 @@ public class SuperBallPhase : MonoBehaviour
         RunTimeData.instance.cameraAnimManager.PlayBall();
         RunTimeData.instance.FielderManager.ReadyFielders();
 
-        // The drop point (0, 0) is the yorker length in line with the middle stump.
+        // The marker's drop point (0, 0) is the yorker length in line with the middle stump; the
+        // special ball itself pitches at its own position, on the middle stump.
         bowler.SetSpeedAndSpin(new Minigame.BallData
         {
             ballSpeed = specialBall.ballSpeed,
             ballSwing = specialBall.ballSwing,
             dropPoint = Vector2.zero
-        });
+        }, specialBall);
         ball.EnableSuperBallParticle();
         bowler.BowlingAnimation();
         bowler.DecideBallForce();

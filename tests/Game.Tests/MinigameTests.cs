@@ -512,4 +512,23 @@ public class MinigameTests : GameTest
         Assert.False(ui.isSureSixMeterActivated());
         Assert.False(ui.sureSixMeter.activateButton.interactable);
     }
+
+    [Fact]
+    public void ABowlersFullMeterBowlsASuperBallThatPitchesOnTheMiddleStump()
+    {
+        OpenMinigame();
+        minigame.StartMinigame(match, Input(isBatting: false));
+        Engine.Step(5);
+        for (int i = 0; i < 3; i++) MinigameUIController.uiController.UpdateIndividualSureSixCharge("Warne", -1, false);
+        Assert.Equal("", Do("tap activateButton"));
+        Assert.Equal("", Do("tap startBatting"));
+        Assert.True(StepUntil(() => Phase(5).activeSelf, 30));
+        Engine.Step(30);
+        actors.Bowler.gameObject.SendMessage("DeliverBall");
+        Assert.Equal(actors.StampController.MiddleStampPosition.x, actors.Bowler.dropZone.transform.position.x, 3);
+        Assert.True(actors.Ball.IsSpecialBallActive());
+
+        Assert.True(StepUntil(() => match.Results.Count == 1, 3000));
+        Assert.Empty(Engine.Errors);
+    }
 }
